@@ -1,0 +1,17 @@
+using System.Data.SqlClient;
+using Nodes.Asset.DataAccess;
+
+namespace Nodes.Asset.Dal
+{
+	public class PYJLDal
+	{
+		//向盘盈单据表添加一条记录
+		public void Insert(string sqlstr)
+		{
+			string strSql="insert into Panying values ('"+sqlstr+"')";
+			Database db=DatabaseFactory.CreateDatabase();
+			SqlCommand cmd=db.GetSqlStringCommand(strSql);
+			db.ExecuteNonQuery(cmd);
+		}
+	}
+}
