@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Text;
 
 using Nodes.Asset.DataAccess;
-using Nodes.Asset.ModelObjects;
 
 namespace Nodes.Asset.Dal
 {

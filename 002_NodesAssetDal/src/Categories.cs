@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 using Nodes.Asset.DataAccess;
-using Nodes.Asset.ModelObjects;
 
 namespace Nodes.Asset.Dal
 {

@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Nodes.Asset.DataAccess;
-using Nodes.Asset.ModelObjects;
 
 namespace Nodes.Asset.Dal
 {

@@ -48,7 +48,10 @@ namespace Nodes.Asset.SqliteHelper
         /// </summary>
         public void InitDatabase()
         {
-
+            if (!File.Exists(dbFile))
+            {
+                SQLiteConnection.CreateFile(dbFile);
+            }
         }
         #region SQLiteCommand
         /// <summary>
