@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.IO;
 using Nodes.Asset.SqliteHelper;
 using Nodes.Common.Util;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace Nodes.Asset.Tests
@@ -50,6 +51,27 @@ namespace Nodes.Asset.Tests
             Assert.Equal(string.Empty, Converts.ToString(null));
             Assert.Equal(string.Empty, Converts.ToString(DBNull.Value));
             Assert.Equal("-1", Converts.ToString(-1));
+        }
+
+        [Fact]
+        public void ExcelWriterWritesAnXlsWithANarrowerArrayThanItsRange()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "excelwriter-test.xls");
+            object[,] values = { { "资产编号", "数量" }, { "A001", 3 } };
+            ExcelWriter writer = new ExcelWriter();
+            writer.CreateFile(path, "sheet1");
+            writer.SetValueWithRange(1, 1, 2, 4, values);
+            writer.SaveExcel();
+
+            using (FileStream stream = File.OpenRead(path))
+            {
+                HSSFWorkbook book = new HSSFWorkbook(stream);
+                NPOI.SS.UserModel.ISheet sheet = book.GetSheet("sheet1");
+                Assert.Equal("资产编号", sheet.GetRow(0).GetCell(0).StringCellValue);
+                Assert.Equal("A001", sheet.GetRow(1).GetCell(0).StringCellValue);
+                Assert.Equal(3.0, sheet.GetRow(1).GetCell(1).NumericCellValue);
+                Assert.Null(sheet.GetRow(1).GetCell(2));
+            }
         }
     }
 }
