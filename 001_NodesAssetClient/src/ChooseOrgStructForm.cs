@@ -27,8 +27,7 @@ namespace Nodes.Asset.Client
 		{
 			try
 			{
-				OrgstructTreeBuilder builder = new OrgstructTreeBuilder(); 
-				MyTreeNode rootTreeNode = builder.BuildTree();
+				MyTreeNode rootTreeNode = BuildTree();
 		    	treeView1.Nodes.Add(rootTreeNode);
                 // Nodes[0] is the built root, "所有组织".
                 treeView1.SelectedNode = treeView1.Nodes[0];
@@ -40,6 +39,12 @@ namespace Nodes.Asset.Client
 				// warning.
 				MsgBox.Err(ex.Message);
 			}
+		}
+
+		protected virtual MyTreeNode BuildTree()
+		{
+			OrgstructTreeBuilder builder = new OrgstructTreeBuilder(); 
+			return builder.BuildTree();
 		}
 
 		private void OnOK(object sender, System.EventArgs e)

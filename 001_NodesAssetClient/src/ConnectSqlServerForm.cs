@@ -4,8 +4,6 @@ using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Nodes.Asset.Client.Util;
-using OleDbHelper;
 
 namespace Nodes.Asset.Client
 {
