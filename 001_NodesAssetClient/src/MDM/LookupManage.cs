@@ -341,7 +341,8 @@ namespace Nodes.Asset.Client.MDM
 
         private void OnGridRowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            // The entered row, not SelectedRows: the selection moves only after RowEnter.
+            // The entered row: while RowEnter runs, SelectedRows need not hold it yet (right after binding or
+            // filtering it holds no row).
             DataGridViewRow row = gridAddStyles.Rows[e.RowIndex];
             txtUlybh.Text = Converts.ToString(row.Cells[codeColumn].Value);
             txtUlymc.Text = Converts.ToString(row.Cells[nameColumn].Value);
