@@ -45,11 +45,10 @@ namespace Nodes.Asset.Tests
 
                 string dll = Path.Combine(Root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll");
                 ProcessStartInfo psi = new ProcessStartInfo("dotnet",
-                    "\"" + dll + "\" --port " + port + " --data \"" + data + "\" --user " + User + " --password " + Password);
+                    "\"" + dll + "\" --port " + port + " --data \"" + data + "\" --user " + User + " --password " + Password + " --parent " + Process.GetCurrentProcess().Id);
                 psi.UseShellExecute = false;
                 psi.RedirectStandardOutput = true;
                 server = Process.Start(psi);
-                AppDomain.CurrentDomain.ProcessExit += delegate { try { server.Kill(); } catch (Exception) { } };
                 string line;
                 while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening"))
                 {
@@ -63,7 +62,11 @@ namespace Nodes.Asset.Tests
                 Directory.CreateDirectory(target);
                 File.Copy(Path.Combine(Root, "004_InstallDB/script.sql"), target + "script.sql", true);
                 InstallDB.InstallDB installer = new InstallDB.InstallDB();
-                installer.Context = new InstallContext(null, new[] { "/server=" + Server, "/user=" + User, "/pwd=" + Password, "/targetdir=" + target });
+                installer.Context = new InstallContext();
+                installer.Context.Parameters["server"] = Server;
+                installer.Context.Parameters["user"] = User;
+                installer.Context.Parameters["pwd"] = Password;
+                installer.Context.Parameters["targetdir"] = target;
                 installer.Install(new Hashtable());
 
                 File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.xml"),

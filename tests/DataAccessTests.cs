@@ -1,0 +1,132 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using Nodes.Asset.Dal;
+using Xunit;
+
+namespace Nodes.Asset.Tests
+{
+    /// <summary>
+    /// The data-access classes against the Assets database that 004's installer made on the SQL Server stand-in.
+    /// </summary>
+    public class DataAccessTests
+    {
+        public DataAccessTests()
+        {
+            TestDb.EnsureStarted();
+        }
+
+        private static SqlConnection Connect(string database, string password)
+        {
+            SqlConnection conn = new SqlConnection("server=" + TestDb.Server + ";database=" + database + ";uid=" + TestDb.User + ";pwd=" + password);
+            conn.Open();
+            return conn;
+        }
+
+        private static object Scalar(string sql)
+        {
+            using (SqlConnection conn = Connect("Assets", TestDb.Password))
+                return new SqlCommand(sql, conn).ExecuteScalar();
+        }
+
+        [Fact]
+        public void InstallerCreatedTheDatabaseWithItsAdmin()
+        {
+            using (SqlConnection conn = Connect("master", TestDb.Password))
+                Assert.Equal("Assets", new SqlCommand("select name from master..sysdatabases where name='Assets'", conn).ExecuteScalar());
+            MembershipProvider membership = new MembershipProvider();
+            Assert.Equal(1, membership.ValidateUser("admin", "123456").Rows.Count);
+            Assert.Equal(0, membership.ValidateUser("admin", "654321").Rows.Count);
+        }
+
+        [Fact]
+        public void LookupIsAddedRenamedAndDeletedAndADuplicateCodeIsRefused()
+        {
+            CQGSDal dal = new CQGSDal();
+            Assert.Equal(1, dal.AddCQGS("DA01", "国有"));
+            Assert.Equal(0, dal.AddCQGS("da01", "集体"));
+            Assert.Equal(1, dal.updateCQGS("DA01", "集体"));
+            Assert.Equal("集体", dal.getCqgs().Select("产权归属编号='DA01'")[0]["产权归属名称"]);
+            Assert.Equal(1, dal.DeleteCQGS("DA01"));
+            Assert.True(new InsertDB().SelectRepeat("DA01", "CQGS", "产权归属编号"));
+        }
+
+        [Fact]
+        public void CreatedUserGetsItsCodeAndReadsBackTyped()
+        {
+            MembershipProvider membership = new MembershipProvider();
+            string cod = membership.CreateUser("da_user", "abc", "123", "a@b.c", "D01", "科员", "财务部", "张三");
+            Assert.Equal(Convert.ToInt32(Scalar("select Cod from Users where Nam='da_user'")), int.Parse(cod));
+            Nodes.Asset.Model.UserObj user = membership.GetUserInfo("da_user");
+            Assert.Equal(cod, user.UserCode);
+            Assert.Equal("财务部", user.DepName);
+            Assert.Equal(DateTime.Today, DateTime.Parse(user.ModifiedDate).Date);
+        }
+
+        [Fact]
+        public void RenamingACategoryCountsBothStatementsAndAssetsGoInOneBatch()
+        {
+            Categories categories = new Categories();
+            categories.AddCategory("", "机器", "DA9");
+            DataTable assets = new CreateDBTable().CreateAssetsNewTable();
+            foreach (string code in new[] { "DA-A1", "DA-A2" })
+            {
+                DataRow row = assets.NewRow();
+                row["资产编号"] = code;
+                row["资产类别"] = "DA9";
+                row["类别名称"] = "机器";
+                assets.Rows.Add(row);
+            }
+            Assert.Equal(2, new AssetsNew().InsertZCKP(assets));
+            Assert.Equal(3, categories.UpdateCategory("DA9", "设备"));
+            Assert.Equal("设备", new AssetsNew().IsRepeatAsset("DA-A2").Rows[0]["类别名称"]);
+        }
+
+        [Fact]
+        public void BulkImportLeavesCodesThatAreAlreadyThere()
+        {
+            DataTable usage = new DataTable();
+            usage.Columns.Add("使用情况编号");
+            usage.Columns.Add("使用情况名称");
+            usage.Rows.Add("DA-U1", "在用");
+            new InsertDB().InsertSYQK(usage);
+            usage.Rows[0][1] = "闲置";
+            usage.Rows.Add("DA-U2", "封存");
+            new InsertDB().InsertSYQK(usage);
+            Assert.Equal("在用", Scalar("select 使用情况名称 from Usage where 使用情况编号='DA-U1'"));
+            Assert.Equal(2, Convert.ToInt32(Scalar("select count(*) from Usage where 使用情况编号 like 'DA-U%'")));
+        }
+
+        [Fact]
+        public void WrongLoginAndBadStatementRaiseSqlException()
+        {
+            Assert.Throws<SqlException>(() => Connect("Assets", "wrong"));
+            SqlException ex = Assert.Throws<SqlException>(() => Scalar("select * from NoSuchTable"));
+            Assert.Contains("NoSuchTable", ex.Message);
+        }
+
+        [Fact]
+        public void BackupWritesAFileThatRestoreBringsBack()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "da-backup-" + Guid.NewGuid().ToString("N") + ".bak");
+            new CQGSDal().AddCQGS("DA-B1", "备份前");
+            using (SqlConnection conn = Connect("master", TestDb.Password))
+            {
+                SqlCommand backup = new SqlCommand("backup database Assets to disk=@path", conn);
+                backup.Parameters.AddWithValue("@path", path);
+                backup.ExecuteNonQuery();
+            }
+            Assert.True(File.Exists(path));
+            new CQGSDal().DeleteCQGS("DA-B1");
+            using (SqlConnection conn = Connect("master", TestDb.Password))
+            {
+                SqlCommand restore = new SqlCommand("use master restore database Assets from disk=@path", conn);
+                restore.Parameters.AddWithValue("@path", path);
+                restore.ExecuteNonQuery();
+            }
+            SqlConnection.ClearAllPools();
+            Assert.Equal("备份前", Scalar("select 产权归属名称 from CQGS where 产权归属编号='DA-B1'"));
+        }
+    }
+}
