@@ -4,12 +4,10 @@ using System.Windows.Forms;
 using Nodes.Asset.Client.Data;
 using Nodes.Asset.Client.MDM;
 using Nodes.Common.Controls;
-using Nodes.Common.Services;
 using Nodes.Common.Util;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Forms;
 using Nodes.Asset.Client.Reports;
-using prjDal;
 using System.Collections.Generic;
 using System.Threading;
 using System.Timers;
@@ -925,6 +923,10 @@ namespace Nodes.Asset.Client
             // throws.
             lblCurrUser.Text = "当前登录: " + GlobalSettings.dtUser.Rows[0]["Nam"].ToString();
             lblCurrTime.Text = "当前时间: " + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            foreach (RibbonTab tab in ribbon1.Tabs)
+                foreach (RibbonPanel panel in tab.Panels)
+                    foreach (RibbonButton button in panel.Items)
+                        button.Enabled = true;
         }
 
         /// <summary>
