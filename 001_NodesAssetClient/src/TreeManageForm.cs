@@ -281,7 +281,7 @@ namespace Nodes.Asset.Client
             // txtAddCode
             // 
             this.txtAddCode.Location = new System.Drawing.Point(100, 24);
-            this.txtAddCode.MaxLength = 32;
+            this.txtAddCode.MaxLength = 50;
             this.txtAddCode.Name = "txtAddCode";
             this.txtAddCode.Size = new System.Drawing.Size(160, 21);
             this.txtAddCode.TabIndex = 1;
@@ -297,7 +297,7 @@ namespace Nodes.Asset.Client
             // txtAddName
             // 
             this.txtAddName.Location = new System.Drawing.Point(100, 54);
-            this.txtAddName.MaxLength = 50;
+            this.txtAddName.MaxLength = 100;
             this.txtAddName.Name = "txtAddName";
             this.txtAddName.Size = new System.Drawing.Size(160, 21);
             this.txtAddName.TabIndex = 3;
@@ -313,7 +313,7 @@ namespace Nodes.Asset.Client
             // txtAddDesc
             // 
             this.txtAddDesc.Location = new System.Drawing.Point(100, 84);
-            this.txtAddDesc.MaxLength = 50;
+            this.txtAddDesc.MaxLength = 100;
             this.txtAddDesc.Name = "txtAddDesc";
             this.txtAddDesc.Size = new System.Drawing.Size(160, 21);
             this.txtAddDesc.TabIndex = 5;
@@ -372,7 +372,7 @@ namespace Nodes.Asset.Client
             // txtUpdName
             // 
             this.txtUpdName.Location = new System.Drawing.Point(100, 54);
-            this.txtUpdName.MaxLength = 50;
+            this.txtUpdName.MaxLength = 100;
             this.txtUpdName.Name = "txtUpdName";
             this.txtUpdName.Size = new System.Drawing.Size(160, 21);
             this.txtUpdName.TabIndex = 3;
@@ -388,7 +388,7 @@ namespace Nodes.Asset.Client
             // txtUpdDesc
             // 
             this.txtUpdDesc.Location = new System.Drawing.Point(100, 84);
-            this.txtUpdDesc.MaxLength = 50;
+            this.txtUpdDesc.MaxLength = 100;
             this.txtUpdDesc.Name = "txtUpdDesc";
             this.txtUpdDesc.Size = new System.Drawing.Size(160, 21);
             this.txtUpdDesc.TabIndex = 5;
