@@ -54,7 +54,7 @@ namespace Nodes.Asset.Client
 				MsgBox.Warn("请选择分类。");
 				return;
 			}
-			// The cast holds because only nodes made by OrgstructTreeBuilder are added.
+			// The cast holds because only nodes made by the tree builder are added.
 			MyTreeNode nod = (MyTreeNode)treeView1.SelectedNode;
 			// The root is rejected because it stands for all units, not one unit.
 			if(nod.Parent==null)

@@ -152,13 +152,6 @@ namespace Nodes.Asset.Client
             }
             try
             {
-                // The code "" matches no row, so only a sibling with the same name is found.
-                string same = RepeatItem(name, node.Parent.Tag.ToString(), "");
-                if (same != null && same != node.Tag.ToString())
-                {
-                    MsgBox.Warn("同级已有名称相同的" + item + "，请重新输入!");
-                    return;
-                }
                 UpdateItem(node.Tag.ToString(), name, desc);
             }
             catch (Exception ex)
