@@ -51,10 +51,7 @@ namespace Nodes.Asset.Tests
                 Assert.Equal("购置", NameOf("AssetSource", "来源编号", "来源名称", "LKA1"));
                 Assert.Null(NameOf("AssetSource", "来源编号", "来源名称", "LKA3"));
 
-                Press(f, "txtlybhSearch", "LKA2", "txtFDesc", "调入", "btnSearch");
-                Assert.Equal(1, grid.Rows.Count);
-                Assert.Equal("LKA2", grid.Rows[0].Cells[0].Value);
-
+                // The row just added is the one the update panel holds.
                 Ui.Get<ToolStripButton>(f, "toolUpdate").PerformClick();
                 Press(f, null, null, "txtUlymc", "", "btnUpdate");
                 Assert.Equal("资产来源名称必须填写。", m.Last);
@@ -62,6 +59,12 @@ namespace Nodes.Asset.Tests
                 Assert.Equal("修改成功！", m.Last);
                 Assert.Equal("捐赠", NameOf("AssetSource", "来源编号", "来源名称", "LKA2"));
                 Assert.Equal("购置", NameOf("AssetSource", "来源编号", "来源名称", "LKA1"));
+
+                Press(f, "txtlybhSearch", "LKA1", "txtFDesc", "捐赠", "btnSearch");
+                Assert.Equal(0, grid.Rows.Count);
+                Press(f, "txtlybhSearch", "LKA2", "txtFDesc", "捐赠", "btnSearch");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("LKA2", grid.Rows[0].Cells[0].Value);
 
                 m.Answer = DialogResult.No;
                 Ui.Get<ToolStripButton>(f, "toolDelete").PerformClick();
@@ -77,7 +80,7 @@ namespace Nodes.Asset.Tests
 
         /// <summary>
         /// Each manager, as MainForm opens it, has its title and CQGSManage's images, shows its add panel when
-        /// toolAdd is checked, and adds, renames (after the row is clicked) and deletes a row of its own table.
+        /// toolAdd is checked, and adds two rows to its own table, renames the second (clicked in the grid) and deletes it.
         /// </summary>
         [Theory]
         [InlineData(typeof(CQGSManage), "产权归属管理", "CQGS", "产权归属编号", "产权归属名称")]
@@ -100,22 +103,20 @@ namespace Nodes.Asset.Tests
                 Assert.NotNull(Ui.Get<Button>(f, "btnSearch").Image);
                 toolAdd.PerformClick();
                 Assert.True(Ui.Get<Control>(f, "xPanelAdd").Visible);
-                Press(f, "txtAlybh", "LKT", "txtAlymc", "甲", "btnAdd");
-                Assert.Equal("甲", NameOf(table, codeColumn, nameColumn, "LKT"));
+                Press(f, "txtAlybh", "LKT1", "txtAlymc", "甲", "btnAdd");
+                Press(f, "txtAlybh", "LKT2", "txtAlymc", "丙", "btnAdd");
+                Assert.Equal("丙", NameOf(table, codeColumn, nameColumn, "LKT2"));
 
                 DataGridView grid = Ui.Get<DataGridView>(f, "gridAddStyles");
-                foreach (DataGridViewRow row in grid.Rows)
-                {
-                    if ((string)row.Cells[0].Value == "LKT")
-                        grid.CurrentCell = row.Cells[0];
-                }
+                grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
                 Ui.Get<ToolStripButton>(f, "toolUpdate").PerformClick();
                 Press(f, null, null, "txtUlymc", "乙", "btnUpdate");
-                Assert.Equal("乙", NameOf(table, codeColumn, nameColumn, "LKT"));
+                Assert.Equal("乙", NameOf(table, codeColumn, nameColumn, "LKT2"));
 
                 Ui.Get<ToolStripButton>(f, "toolDelete").PerformClick();
                 Assert.Equal("删除成功!", m.Last);
-                Assert.Null(NameOf(table, codeColumn, nameColumn, "LKT"));
+                Assert.Null(NameOf(table, codeColumn, nameColumn, "LKT2"));
+                Assert.Equal("甲", NameOf(table, codeColumn, nameColumn, "LKT1"));
             }
         }
     }
