@@ -112,6 +112,7 @@ namespace Nodes.Asset.Client.MDM
             gridAddStyles.AllowUserToAddRows = false;
             gridAddStyles.AllowUserToDeleteRows = false;
             gridAddStyles.BackgroundColor = Color.White;
+            gridAddStyles.BorderStyle = BorderStyle.Fixed3D;
             gridAddStyles.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.TopCenter;
             gridAddStyles.Columns.AddRange(new DataGridViewColumn[] {
                 CreateColumn(codeColumn, item + "编号", 120),
@@ -153,6 +154,7 @@ namespace Nodes.Asset.Client.MDM
             XPanderPanel panel = new XPanderPanel();
             panel.BorderColor = Color.FromArgb(59, 97, 156);
             panel.CaptionFont = new Font("宋体", 8.75F, FontStyle.Bold);
+            panel.Size = new Size(662, 69);
             panel.Text = caption;
             panel.Controls.Add(CreateLabel(item + "编号", 30));
             panel.Controls.Add(txtCode);
