@@ -102,7 +102,7 @@ namespace Nodes.Asset.Client {
 
                 //添加新用户
                 string cod = membership.CreateUser(txtUserName.Text.Trim(), txtPwd.Text, txtPhone.Text.Trim(),
-                    txtEmail.Text.Trim(), txtDepart.Text.Trim(), txtRank.Text.Trim(), lbldep.Text.Trim(), txtName.Text.Trim());
+                    txtEmail.Text.Trim(), lbldep.Text.Trim(), txtRank.Text.Trim(), txtDepart.Text.Trim(), txtName.Text.Trim());
                 if (cod != null) {
                     DataRow dr = dtUsers.NewRow();
                     dr["Cod"] = cod;
