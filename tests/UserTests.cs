@@ -99,22 +99,29 @@ namespace Nodes.Asset.Tests
             DBbackUpForm f = Ui.Open(new DBbackUpForm());
             // The form reads the folder from the dialog's SelectedPath; Mono's folder browser opens on it and OK keeps it.
             Ui.Get<FolderBrowserDialog>(f, "folderBrowserDialog1").SelectedPath = dir;
+            Action<Form> pressOK = d =>
+            {
+                foreach (Control c in d.Controls)
+                    if (c is Button && c.Text == "OK")
+                        ((Button)c).PerformClick();
+            };
+            Button backUp = Ui.Get<Button>(f, "btnBackUp");
             using (ModalHandler m = new ModalHandler())
             {
-                m.OnDialog = d =>
-                {
-                    foreach (Control c in d.Controls)
-                        if (c is Button && c.Text == "OK")
-                            ((Button)c).PerformClick();
-                };
-                Button backUp = Ui.Get<Button>(f, "btnBackUp");
+                m.OnDialog = pressOK;
                 backUp.PerformClick();
                 Assert.Equal("备份成功！", m.Last);
                 Assert.True(new FileInfo(Path.Combine(dir, "Assets.bak")).Length > 0);
+            }
+            // Mono shows the folder browser in the same window again, and a ModalHandler handles a window once.
+            using (ModalHandler m = new ModalHandler())
+            {
+                m.OnDialog = pressOK;
                 backUp.PerformClick();
                 Assert.Equal("Assets.bak 文件已存在!请检查。。", m.Last);
             }
             f.Close();
+            Directory.Delete(dir, true);
         }
     }
 }
