@@ -163,12 +163,12 @@ namespace Nodes.Asset.Tests
                 File.WriteAllText(Path.Combine(dir, lists[i, 0] + ".txt"), lists[i, 1] + "\r\n", Encoding.Default);
             HSSFWorkbook book = new HSSFWorkbook();
             ISheet cards = book.CreateSheet("Sheet1");
-            for (int r = 0; r < 2; r++)
+            for (int r = 0; r < 3; r++) // HDR=No: no header row; the third row repeats HIA2
             {
                 IRow row = cards.CreateRow(r);
                 for (int c = 0; c < 44; c++)
                     row.CreateCell(c).SetCellValue("v" + c);
-                row.GetCell(0).SetCellValue("HIA" + (r + 1));
+                row.GetCell(0).SetCellValue("HIA" + Math.Min(r + 1, 2));
                 row.GetCell(7).SetCellValue("新卡" + r);
                 row.GetCell(11).SetCellValue(1200.5);
             }

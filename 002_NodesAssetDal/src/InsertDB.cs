@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
@@ -62,11 +63,17 @@ namespace Nodes.Asset.Dal
         //资产卡片
         public void InsertZCKP(DataTable dt)
         {
+            //一次写入，表内重复的编号只取第一行
             DataTable newRows = dt.Clone();
+            List<string> codes = new List<string>();
             foreach (DataRow row in dt.Rows)
             {
-                if (SelectRepeat(row[0].ToString(), "AssetsNew", dt.Columns[0].ColumnName))
+                string code = row[0].ToString();
+                if (!codes.Contains(code) && SelectRepeat(code, "AssetsNew", dt.Columns[0].ColumnName))
+                {
+                    codes.Add(code);
                     newRows.ImportRow(row);
+                }
             }
             if (newRows.Rows.Count > 0)
                 new AssetsNew().InsertZCKP(newRows);
