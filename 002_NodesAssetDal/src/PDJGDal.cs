@@ -6,7 +6,7 @@ using Nodes.Asset.DataAccess;
 namespace Nodes.Asset.Dal
 {
     /// <summary>
-    /// 盘点结果：盘点单的每项资产一行（PDJG），盘点单外扫到的资产记在盘盈表（Panying）
+    /// 盘点结果（PDJG）：盘点单的每项资产一行，盘点状态为 盘亏（未扫到）、正常（扫到）或 盘盈（盘点单外扫到的资产）
     /// </summary>
     public class PDJGDal
     {
@@ -66,24 +66,26 @@ namespace Nodes.Asset.Dal
         }
 
         /// <summary>
-        /// 重新上传前把盘点单恢复为未盘：全部盘亏，删去其盘盈记录
+        /// 重新上传前把盘点单恢复为未盘：删去盘盈行，其余全部盘亏
         /// </summary>
         public void ClearResult(string sheetNo)
         {
             Database database = DatabaseFactory.CreateDatabase();
-            SqlCommand cmd = database.GetSqlStringCommand("update PDJG set 盘点状态='盘亏', 盘点时间=null where 盘点单号=@no; delete from Panying where 盘点单号=@no");
+            SqlCommand cmd = database.GetSqlStringCommand("delete from PDJG where 盘点单号=@no and 盘点状态='盘盈'");
+            database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
+            database.ExecuteNonQuery(cmd);
+            cmd = database.GetSqlStringCommand("update PDJG set 盘点状态='盘亏', 盘点时间=null where 盘点单号=@no");
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
             database.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
-        /// 设置盘点单上一项资产的盘点状态和时间，返回更新的行数（0 表示资产不在盘点单上）
+        /// 盘点单上扫到的资产记为正常，返回更新的行数（0 表示资产不在盘点单上）
         /// </summary>
-        public int UpdateState(string sheetNo, string assetNo, string state, string time)
+        public int SetFound(string sheetNo, string assetNo, string time)
         {
             Database database = DatabaseFactory.CreateDatabase();
-            SqlCommand cmd = database.GetSqlStringCommand("update PDJG set 盘点状态=@state, 盘点时间=@time where 盘点单号=@no and 资产编号=@id");
-            database.AddInParameter(cmd, "@state", SqlDbType.NVarChar, state);
+            SqlCommand cmd = database.GetSqlStringCommand("update PDJG set 盘点状态='正常', 盘点时间=@time where 盘点单号=@no and 资产编号=@id");
             database.AddInParameter(cmd, "@time", SqlDbType.NVarChar, time);
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
             database.AddInParameter(cmd, "@id", SqlDbType.NVarChar, assetNo);
@@ -91,15 +93,28 @@ namespace Nodes.Asset.Dal
         }
 
         /// <summary>
-        /// 查询盘点记录（含盘盈）：盘点单号、使用单位按前缀匹配，盘点状态为空时不限
+        /// 盘点单外扫到的资产记为盘盈，创建人同盘点单
+        /// </summary>
+        public int InsertSurplus(string sheetNo, string assetNo, string depCode, string time)
+        {
+            string strSql = "insert into PDJG (盘点单号,资产编号,使用单位,盘点状态,盘点时间,创建人)"
+                + " select @no,@id,@dep,'盘盈',@time,max(创建人) from PDJG where 盘点单号=@no";
+            Database database = DatabaseFactory.CreateDatabase();
+            SqlCommand cmd = database.GetSqlStringCommand(strSql);
+            database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
+            database.AddInParameter(cmd, "@id", SqlDbType.NVarChar, assetNo);
+            database.AddInParameter(cmd, "@dep", SqlDbType.NVarChar, depCode);
+            database.AddInParameter(cmd, "@time", SqlDbType.NVarChar, time);
+            return database.ExecuteNonQuery(cmd);
+        }
+
+        /// <summary>
+        /// 查询盘点记录：盘点单号、使用单位按前缀匹配，盘点状态为空时不限
         /// </summary>
         public DataTable Search(string sheetNo, string depCode, string state)
         {
             string strSql = "select 盘点单号,资产编号,使用单位,盘点状态,盘点时间 from PDJG"
-                + " where 盘点单号 like @no and 使用单位 like @dep and 盘点状态 like @state"
-                + " union all select 盘点单号,资产编号,使用单位,'盘盈',盘点时间 from Panying"
-                + " where 盘点单号 like @no and 使用单位 like @dep and '盘盈' like @state"
-                + " order by 盘点单号,资产编号";
+                + " where 盘点单号 like @no and 使用单位 like @dep and 盘点状态 like @state order by 盘点单号,资产编号";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo + "%");
@@ -115,10 +130,10 @@ namespace Nodes.Asset.Dal
         /// </summary>
         public DataTable GetSheets()
         {
-            string strSql = "select 盘点单号,创建人,count(*) as 资产总数,"
+            string strSql = "select 盘点单号,创建人,sum(case when 盘点状态='盘盈' then 0 else 1 end) as 资产总数,"
                 + "sum(case when 盘点状态='正常' then 1 else 0 end) as 正常数,"
                 + "sum(case when 盘点状态='盘亏' then 1 else 0 end) as 盘亏数,"
-                + "(select count(*) from Panying where Panying.盘点单号=PDJG.盘点单号) as 盘盈数"
+                + "sum(case when 盘点状态='盘盈' then 1 else 0 end) as 盘盈数"
                 + " from PDJG group by 盘点单号,创建人 order by 盘点单号 desc";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
@@ -128,12 +143,12 @@ namespace Nodes.Asset.Dal
         }
 
         /// <summary>
-        /// 删除盘点单及其盘点记录和盘盈记录
+        /// 删除盘点单及其全部盘点记录
         /// </summary>
         public int DeleteSheet(string sheetNo)
         {
             Database database = DatabaseFactory.CreateDatabase();
-            SqlCommand cmd = database.GetSqlStringCommand("delete from Panying where 盘点单号=@no; delete from PDJG where 盘点单号=@no");
+            SqlCommand cmd = database.GetSqlStringCommand("delete from PDJG where 盘点单号=@no");
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
             return database.ExecuteNonQuery(cmd);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -11,7 +12,7 @@ namespace Nodes.Asset.Client.Data
 {
     /// <summary>
     /// 盘点记录上传：从数据采集器取回盘点单的结果文件（每行 资产编号|使用单位|盘点时间），
-    /// 盘点单上扫到的资产记为正常，未扫到的仍为盘亏，盘点单外扫到的记入盘盈表
+    /// 盘点单上扫到的资产记为正常，未扫到的仍为盘亏，盘点单外扫到的记为盘盈
     /// </summary>
     public class PandianLoad : Crownwood.DotNetMagic.Forms.DotNetMagicForm
     {
@@ -257,8 +258,8 @@ namespace Nodes.Asset.Client.Data
                 }
                 // 结果文件是采集器对这张盘点单的全部结果，再次上传时先恢复为未盘
                 dal.ClearResult(sheetNo);
-                PYJLDal pydal = new PYJLDal();
                 StreamReader reader = new StreamReader(path, Encoding.Default);
+                List<string> scanned = new List<string>();
                 string line;
                 while ((line = reader.ReadLine()) != null)
                 {
@@ -268,11 +269,15 @@ namespace Nodes.Asset.Client.Data
                     }
                     // 资产编号|使用单位|盘点时间
                     string[] words = line.Split('|');
-                    if (dal.UpdateState(sheetNo, words[0], "正常", words[2]) == 0)
+                    // 同一资产扫了多次时只记第一次
+                    if (scanned.Contains(words[0]))
                     {
-                        // 不在盘点单上的资产：盘盈（盘点单号,资产编号,使用单位,盘点时间）
-                        pydal.Insert(sheetNo.Replace("'", "''") + "','" + words[0].Replace("'", "''") + "','"
-                            + words[1].Replace("'", "''") + "','" + words[2].Replace("'", "''"));
+                        continue;
+                    }
+                    scanned.Add(words[0]);
+                    if (dal.SetFound(sheetNo, words[0], words[2]) == 0)
+                    {
+                        dal.InsertSurplus(sheetNo, words[0], words[1], words[2]);
                     }
                 }
                 reader.Close();
