@@ -122,28 +122,48 @@ namespace Nodes.Asset.Tests
             Assert.False(File.Exists(Path.Combine(Device, "Application/盘点单/" + p + "E.TXT")));
         }
 
-        [Fact]
-        public void PandianLoadMarksFoundMissingAndSurplusAssets()
+        // Puts the handheld's result file for the sheet on the device and uploads it through PandianLoad.
+        private void Upload(string sheet, params string[] lines)
         {
-            string sheet = AddSheet();
             Directory.CreateDirectory(Path.Combine(Device, "Application/盘点单"));
-            File.WriteAllLines(Path.Combine(Device, "Application/盘点单/" + sheet + "_结果.txt"), new[] {
-                p + "A1|" + p + "D|2017-03-01 09:00:00",
-                p + "A2|" + p + "D|2017-03-01 09:05:00",
-                p + "X1|其他|2017-03-01 09:10:00" }, Encoding.Default);
+            File.WriteAllLines(Path.Combine(Device, "Application/盘点单/" + sheet + "_结果.txt"), lines, Encoding.Default);
             using (PandianLoad form = Ui.Open(new PandianLoad()))
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {
                 Ui.Get<ComboBox>(form, "cmbSheet").Text = sheet;
                 Ui.Get<Button>(form, "btnUpLoad").PerformClick();
                 Assert.Equal("上传成功!", m.Last);
-                Assert.Equal(4, Ui.Get<DataGridView>(form, "gridResults").Rows.Count);
+                Assert.Equal(new PDJGDal().Search(sheet, "", "").Rows.Count, Ui.Get<DataGridView>(form, "gridResults").Rows.Count);
             }
+        }
+
+        [Fact]
+        public void PandianLoadMarksFoundMissingAndSurplusAssets()
+        {
+            string sheet = AddSheet();
+            Upload(sheet, p + "A1|" + p + "D|2017-03-01 09:00:00", p + "A2|" + p + "D|2017-03-01 09:05:00",
+                p + "X1|其他|2017-03-01 09:10:00");
             DataTable rows = new PDJGDal().Search(sheet, "", "");
+            Assert.Equal(4, rows.Rows.Count);
             Assert.Equal("正常", Row(rows, "A1")["盘点状态"]);
-            Assert.Contains("2017-03-01 09:05", Convert.ToString(Row(rows, "A2")["盘点时间"]));
+            Assert.Equal("2017-03-01 09:05:00", Row(rows, "A2")["盘点时间"]);
             Assert.Equal("盘亏", Row(rows, "A3")["盘点状态"]);
             Assert.Equal("盘盈", Row(rows, "X1")["盘点状态"]);
+        }
+
+        [Fact]
+        public void PandianLoadAgainReplacesTheEarlierResultAndCountsARepeatedScanOnce()
+        {
+            string sheet = AddSheet();
+            Upload(sheet, p + "A1|" + p + "D|2017-03-01 09:00:00", p + "X1|其他|2017-03-01 09:10:00");
+            Upload(sheet, p + "A2|" + p + "D|2017-03-02 09:00:00", p + "X2|其他|2017-03-02 09:01:00",
+                p + "X2|其他|2017-03-02 09:02:00");
+            DataTable rows = new PDJGDal().Search(sheet, "", "");
+            Assert.Equal(4, rows.Rows.Count);
+            Assert.Equal(DBNull.Value, Row(rows, "A1")["盘点时间"]);
+            Assert.Equal("盘亏", Row(rows, "A1")["盘点状态"]);
+            Assert.Equal("正常", Row(rows, "A2")["盘点状态"]);
+            Assert.Equal("盘盈", Row(rows, "X2")["盘点状态"]);
         }
 
         [Fact]
