@@ -178,7 +178,10 @@ CREATE TABLE [dbo].[AssetsCustomItems] (
 )
 GO
 CREATE TABLE [dbo].[Panying] (
-    [资产编号] nvarchar(500) NULL
+    [盘点单号] nvarchar(50) NULL,
+    [资产编号] nvarchar(50) NULL,
+    [使用单位] nvarchar(50) NULL,
+    [盘点时间] nvarchar(20) NULL
 )
 GO
 CREATE TABLE [dbo].[PDJG] (

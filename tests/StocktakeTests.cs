@@ -171,7 +171,7 @@ namespace Nodes.Asset.Tests
         {
             string sheet = AddSheet();
             new PDJGDal().SetFound(sheet, p + "A1", "2017-03-01 09:00:00");
-            new PDJGDal().InsertSurplus(sheet, p + "X1", p + "D", "2017-03-01 09:10:00");
+            new PYJLDal().Insert(sheet + "','" + p + "X1','" + p + "D','2017-03-01 09:10:00");
             using (PdSearch form = Ui.Open(new PdSearch()))
             {
                 Ui.Get<TextBox>(form, "txtSheetNo").Text = sheet;
@@ -193,7 +193,7 @@ namespace Nodes.Asset.Tests
         {
             string sheet = AddSheet();
             new PDJGDal().SetFound(sheet, p + "A1", "2017-03-01 09:00:00");
-            new PDJGDal().InsertSurplus(sheet, p + "X1", "其他", "2017-03-01 09:10:00");
+            new PYJLDal().Insert(sheet + "','" + p + "X1','其他','2017-03-01 09:10:00");
             using (PandMange form = Ui.Open(new PandMange()))
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {

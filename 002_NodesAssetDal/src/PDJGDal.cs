@@ -6,7 +6,7 @@ using Nodes.Asset.DataAccess;
 namespace Nodes.Asset.Dal
 {
     /// <summary>
-    /// 盘点结果（PDJG）：盘点单的每项资产一行，盘点状态为 盘亏（未扫到）、正常（扫到）或 盘盈（盘点单外扫到的资产）
+    /// 盘点结果（PDJG）：盘点单的每项资产一行，盘点状态为 盘亏（未扫到）或 正常（扫到）；盘点单外扫到的资产为盘盈（Panying，见 PYJLDal）
     /// </summary>
     public class PDJGDal
     {
@@ -66,12 +66,12 @@ namespace Nodes.Asset.Dal
         }
 
         /// <summary>
-        /// 重新上传前把盘点单恢复为未盘：删去盘盈行，其余全部盘亏
+        /// 重新上传前把盘点单恢复为未盘：删去盘盈记录，其余全部盘亏
         /// </summary>
         public void ClearResult(string sheetNo)
         {
             Database database = DatabaseFactory.CreateDatabase();
-            SqlCommand cmd = database.GetSqlStringCommand("delete from PDJG where 盘点单号=@no and 盘点状态='盘盈'");
+            SqlCommand cmd = database.GetSqlStringCommand("delete from Panying where 盘点单号=@no");
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
             database.ExecuteNonQuery(cmd);
             cmd = database.GetSqlStringCommand("update PDJG set 盘点状态='盘亏', 盘点时间=null where 盘点单号=@no");
@@ -93,28 +93,14 @@ namespace Nodes.Asset.Dal
         }
 
         /// <summary>
-        /// 盘点单外扫到的资产记为盘盈，创建人同盘点单
-        /// </summary>
-        public int InsertSurplus(string sheetNo, string assetNo, string depCode, string time)
-        {
-            string strSql = "insert into PDJG (盘点单号,资产编号,使用单位,盘点状态,盘点时间,创建人)"
-                + " select @no,@id,@dep,'盘盈',@time,max(创建人) from PDJG where 盘点单号=@no";
-            Database database = DatabaseFactory.CreateDatabase();
-            SqlCommand cmd = database.GetSqlStringCommand(strSql);
-            database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
-            database.AddInParameter(cmd, "@id", SqlDbType.NVarChar, assetNo);
-            database.AddInParameter(cmd, "@dep", SqlDbType.NVarChar, depCode);
-            database.AddInParameter(cmd, "@time", SqlDbType.NVarChar, time);
-            return database.ExecuteNonQuery(cmd);
-        }
-
-        /// <summary>
         /// 查询盘点记录：盘点单号、使用单位按前缀匹配，盘点状态为空时不限
         /// </summary>
         public DataTable Search(string sheetNo, string depCode, string state)
         {
             string strSql = "select 盘点单号,资产编号,使用单位,盘点状态,盘点时间 from PDJG"
-                + " where 盘点单号 like @no and 使用单位 like @dep and 盘点状态 like @state order by 盘点单号,资产编号";
+                + " where 盘点单号 like @no and 使用单位 like @dep and 盘点状态 like @state"
+                + " union all select 盘点单号,资产编号,使用单位,'盘盈',盘点时间 from Panying"
+                + " where 盘点单号 like @no and 使用单位 like @dep and '盘盈' like @state order by 盘点单号,资产编号";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo + "%");
@@ -130,10 +116,10 @@ namespace Nodes.Asset.Dal
         /// </summary>
         public DataTable GetSheets()
         {
-            string strSql = "select 盘点单号,创建人,sum(case when 盘点状态='盘盈' then 0 else 1 end) as 资产总数,"
+            string strSql = "select 盘点单号,创建人,count(*) as 资产总数,"
                 + "sum(case when 盘点状态='正常' then 1 else 0 end) as 正常数,"
                 + "sum(case when 盘点状态='盘亏' then 1 else 0 end) as 盘亏数,"
-                + "sum(case when 盘点状态='盘盈' then 1 else 0 end) as 盘盈数"
+                + "(select count(*) from Panying where Panying.盘点单号=PDJG.盘点单号) as 盘盈数"
                 + " from PDJG group by 盘点单号,创建人 order by 盘点单号 desc";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
@@ -148,7 +134,7 @@ namespace Nodes.Asset.Dal
         public int DeleteSheet(string sheetNo)
         {
             Database database = DatabaseFactory.CreateDatabase();
-            SqlCommand cmd = database.GetSqlStringCommand("delete from PDJG where 盘点单号=@no");
+            SqlCommand cmd = database.GetSqlStringCommand("delete from PDJG where 盘点单号=@no;delete from Panying where 盘点单号=@no");
             database.AddInParameter(cmd, "@no", SqlDbType.NVarChar, sheetNo);
             return database.ExecuteNonQuery(cmd);
         }
