@@ -248,6 +248,36 @@ namespace Nodes.Asset.Dal
         }
 
         /// <summary>
+        /// 获取所有角色（功能模块权限中的角色编码）
+        /// </summary>
+        /// <returns></returns>
+        public DataTable GetRoles()
+        {
+            string sqlstr = "select distinct RoleId from RolesInModules order by RoleId";
+            Database database = DatabaseFactory.CreateDatabase();
+            SqlCommand dbCommand = database.GetSqlStringCommand(sqlstr);
+            DataTable DataTable = new DataTable("Roles");
+            database.LoadDataTable(dbCommand, DataTable);
+            return DataTable;
+        }
+
+        /// <summary>
+        /// 获取用户的角色
+        /// </summary>
+        /// <param name="UserCode">用户编码</param>
+        /// <returns></returns>
+        public DataTable GetRolesOfUser(string UserCode)
+        {
+            string sqlstr = "select RoleId from UsersInRoles where UserCode = @UserCode";
+            Database database = DatabaseFactory.CreateDatabase();
+            SqlCommand dbCommand = database.GetSqlStringCommand(sqlstr);
+            database.AddInParameter(dbCommand, "@UserCode", SqlDbType.VarChar, UserCode);
+            DataTable DataTable = new DataTable("UsersInRoles");
+            database.LoadDataTable(dbCommand, DataTable);
+            return DataTable;
+        }
+
+        /// <summary>
         /// 绑定用户与角色
         /// </summary>
         /// <param name="UserCode">用户编码</param>
