@@ -74,6 +74,12 @@ namespace Nodes.Asset.Tests
         [Fact]
         public void AssetowaysAddsAnAssetAndRefusesMissingFieldsAndADuplicateNumber()
         {
+            // After each save the form selects the first item of these lists: each needs one.
+            new EcoPPSDal().AddEcoPPS(p, "用途" + p);
+            new UsageDal().AddUsage(p, "在用" + p);
+            new CQGSDal().AddCQGS(p, "产权" + p);
+            new AssetSourceDAL().AddAssetSource(p, "来源" + p);
+            new TechnStatusDal().AddTechnStatus(p, "状态" + p);
             Assetoways f = Ui.Open(new Assetoways());
             Button save = Ui.Get<Button>(f, "btnSave");
             using (ModalHandler m = new ModalHandler())
@@ -126,20 +132,24 @@ namespace Nodes.Asset.Tests
                 Ui.Get<Button>(f, "btnSearch").PerformClick();
                 Assert.Equal(new[] { p + "1" }, Numbers(grid));
 
+                // Saving shows a message box: pressed after the handler's tick, so the next tick closes it.
                 m.OnDialog = delegate(Form d)
                 {
                     Ui.Get<TextBox>(d, "txtzcmc").Text = "新名";
-                    Ui.Get<Button>(d, "btnSave").PerformClick();
-                    d.Close();
+                    d.BeginInvoke((MethodInvoker)delegate
+                    {
+                        Ui.Get<Button>(d, "btnSave").PerformClick();
+                        d.Close();
+                    });
                 };
                 Ui.Call(f, "gridResults_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 0));
                 Assert.Equal("修改成功!", m.Last);
             }
+            // The row shows the saved record, card number included.
             Assert.Equal("新名", grid.Rows[0].Cells["资产名称"].Value);
+            Assert.Equal("K" + p + "1", grid.Rows[0].Cells["资产卡片"].Value);
             f.Close();
-            DataRow row = new AssetsNew().IsRepeatAsset(p + "1").Rows[0];
-            Assert.Equal("新名", row["资产名称"]);
-            Assert.Equal("K" + p + "1", row["资产卡片"]);
+            Assert.Equal("新名", new AssetsNew().IsRepeatAsset(p + "1").Rows[0]["资产名称"]);
         }
 
         [Fact]
