@@ -18,7 +18,7 @@ namespace Nodes.Asset.Client
 
         protected override MyTreeNode BuildTree()
         {
-            return new CategoryTreeBuilder().BuildTree();
+            return new CodeTreeBuilder(new Categories().GetCategories(), "类别编号", "所属类别编号", "类别名称", "所有类别").BuildTree();
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

@@ -15,7 +15,7 @@ namespace Nodes.Asset.Client
 
         protected override MyTreeNode BuildTree()
         {
-            return new ProDeviceTreeBuilder().BuildTree();
+            return new CodeTreeBuilder(new ProDeviceDAL().GetproDevice(), "生产装置编号", "所属生产装置编号", "生产装置名称", "所有生产装置").BuildTree();
         }
 
         protected override string RepeatItem(string name, string pid, string code)
