@@ -1284,8 +1284,8 @@ namespace Nodes.Asset.Client
         private bool IsFormValid()
         {
             // Checks stop at the first empty field and focus it. The number, card and category
-            // boxes are read-only, so they are empty only when no record loaded, the record has no
-            // card number or no category was picked.
+            // boxes are read-only, so they are empty only when no record loaded or no category was
+            // picked.
             if (txtsapbh.Text.Trim().Length == 0)
             {
                 MsgBox.Warn("请输入资产编号。");
@@ -1463,7 +1463,7 @@ namespace Nodes.Asset.Client
             if (dtAsset.Rows.Count > 0)
             {
                 txtsapbh.Text = sapbh;
-                txtzcbh.Text = dtAsset.Rows[0]["资产卡片"].ToString();
+                txtzcbh.Text = dtAsset.Rows[0]["资产编号"].ToString();
                 // The entry date must be present and parseable. Unlike the optional dates, an
                 // empty value throws here, and nothing catches it.
                 dprzrq.Value = Convert.ToDateTime(dtAsset.Rows[0]["入帐日期"].ToString());
