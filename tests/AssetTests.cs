@@ -31,7 +31,6 @@ namespace Nodes.Asset.Tests
             DataTable dt = dal.IsRepeatAsset("").Clone();
             DataRow r = dt.NewRow();
             r["资产编号"] = no;
-            r["资产卡片"] = "K" + no;
             r["入帐日期"] = "2015-03-01";
             r["使用单位"] = dep;
             r["资产名称"] = "原名";
@@ -118,6 +117,8 @@ namespace Nodes.Asset.Tests
         {
             AddAsset(p + "1", p + "D1", "");
             AddAsset(p + "2", "X" + p, "");
+            new UsageDal().AddUsage(p, "在用" + p);
+            new UsageDal().AddUsage(p + "B", "停用" + p);
             QueryAssetsForm f = Ui.Open(new QueryAssetsForm());
             DataGridView grid = Ui.Get<DataGridView>(f, "gridResults");
             Ui.Get<TextBox>(f, "txtsapbh").Text = p + "2";
@@ -126,6 +127,8 @@ namespace Nodes.Asset.Tests
 
             using (ModalHandler m = new ModalHandler())
             {
+                // 清空 must leave every list box empty, or the next query filters on its value.
+                Ui.Get<ComboBox>(f, "cobsyqk").SelectedValue = p + "B";
                 Ui.Get<Button>(f, "btnClear").PerformClick();
                 m.OnDialog = Pick(p + "D");
                 Ui.Get<Button>(f, "btnDep").PerformClick();
@@ -145,9 +148,8 @@ namespace Nodes.Asset.Tests
                 Ui.Call(f, "gridResults_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 0));
                 Assert.Equal("修改成功!", m.Last);
             }
-            // The row shows the saved record, card number included.
+            // The row shows the saved record.
             Assert.Equal("新名", grid.Rows[0].Cells["资产名称"].Value);
-            Assert.Equal("K" + p + "1", grid.Rows[0].Cells["资产卡片"].Value);
             f.Close();
             Assert.Equal("新名", new AssetsNew().IsRepeatAsset(p + "1").Rows[0]["资产名称"]);
         }

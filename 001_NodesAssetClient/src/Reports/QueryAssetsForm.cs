@@ -321,12 +321,12 @@ namespace Nodes.Asset.Client.Reports
             depcode = "";
             txtzclb.Text = "";
             catcode = "";
-            cobjjyt.SelectedIndex = -1;
-            cobsyqk.SelectedIndex = -1;
-            cobjszt.SelectedIndex = -1;
-            cobzcly.SelectedIndex = -1;
-            cobcqgs.SelectedIndex = -1;
-            cobbbsx.SelectedIndex = -1;
+            foreach (ComboBox box in new ComboBox[] { cobjjyt, cobsyqk, cobjszt, cobzcly, cobcqgs, cobbbsx })
+            {
+                // A bound list box off its first item goes back to that item on the first -1; the second one holds.
+                box.SelectedIndex = -1;
+                box.SelectedIndex = -1;
+            }
             txtsccj.Text = "";
         }
 
