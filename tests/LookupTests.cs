@@ -80,7 +80,8 @@ namespace Nodes.Asset.Tests
 
         /// <summary>
         /// Each manager, as MainForm opens it, has its title and CQGSManage's images, shows its add panel when
-        /// toolAdd is checked, and adds two rows to its own table, renames the second (clicked in the grid) and deletes it.
+        /// toolAdd is checked, and adds two rows to its own table, renames the second (found by a search after the first row
+        /// was clicked) and deletes it.
         /// </summary>
         [Theory]
         [InlineData(typeof(CQGSManage), "产权归属管理", "CQGS", "产权归属编号", "产权归属名称")]
@@ -108,7 +109,8 @@ namespace Nodes.Asset.Tests
                 Assert.Equal("丙", NameOf(table, codeColumn, nameColumn, "LKT2"));
 
                 DataGridView grid = Ui.Get<DataGridView>(f, "gridAddStyles");
-                grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Press(f, "txtlybhSearch", "LKT2", "txtFDesc", "", "btnSearch");
                 Ui.Get<ToolStripButton>(f, "toolUpdate").PerformClick();
                 Press(f, null, null, "txtUlymc", "乙", "btnUpdate");
                 Assert.Equal("乙", NameOf(table, codeColumn, nameColumn, "LKT2"));

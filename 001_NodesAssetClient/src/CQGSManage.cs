@@ -702,15 +702,16 @@ namespace Nodes.Asset.Client
 
         private void OnGridRowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (gridAddStyles.DataSource == null || gridAddStyles.SelectedRows.Count == 0)
+            if (gridAddStyles.DataSource == null)
             {
                 return;
             }
 
             // These copies feed the update panel. The code filled in here is the key that
-            // BeginUpdate sends.
-            txtUlybh.Text = Converts.ToString(gridAddStyles.SelectedRows[0].Cells["产权归属编号"].Value);
-            txtUlymc.Text = Converts.ToString(gridAddStyles.SelectedRows[0].Cells["产权归属名称"].Value);
+            // BeginUpdate sends. They come from the entered row: while RowEnter runs, SelectedRows
+            // need not hold it yet.
+            txtUlybh.Text = Converts.ToString(gridAddStyles.Rows[e.RowIndex].Cells["产权归属编号"].Value);
+            txtUlymc.Text = Converts.ToString(gridAddStyles.Rows[e.RowIndex].Cells["产权归属名称"].Value);
         }
 
         private void xPanderFilterExpandClick(object sender, EventArgs e)
