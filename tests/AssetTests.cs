@@ -103,6 +103,11 @@ namespace Nodes.Asset.Tests
                 Ui.Get<Button>(f, "btncat").PerformClick();
                 save.PerformClick();
                 Assert.Equal("已存在重复的资产编号!", m.Last);
+                Ui.Get<TextBox>(f, "txtsapbh").Text = p + "M";
+                Ui.Get<TextBox>(f, "txtzcmc").Text = "另一台";
+                Ui.Get<Button>(f, "btncat").PerformClick();
+                save.PerformClick();
+                Assert.Equal("添加成功!", m.Last);
             }
             f.Close();
             DataTable dt = new AssetsNew().IsRepeatAsset(p + "N");
@@ -110,6 +115,8 @@ namespace Nodes.Asset.Tests
             Assert.Equal("台式机", dt.Rows[0]["资产名称"]);
             Assert.Equal(p + "C", dt.Rows[0]["资产类别"]);
             Assert.Equal(p + "D1", dt.Rows[0]["使用单位"]);
+            // The second asset of the visit has the quantity the first had.
+            Assert.Equal("1", new AssetsNew().IsRepeatAsset(p + "M").Rows[0]["资产数量"].ToString());
         }
 
         [Fact]

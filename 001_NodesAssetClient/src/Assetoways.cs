@@ -147,7 +147,7 @@ namespace Nodes.Asset.Client
             lblsydw.Text = "";
             txtszdd.Text = "";
             txtzcmc.Text = "";
-            txtzcsl.Text = "";
+            txtzcsl.Text = "1";
             txtzclb.Text = "";
             lbllbbm.Text = "";
             txtzcyz.Text = "";
