@@ -86,7 +86,7 @@ namespace Nodes.Asset.Tests
             Assert.Equal(Encoding.Default.GetByteCount(card), BitConverter.ToInt32(idx, 8 + n * 24 + 20));
         }
 
-        // The three record forms: fetch the handheld's file, save to the database, save again (refused where the
+        // The three record forms: fetch the handheld's file (twice), save to the database, save again (refused where the
         // form checks), undo, export.
         [Theory]
         [InlineData("LoadScrapForm", "报废记录", "BFJL", 2, "btnUpLoad", "buttonWithStyle1", "报废纪录", null)]
@@ -107,6 +107,10 @@ namespace Nodes.Asset.Tests
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {
                 Ui.Get<ButtonWithStyle>(form, fetch).PerformClick();
+                string fetched = m.Last;
+                // A second fetch in the same tab replaces the first one's rows.
+                Ui.Get<ButtonWithStyle>(form, fetch).PerformClick();
+                Assert.Equal(fetched, m.Last);
                 Assert.Equal(2, Ui.Get<DataGridView>(form, "gridResults").Rows.Count);
                 Ui.Get<ButtonWithStyle>(form, "btnUpdates").PerformClick();
                 Assert.StartsWith("更新成功", m.Last);

@@ -130,8 +130,7 @@ namespace Nodes.Asset.Client.Data
             if (this.dt.Rows.Count > 0)
             {
                 BFJLDal dal = new BFJLDal();
-                // This sends every row in dt, including rows kept from earlier downloads, since
-                // only Load replaces the table.
+                // This sends every row in dt: the records of the latest download that had any.
                 dal.Insert(this.dt);
                 MsgBox.OK("更新成功！");
             }
@@ -178,8 +177,8 @@ namespace Nodes.Asset.Client.Data
             DataTable table = new DataTable();
             DataColumn column = new DataColumn("资产编号", typeof(string));
             table.Columns.Add(column);
-            // The asset number is the primary key. A number repeated in the file, or one already
-            // loaded by an earlier download, makes Rows.Add throw and ReadTxt return false.
+            // The asset number is the primary key. A number repeated in the file makes Rows.Add
+            // throw and ReadTxt return false.
             DataColumn[] columnArray1 = new DataColumn[] { column };
             table.PrimaryKey = columnArray1;
             column = new DataColumn("报废时间", typeof(string));
@@ -347,9 +346,16 @@ namespace Nodes.Asset.Client.Data
             {
                 string str;
                 StreamReader reader = new StreamReader(path, Encoding.Default);
+                str = reader.ReadLine();
+                // Earlier records are cleared only when the new file has a first line. An empty
+                // file leaves the previous rows in dt and the grid.
+                if ((str != "") && (str != null))
+                {
+                    this.dt.Clear();
+                }
                 // Reading stops at the first empty line as well as at end of file, so records
                 // after a blank line are never loaded.
-                for (str = reader.ReadLine(); (str != "") && (str != null); str = reader.ReadLine())
+                for (; (str != "") && (str != null); str = reader.ReadLine())
                 {
                     // Each line must look like "asset|time". A line with no '|' throws on
                     // strArray[1] and the catch returns false, but rows added before that line
