@@ -163,7 +163,7 @@ namespace Nodes.Asset.Client.Data
                 string strNew = reader.ReadLine();
                 while ((strNew != "") && (strNew != null))
                 {
-                    values = strNew.Replace("'", "''").Replace("|", "','");
+                    values = "'" + strNew.Replace("'", "''").Replace("|", "','") + "'";
                     if (type == "维修记录")
                     {
                         new WXJLDal().Insert(values);
