@@ -2,7 +2,9 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Threading;
 using Nodes.Asset.Dal;
+using Nodes.Asset.DataAccess;
 using Xunit;
 
 namespace Nodes.Asset.Tests
@@ -62,6 +64,45 @@ namespace Nodes.Asset.Tests
             Assert.Equal(cod, user.UserCode);
             Assert.Equal("财务部", user.DepName);
             Assert.Equal(DateTime.Today, DateTime.Parse(user.ModifiedDate).Date);
+        }
+
+        [Fact]
+        public void ACallWhileAReaderIsOpenOrOnAnotherThreadGetsItsOwnConnection()
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            using (SqlDataReader reader = db.ExecuteReader(db.GetSqlStringCommand("select Nam from Users where Nam='admin'")))
+            {
+                Assert.Equal(1, new MembershipProvider().ValidateUser("admin", "123456").Rows.Count);
+                Assert.Equal("admin", new MembershipProvider().GetUserInfo("admin").UserName);
+                Assert.True(reader.Read());
+                Assert.Equal("admin", reader.GetString(0));
+            }
+            Exception failure = null;
+            ThreadStart work = delegate
+            {
+                try
+                {
+                    for (int i = 0; i < 40; i++)
+                        Assert.Equal("admin", new MembershipProvider().GetUserInfo("admin").UserName);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            };
+            Thread other = new Thread(work);
+            other.Start();
+            work();
+            other.Join();
+            Assert.Null(failure);
+        }
+
+        [Fact]
+        public void AUserWithoutPhoneOrEmailIsCreated()
+        {
+            string cod = new MembershipProvider().CreateUser("da_nophone", "abc", null, null, "D01", "科员", "财务部", "李四");
+            Assert.NotNull(cod);
+            Assert.Equal(string.Empty, new MembershipProvider().GetUserInfo("da_nophone").Phone);
         }
 
         [Fact]

@@ -17,9 +17,9 @@ namespace Nodes.Asset.DataAccess
         public static string ConnectionString = Nodes.Asset.DataAccess.ReadConfig.GetConnectionString();
 
 		/// <summary>
-		/// Every call that goes through OpenConnection or CreateConnection reuses this one field,
-		/// so all callers of the shared instance share one connection object. Commands run at the
-		/// same time from different threads will contend for it.
+		/// Not used by this class: OpenConnection and CreateConnection give each call a connection
+		/// of its own, so callers of the shared instance on different threads, or with a reader or
+		/// transaction open, do not share one connection object.
 		/// </summary>
 		public SqlConnection sqlConnection;
 
@@ -129,12 +129,10 @@ namespace Nodes.Asset.DataAccess
             }
             finally
             {
-                // This closes the shared field, not command.Connection. The two are the same only
-                // because ExecuteNonQuery(SqlCommand) passes the connection returned by
-                // OpenConnection.
-                if (this.sqlConnection.State == ConnectionState.Open)
+                // This closes the connection that ExecuteNonQuery(SqlCommand) opened for this command.
+                if (command.Connection.State == ConnectionState.Open)
                 {
-                    this.sqlConnection.Close();
+                    command.Connection.Close();
                 }
             }
         }
@@ -294,12 +292,11 @@ namespace Nodes.Asset.DataAccess
         /// </summary>
         public SqlConnection OpenConnection()
         {
-
+            SqlConnection sqlConnection = null;
             try
             {
                 sqlConnection = this.CreateConnection();
-                // Open throws if the connection is already open, so an open shared connection is
-                // returned as it is.
+                // CreateConnection gives a new, closed connection, which is opened here.
                 if (sqlConnection.State == System.Data.ConnectionState.Closed)
                 {
                     sqlConnection.Open();
@@ -308,7 +305,7 @@ namespace Nodes.Asset.DataAccess
             catch
             {
                 // The catch is also reached when CreateConnection throws, for example on a
-                // malformed connection string. Here the field is still null, hence the check.
+                // malformed connection string. Here the connection is still null, hence the check.
                 if (sqlConnection != null)
                 {
                     sqlConnection.Close();
@@ -324,18 +321,9 @@ namespace Nodes.Asset.DataAccess
         /// </summary>
         public SqlConnection CreateConnection()
         {
-            // ConnectionString can be set only while the connection is closed. When it is open,
-            // the existing object is returned unchanged.
-            if (sqlConnection == null)
-            {
-                sqlConnection = new SqlConnection(ConnectionString);
-            }
-            else if (sqlConnection.State == System.Data.ConnectionState.Closed)
-            {
-                sqlConnection.ConnectionString = ConnectionString;
-            }
-
-            return sqlConnection;
+            // Each call gets a new connection, which its caller closes or disposes; SqlClient's
+            // pool reuses the physical connections underneath.
+            return new SqlConnection(ConnectionString);
         }
 		
 		
@@ -351,9 +339,9 @@ namespace Nodes.Asset.DataAccess
             SqlParameter parameter = new SqlParameter(name, dbType);
             parameter.Direction = ParameterDirection.Input;
 
-            // A null value is stored as it is here, unlike SetParameterValue, which maps null to
-            // DBNull.Value.
-            parameter.Value = value;
+            // ADO.NET does not send a parameter whose Value is null, so null is mapped to
+            // DBNull.Value to send SQL NULL, as SetParameterValue does.
+            parameter.Value = (value == null) ? DBNull.Value : value;
 
             command.Parameters.Add(parameter);
         }
@@ -422,7 +410,7 @@ namespace Nodes.Asset.DataAccess
         /// <returns>The number of rows affected by the query.</returns>
         public int ExecuteNonQuery(SqlCommand command)
         {
-            // This opens the shared connection, and DoExecuteNonQuery closes it when the command
+            // This opens a connection for the command, and DoExecuteNonQuery closes it when the command
             // finishes, whether it succeeds or fails.
             SqlConnection conn = this.OpenConnection();
             PrepareCommand(command, conn);
@@ -463,8 +451,7 @@ namespace Nodes.Asset.DataAccess
 		/// <param name="tableNames">Names of the tables to create in the <see cref="DataSet" />.</param>
         public virtual void LoadDataSet(SqlCommand command, DataSet dataSet, string[] tableNames)
         {
-            // Disposing here disposes the shared connection field. Later calls reuse that object
-            // through CreateConnection, which resets its ConnectionString before use.
+            // Disposing here disposes only this call's own connection from CreateConnection.
             using (SqlConnection connection = this.CreateConnection())
             {
                 PrepareCommand(command, connection);
@@ -493,7 +480,7 @@ namespace Nodes.Asset.DataAccess
         /// <returns>The first column of the first row in the result set.</returns>
         public virtual T ExecuteScalar<T>(SqlCommand command)
         {
-            // The using block closes the shared connection after the scalar has been read.
+            // The using block closes this call's connection after the scalar has been read.
             using (SqlConnection connection = this.OpenConnection())
             {
                 PrepareCommand(command, connection);
@@ -527,7 +514,7 @@ namespace Nodes.Asset.DataAccess
             try
             {
                 // CloseConnection ties the connection's lifetime to the reader. The caller must
-                // dispose the reader to release the shared connection.
+                // dispose the reader to release its connection.
                 return DoExecuteReader(command, CommandBehavior.CloseConnection);
             }
             catch
