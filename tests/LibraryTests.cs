@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using Nodes.Asset.SqliteHelper;
+using Nodes.Common.Controls;
 using Nodes.Common.Util;
 using NPOI.HSSF.UserModel;
 using Xunit;
@@ -42,6 +43,18 @@ namespace Nodes.Asset.Tests
             {
                 Assert.True(reader.Read());
                 Assert.Equal("在用", reader.GetString(0));
+            }
+        }
+
+        [Fact]
+        public void NumberBoxThatAllowsNoNegativesKeepsItsValueWhenANegativeIsAssigned()
+        {
+            using (NumberTextbox box = new NumberTextbox())
+            {
+                box.AllowNegative = false;
+                box.Text = "12";
+                box.Text = "-5";
+                Assert.Equal("12", box.Text);
             }
         }
 

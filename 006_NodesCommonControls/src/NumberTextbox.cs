@@ -123,6 +123,8 @@ namespace Nodes.Common.Controls
 			{
 				//if zero is not valid and value is zero then return false
 				if(!ZeroIsValid && val.Equals("0"))return false;
+				//if negatives are not allowed and value has a minus sign then return false
+				if(!AllowNegative && val.IndexOf("-") != -1)return false;
 				//Overflow checks are also made here
                                
 				if((user && val.Equals("-")))
@@ -216,9 +218,9 @@ namespace Nodes.Common.Controls
 				else
 				{
 					// Any value that parses to zero, such as "0.00" or "-0", is normalised to "0"
-					// when the box is left.
+					// when the box is left, or cleared when zero is not valid.
 					if(Double.Parse(Text) == 0.0)
-						Text ="0";
+						Text = ZeroIsValid ? "0" : "";
 				}
 			}
 	
@@ -272,10 +274,11 @@ namespace Nodes.Common.Controls
 		/// <param name="container"></param>
 		public NumberTextbox(System.ComponentModel.IContainer container)
 		{ 
-			// This constructor does not set InputType, so it keeps the enum default, Currency,
-			// unlike the parameterless constructor, which sets Integer.
+			// Like the parameterless constructor, this sets Integer and blocks the default context menu.
 			container.Add(this);
 			InitializeComponent();
+			InputType = NumEditType.Integer;
+			this.ContextMenu = new ContextMenu(); //just to block the defult context menu
 
 		}
 		public enum NumEditType
