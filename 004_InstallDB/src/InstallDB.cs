@@ -56,24 +56,30 @@ namespace InstallDB
 			 string connStr = builder.ConnectionString;
 			 SqlConnection conn = new SqlConnection(connStr);
 			 conn.Open();
-			 // Doubled quotes keep the path inside the T-SQL literal: O'Hara becomes O''Hara.
-			 string safeTargetdir = (targetdir ?? string.Empty).Replace("'", "''");
-			 string sql = "create database " + dbName + " on primary (name='" + dbName + "_Data',filename='" + safeTargetdir + dbName + "_Data.mdf')" ;
-			 ExecuteSql(conn , sql);
-			 // Later batches run here, so their objects are created in Assets.
-			 conn.ChangeDatabase(dbName);
-			 string[] Sqls = splitSql(strSQL);
+			 try
+			 {
+				 // Doubled quotes keep the path inside the T-SQL literal: O'Hara becomes O''Hara.
+				 string safeTargetdir = (targetdir ?? string.Empty).Replace("'", "''");
+				 string sql = "create database " + dbName + " on primary (name='" + dbName + "_Data',filename='" + safeTargetdir + dbName + "_Data.mdf')" ;
+				 ExecuteSql(conn , sql);
+				 // Later batches run here, so their objects are created in Assets.
+				 conn.ChangeDatabase(dbName);
+				 string[] Sqls = splitSql(strSQL);
 			
-           foreach (string one in Sqls)
-           {
-               // Drops pieces of two characters or fewer, such as a bare line break between GO
-               // lines.
-               if (one.Length > 2)
+               foreach (string one in Sqls)
                {
-				  ExecuteSql(conn , one);
+                   // Drops pieces of two characters or fewer, such as a bare line break between GO
+                   // lines.
+                   if (one.Length > 2)
+                   {
+					  ExecuteSql(conn , one);
+                   }
                }
-           }
-			 conn.Close();
+			 }
+			 finally
+			 {
+				 conn.Close();
+			 }
 
 
 
