@@ -9,14 +9,19 @@ namespace Nodes.Asset.Dal
         /// <summary>
         /// 插入变更记录信息
         /// </summary>
-        /// <param name="sqlstr"></param>
-        public void Insert(string sqlstr)
+        /// <param name="values">各列的值，按表中列的顺序，作为参数 @p0..@pn 传入</param>
+        public void Insert(string[] values)
         {
             try
             {
-                string strt = "insert into ChangeInfo values(" + sqlstr + ")";
+                string strt = "insert into ChangeInfo values(@p0";
+                for (int i = 1; i < values.Length; i++)
+                    strt += ",@p" + i;
+                strt += ")";
                 var database = DatabaseFactory.CreateDatabase();
                 var dbCommandSingle = database.GetSqlStringCommand(strt);
+                for (int i = 0; i < values.Length; i++)
+                    database.AddInParameter(dbCommandSingle, "@p" + i, SqlDbType.NVarChar, values[i]);
                 database.ExecuteNonQuery(dbCommandSingle);
             }
             catch (Exception Ex) { throw; }

@@ -171,7 +171,7 @@ namespace Nodes.Asset.Client.Data
                     }
                     else if (type == "变更记录")
                     {
-                        new BGJLDal().Insert(values);
+                        new BGJLDal().Insert(strNew.Split('|'));
                         flag = true;
                     }
                     strNew = reader.ReadLine();

@@ -419,11 +419,11 @@ namespace Nodes.Asset.Client.Data
             bool isok = false;
             foreach (DataGridViewRow row in this.gridResults.Rows)
             {
-                // cols is the seven quoted values, comma-separated, in the order passed to
-                // Dal.Insert.
-                string cols = QuoteValue(row.Cells["资产编号"].Value) + "," + QuoteValue(row.Cells["使用部门"].Value) + ",";
-                cols =cols+ QuoteValue(row.Cells["经济用途"].Value) + "," + QuoteValue(row.Cells["资产原值"].Value) + "," + QuoteValue(row.Cells["累计折旧"].Value) + ",";
-                cols = cols + QuoteValue(row.Cells["资产净值"].Value) + "," + QuoteValue(row.Cells["变更时间"].Value);
+                // cols is the seven values in the order passed to Dal.Insert. DBNull becomes ''
+                // and null throws.
+                string[] cols = { row.Cells["资产编号"].Value.ToString(), row.Cells["使用部门"].Value.ToString(),
+                    row.Cells["经济用途"].Value.ToString(), row.Cells["资产原值"].Value.ToString(), row.Cells["累计折旧"].Value.ToString(),
+                    row.Cells["资产净值"].Value.ToString(), row.Cells["变更时间"].Value.ToString() };
                 BGJLDal Dal = new BGJLDal();
                 DataTable vtable = Dal.BGJLData(row.Cells["资产编号"].Value.ToString(), row.Cells["变更时间"].Value.ToString());
                 // Stops at the first record already in the database. Rows before it have already
@@ -443,14 +443,6 @@ namespace Nodes.Asset.Client.Data
                 return;
             }
             MsgBox.OK("更新成功!");
-        }
-
-        /// <summary>
-        /// Doubles embedded single quotes: O'K becomes 'O''K'. DBNull becomes '' and null throws.
-        /// </summary>
-        private static string QuoteValue(object value)
-        {
-            return "'" + value.ToString().Replace("'", "''") + "'";
         }
 
         private void btnExport_Click(object sender, EventArgs e)
