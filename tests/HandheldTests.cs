@@ -144,6 +144,32 @@ namespace Nodes.Asset.Tests
             }
         }
 
+        // A bad line drops the rows read before it and frees the local copy; a failed transfer does not re-read the old copy.
+        [Fact]
+        public void ScrapFetchKeepsNothingFromABadFileOrAFailedTransfer()
+        {
+            string device = Path.Combine(DeviceData, "报废记录.txt");
+            File.WriteAllLines(device, new[] { "HS1|2024-06-01", "HS2" }, Encoding.Default);
+            LoadScrapForm form = Ui.Open(new LoadScrapForm());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                Ui.Get<ButtonWithStyle>(form, "btnUpLoad").PerformClick();
+                Assert.Equal("下载失败!", m.Last);
+                Ui.Get<ButtonWithStyle>(form, "btnUpdates").PerformClick();
+                Assert.Equal("没有要添加的记录!", m.Last);
+                // The next transfer overwrites the local copy.
+                File.WriteAllLines(Application.StartupPath + @"\报废记录.txt", new[] { "HS3|2024-06-03" }, Encoding.Default);
+
+                File.Delete(device);
+                Ui.Get<ButtonWithStyle>(form, "btnUpLoad").PerformClick();
+                Assert.Equal("下载失败!", m.Last);
+                Ui.Get<ButtonWithStyle>(form, "btnUpdates").PerformClick();
+                Assert.Equal("没有要添加的记录!", m.Last);
+            }
+            form.Close();
+            Assert.Equal(0, Sql("select * from BFJL where 资产编号 like 'HS%'").Rows.Count);
+        }
+
         [Fact]
         public void RecordUploadInsertsTheTickedRepairAndChangeFiles()
         {

@@ -109,10 +109,7 @@ namespace Nodes.Asset.Client.Data
                 BFJLDal dal2 = new BFJLDal();
                 int num = 0;
                 num = dal2.Delete(row2.Cells["资产编号"].Value.ToString(), row2.Cells["报废时间"].Value.ToString());
-                if (num >= 0)
-                {
-                    flag = true;
-                }
+                flag = num > 0;
                 if (!flag)
                 {
                     MsgBox.Err("撤销失败!");
@@ -150,9 +147,8 @@ namespace Nodes.Asset.Client.Data
                     string remotePath = @"\Application\资产数据\报废记录.txt";
                     string path = Application.StartupPath + @"\报废记录.txt";
                     // The device file is copied into the startup folder first, and ReadTxt then
-                    // parses that local copy.
-                    JCSendReceive.SR_ReceiveFile(remotePath, path, 0, 0);
-                    flag = this.ReadTxt(path, remotePath);
+                    // parses that local copy only when the copy succeeded.
+                    flag = JCSendReceive.SR_ReceiveFile(remotePath, path, 0, 0) && this.ReadTxt(path, remotePath);
                     if (!flag)
                     {
                         MsgBox.OK("下载失败!");
@@ -342,10 +338,11 @@ namespace Nodes.Asset.Client.Data
         private bool ReadTxt(string path, string remotePath)
         {
             bool flag;
+            StreamReader reader = null;
             try
             {
                 string str;
-                StreamReader reader = new StreamReader(path, Encoding.Default);
+                reader = new StreamReader(path, Encoding.Default);
                 str = reader.ReadLine();
                 // Earlier records are cleared only when the new file has a first line. An empty
                 // file leaves the previous rows in dt and the grid.
@@ -358,8 +355,8 @@ namespace Nodes.Asset.Client.Data
                 for (; (str != "") && (str != null); str = reader.ReadLine())
                 {
                     // Each line must look like "asset|time". A line with no '|' throws on
-                    // strArray[1] and the catch returns false, but rows added before that line
-                    // stay in dt.
+                    // strArray[1], and the catch closes the file, drops the rows added before
+                    // that line and returns false.
                     string[] strArray = str.Split(new char[] { '|' });
                     DataRow row = this.dt.NewRow();
                     row["资产编号"] = strArray[0].ToString();
@@ -379,6 +376,11 @@ namespace Nodes.Asset.Client.Data
             }
             catch (Exception exception)
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                this.dt.Clear();
                 MsgBox.Warn(exception.Message);
                 flag = false;
             }
