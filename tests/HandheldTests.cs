@@ -170,6 +170,25 @@ namespace Nodes.Asset.Tests
             Assert.Equal(0, Sql("select * from BFJL where 资产编号 like 'HS%'").Rows.Count);
         }
 
+        // One asset changed twice loads as two records; a record already saved stops the update before any insert.
+        [Fact]
+        public void ChangeFetchKeysByAssetAndTimeAndUpdateInsertsAllOrNothing()
+        {
+            Sql("insert into ChangeInfo (资产编号, 变更时间) values (@p0, @p1)", "HV2", "2024-05-02");
+            File.WriteAllLines(Path.Combine(DeviceData, "变更记录.txt"),
+                new[] { "HV1|D|E|1|2|3|2024-05-01", "HV1|D|E|1|2|3|2024-06-01", "HV2|D|E|1|2|3|2024-05-02" }, Encoding.Default);
+            LoadUpdateForm form = Ui.Open(new LoadUpdateForm());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                Ui.Get<ButtonWithStyle>(form, "buttonWithStyle2").PerformClick();
+                Assert.Equal(3, Ui.Get<DataGridView>(form, "gridResults").Rows.Count);
+                Ui.Get<ButtonWithStyle>(form, "btnUpdates").PerformClick();
+                Assert.Equal("资产编号HV2变更记录已存在!", m.Last);
+            }
+            form.Close();
+            Assert.Equal(0, Sql("select * from ChangeInfo where 资产编号 = @p0", "HV1").Rows.Count);
+        }
+
         [Fact]
         public void RecordUploadInsertsTheTickedRepairAndChangeFiles()
         {

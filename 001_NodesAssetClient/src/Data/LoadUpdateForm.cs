@@ -284,9 +284,6 @@ namespace Nodes.Asset.Client.Data
             DataColumn dc;
             dc = new DataColumn("资产编号", typeof(string));
             dtable.Columns.Add(dc);
-            // 资产编号 is the primary key. A second line in one file with the same number makes
-            // Rows.Add throw, ReadTxt returns false, and the grid is not rebound.
-            dtable.PrimaryKey = new DataColumn[] { dc };
             dc = new DataColumn("使用部门", typeof(string));
             dtable.Columns.Add(dc);
             dc = new DataColumn("部别属性", typeof(string));
@@ -305,6 +302,9 @@ namespace Nodes.Asset.Client.Data
             dtable.Columns.Add(dc);
             dc = new DataColumn("变更时间", typeof(string));
             dtable.Columns.Add(dc);
+            // 资产编号 + 变更时间 is the primary key. A second line in one file with the same pair
+            // makes Rows.Add throw, ReadTxt returns false, and the grid is not rebound.
+            dtable.PrimaryKey = new DataColumn[] { dtable.Columns["资产编号"], dc };
             return dtable;
         }
 
@@ -340,10 +340,8 @@ namespace Nodes.Asset.Client.Data
                     // folder.
                     string s1 = "\\Application\\资产数据\\" + "变更记录.txt";
                     string s2 = Application.StartupPath + "\\变更记录.txt";
-                    // Reading goes ahead whatever this returns. If no file was ever copied,
-                    // opening s2 throws and ReadTxt warns. If an earlier read emptied it, ReadTxt
-                    // returns false.
-                    JCSendReceive.SR_ReceiveFile(s1,s2, 0, 0);
+                    // A failed transfer stops here, so an old or emptied local copy is not read.
+                    if (!JCSendReceive.SR_ReceiveFile(s1,s2, 0, 0)) { MsgBox.OK("下载失败!"); return; }
                     vBln =ReadTxt(s2, s1);
                     if (!vBln) { return; }
                     // The grid is only bound once at least one record has been read.
@@ -358,11 +356,12 @@ namespace Nodes.Asset.Client.Data
 
         private bool ReadTxt(string path,string remotePath)
         {
+                StreamReader objReader = null;
                 try
                 {
                     // Encoding.Default is the machine's ANSI code page, so the collector must
                     // write the file in that encoding.
-                    StreamReader objReader = new StreamReader(path, System.Text.Encoding.Default);
+                    objReader = new StreamReader(path, System.Text.Encoding.Default);
                     string sLine = objReader.ReadLine();
                     bool isOk = false;
                     // Earlier records are cleared only when the new file has a first line. An
@@ -377,7 +376,8 @@ namespace Nodes.Asset.Client.Data
                     {
                         // A line needs at least seven '|'-separated fields in grid order, e.g.
                         // "A1|D1|U1|1000|200|800|T1". Fewer fields throw IndexOutOfRangeException,
-                        // which the catch below reports.
+                        // which the catch below reports after closing the file and dropping the
+                        // rows read so far.
                         string[] vary = sLine.Split('|'); 
                         DataRow dr;
                         dr = dt.NewRow();
@@ -402,6 +402,8 @@ namespace Nodes.Asset.Client.Data
                 }
                 catch (System.Exception ex)
                 {
+                    if (objReader != null) objReader.Close();
+                    dt.Clear();
                     MsgBox.Warn(ex.Message);
                     return false;
                 }
@@ -414,6 +416,18 @@ namespace Nodes.Asset.Client.Data
                 MsgBox.Warn("没有要添加的记录!");
                 return;
             }
+            // Every grid row is looked up first, so one record already in the database stops the
+            // update before anything is inserted.
+            foreach (DataGridViewRow row in this.gridResults.Rows)
+            {
+                BGJLDal Dal = new BGJLDal();
+                DataTable vtable = Dal.BGJLData(row.Cells["资产编号"].Value.ToString(), row.Cells["变更时间"].Value.ToString());
+                if (vtable.Rows.Count > 0)
+                {
+                    MsgBox.Warn("资产编号" + row.Cells["资产编号"].Value.ToString() + "变更记录已存在!");
+                    return;
+                }
+            }
             // isok becomes true after the first insert. Because dt has rows, 更新失败 is only reached
             // when the grid has no rows.
             bool isok = false;
@@ -424,16 +438,7 @@ namespace Nodes.Asset.Client.Data
                 string[] cols = { row.Cells["资产编号"].Value.ToString(), row.Cells["使用部门"].Value.ToString(),
                     row.Cells["经济用途"].Value.ToString(), row.Cells["资产原值"].Value.ToString(), row.Cells["累计折旧"].Value.ToString(),
                     row.Cells["资产净值"].Value.ToString(), row.Cells["变更时间"].Value.ToString() };
-                BGJLDal Dal = new BGJLDal();
-                DataTable vtable = Dal.BGJLData(row.Cells["资产编号"].Value.ToString(), row.Cells["变更时间"].Value.ToString());
-                // Stops at the first record already in the database. Rows before it have already
-                // been inserted.
-                if (vtable.Rows.Count > 0)
-                {
-                    MsgBox.Warn("资产编号" + row.Cells["资产编号"].Value.ToString() + "变更记录已存在!");
-                    return;
-                }
-                Dal.Insert(cols);
+                new BGJLDal().Insert(cols);
                 isok = true;
             }
             
@@ -528,11 +533,8 @@ namespace Nodes.Asset.Client.Data
                 BGJLDal Dal = new BGJLDal();
                 int result = 0;
                 result = Dal.Delete(row.Cells["资产编号"].Value.ToString(), row.Cells["变更时间"].Value.ToString());
-                // Any result of zero or more counts as success.
-                if (result >= 0)
-                {
-                    isok = true;
-                }
+                // A delete that removes no row is a failure.
+                isok = result > 0;
                 if (!isok)
                 {
                     MsgBox.Err("撤销失败!");
