@@ -103,9 +103,9 @@ namespace Nodes.Asset.Tests
                 Ui.Get<Button>(f, "btncat").PerformClick();
                 save.PerformClick();
                 Assert.Equal("已存在重复的资产编号!", m.Last);
+                // Nothing was saved, so the entries stay for the user to correct the number.
+                Assert.Equal("另一台", Ui.Get<TextBox>(f, "txtzcmc").Text);
                 Ui.Get<TextBox>(f, "txtsapbh").Text = p + "M";
-                Ui.Get<TextBox>(f, "txtzcmc").Text = "另一台";
-                Ui.Get<Button>(f, "btncat").PerformClick();
                 save.PerformClick();
                 Assert.Equal("添加成功!", m.Last);
             }

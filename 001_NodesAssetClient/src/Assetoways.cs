@@ -124,7 +124,7 @@ namespace Nodes.Asset.Client
 		}
 
 		/// <summary>
-		/// Saving runs only when validation passes; the form is reset after each save attempt.
+		/// Saving runs only when validation passes; the form is reset only after a record was saved.
 		/// </summary>
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
@@ -132,8 +132,10 @@ namespace Nodes.Asset.Client
             {
                 return;
             }
-            SaveLabel();
-            clearTxt();
+            if (SaveLabel())
+            {
+                clearTxt();
+            }
         }
 
         private void clearTxt()
@@ -213,19 +215,20 @@ namespace Nodes.Asset.Client
 
         /// <summary>
         /// Builds one row from the inputs, each passed through RemoveSpecSymb, and inserts it.
-        /// Every failure is reported in a message box and not rethrown.
+        /// Every failure is reported in a message box and not rethrown. Returns true only when the
+        /// record was inserted.
         /// </summary>
-        private void SaveLabel()
+        private bool SaveLabel()
         {
             try
             {
-                //检查是否重复
-                DataTable dt1 = asset.IsRepeatAsset(txtsapbh.Text.Trim());
+                //检查是否重复，按将要写入的编号
+                DataTable dt1 = asset.IsRepeatAsset(GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim()));
                 // Any returned row counts as a duplicate, and nothing is inserted.
                 if (dt1.Rows.Count > 0)
                 {
                     MsgBox.Warn("已存在重复的资产编号!");
-                    return;
+                    return false;
                 }
 
                 // Clone copies only the columns of the duplicate-check result, with no rows. Every
@@ -304,12 +307,14 @@ namespace Nodes.Asset.Client
                 else
                 {
                     MsgBox.OK("添加成功!");
+                    return true;
                 }
             }
             catch (Exception ex)
             {
                 MsgBox.Err(ex.Message);
             }
+            return false;
         }
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
