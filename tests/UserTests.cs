@@ -73,6 +73,40 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
+        public void UserFormShowsNoPasswordAndKeepsItOnEditUntilReset()
+        {
+            string id = NewId();
+            new Departments().AddDepart(id + "d", "", "质检部" + id, "质检" + id);
+            MembershipProvider users = new MembershipProvider();
+            UserForm f = Ui.Open(new UserForm());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                m.OnDialog = d => PickDepart(d, id + "d");
+                Ui.Get<ToolStripButton>(f, "toolNew").PerformClick();
+                Ui.Get<TextBox>(f, "txtUserName").Text = id;
+                Ui.Get<TextBox>(f, "txtPwd").Text = "pw " + id + " ";
+                Ui.Get<Button>(f, "btnDepart").PerformClick();
+                Ui.Get<ToolStripButton>(f, "toolSave").PerformClick();
+
+                DataGridView grid = Ui.Get<DataGridView>(f, "gridUsers");
+                foreach (DataGridViewRow row in grid.Rows)
+                    if (row.Cells["ColNam"].Value.ToString() == id)
+                        grid.CurrentCell = row.Cells["ColNam"];
+                Assert.Equal("", Ui.Get<TextBox>(f, "txtPwd").Text);
+                Ui.Get<TextBox>(f, "txtPhone").Text = "555";
+                Ui.Get<ToolStripButton>(f, "toolSave").PerformClick();
+                Assert.Equal("修改成功!", m.Last);
+                Assert.Equal(1, users.ValidateUser(id, "pw " + id + " ").Rows.Count);
+
+                Ui.Get<CheckBox>(f, "checkInitPassword").Checked = true;
+                Ui.Get<ToolStripButton>(f, "toolSave").PerformClick();
+                Assert.Equal(1, users.ValidateUser(id, "123456").Rows.Count);
+                users.DelUser(users.GetUserInfo(id).UserCode);
+                f.Close();
+            }
+        }
+
+        [Fact]
         public void UserFormRefusesATakenName()
         {
             string id = NewId();

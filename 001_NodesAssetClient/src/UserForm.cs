@@ -64,7 +64,7 @@ namespace Nodes.Asset.Client {
                 MsgBox.Warn("用户名称必须填写。");
                 return false;
             }
-            if (txtPwd.Text.Trim().Length == 0) {
+            if (toolNew.Checked && txtPwd.Text.Trim().Length == 0) {
                 MsgBox.Warn("密码不能设置为空字符。");
                 return false;
             }
@@ -107,7 +107,6 @@ namespace Nodes.Asset.Client {
                     DataRow dr = dtUsers.NewRow();
                     dr["Cod"] = cod;
                     dr["Nam"] = txtUserName.Text.Trim();
-                    dr["Pwd"] = txtPwd.Text.Trim();
                     dr["Phone"] = txtPhone.Text.Trim();
                     dr["Email"] = txtEmail.Text.Trim();
                     dr["Depart"] = lbldep.Text.Trim();
@@ -128,7 +127,8 @@ namespace Nodes.Asset.Client {
             if (checkInitPassword.Checked) {
                 pwd = "123456";
             } else {
-                pwd = txtPwd.Text;
+                //用户列表不含密码，不恢复初始密码时沿用库中的密码
+                pwd = membership.GetUserInfo(txtUserName.Text.Trim()).Password;
             }
             
             int result = membership.UpdateUserInfo(gridUsers.SelectedRows[0].Cells["ColCod"].Value.ToString(),
@@ -144,7 +144,10 @@ namespace Nodes.Asset.Client {
                 gridUsers.SelectedRows[0].Cells["Rank"].Value = txtRank.Text.Trim();
                 gridUsers.SelectedRows[0].Cells["Depart"].Value = lbldep.Text;
                 gridUsers.SelectedRows[0].Cells["RName"].Value = txtName.Text.Trim();
+                toolSave.Enabled = false;
                 MsgBox.Warn("修改成功!");
+            } else {
+                MsgBox.Warn("修改失败，请重试!");
             }
         }
 
@@ -153,7 +156,7 @@ namespace Nodes.Asset.Client {
         /// </summary>
         public void ShowUserInfo() {
             txtUserName.Text = gridUsers.SelectedRows[0].Cells["ColNam"].Value.ToString();
-            txtPwd.Text = gridUsers.SelectedRows[0].Cells["ColPwd"].Value.ToString();
+            txtPwd.Text = string.Empty;
             txtPhone.Text = gridUsers.SelectedRows[0].Cells["Phone"].Value.ToString();
             txtEmail.Text = gridUsers.SelectedRows[0].Cells["Email"].Value.ToString();
             txtDepart.Text = gridUsers.SelectedRows[0].Cells["DepName"].Value.ToString();
@@ -220,7 +223,7 @@ namespace Nodes.Asset.Client {
                 DialogResult dg = MsgBox.Save("用户信息已修改，但尚未保存，是否现在保存？");
                 if (dg == DialogResult.Yes) {
                     SaveUserInfo();
-                    e.Cancel = true;
+                    e.Cancel = toolSave.Enabled;
                 } else if (dg == DialogResult.Cancel) {
                     e.Cancel = true;
                 }
@@ -252,6 +255,7 @@ namespace Nodes.Asset.Client {
                 lbldep.Text = cd.depcode;
                 txtRank.Focus();
             }
+            cd.Dispose();
         }
         #endregion
         #region 过程

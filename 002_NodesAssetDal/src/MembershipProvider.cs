@@ -189,7 +189,7 @@ namespace Nodes.Asset.Dal
         /// <returns></returns>
         public DataTable GetCodeAndNames()
         {
-            string sqlstr = "select * from Users order by Cod asc";
+            string sqlstr = "select Cod, Nam, RName, Phone, Email, Depart, Rank, DepName from Users order by Cod asc";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand dbCommand = database.GetSqlStringCommand(sqlstr);
             DataTable DataTable = new DataTable("Users");
