@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using System.Data.OleDb;
+using System.Data.SqlClient;
 
 using Nodes.Asset.Dal;
 using Nodes.Common.Controls;
@@ -536,7 +536,7 @@ namespace Nodes.Asset.Client
                 gridAddStyles.DataSource = dvsr;
                 xPanelFilter.Visible = true;
             }
-            catch (OleDbException ex)
+            catch (SqlException ex)
             {
                 MsgBox.Err(ex.Message);
             }
@@ -579,7 +579,7 @@ namespace Nodes.Asset.Client
                     MsgBox.Warn("修改失败，请重试！");
                 }
             }
-            catch (OleDbException ex)
+            catch (SqlException ex)
             {
                 MsgBox.Err(ex.Message);
             }
@@ -616,10 +616,13 @@ namespace Nodes.Asset.Client
             row["产权归属编号"] = txtAlybh.Text.Trim();
             row["产权归属名称"] = txtAlymc.Text.Trim();
             dtsr.Rows.Add(row);
-            // The filter is cleared so the new row cannot be hidden by an earlier search. The next
-            // line then assumes the appended row is the last row of the grid.
+            // The filter is cleared so the new row cannot be hidden by an earlier search. The new
+            // row, wherever a sort by a column header has put it, then becomes the current row,
+            // which selects it and fills the update panel.
             dvsr.RowFilter = "";
-            gridAddStyles.Rows[gridAddStyles.Rows.Count - 1].Selected = true;
+            foreach (DataGridViewRow gridRow in gridAddStyles.Rows)
+                if (((DataRowView)gridRow.DataBoundItem).Row == row)
+                    gridAddStyles.CurrentCell = gridRow.Cells[0];
             MsgBox.OK("添加成功!");
             txtAlybh.Text = "";
             txtAlymc.Text = "";
