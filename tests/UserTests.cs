@@ -126,7 +126,7 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
-        public void BackupWritesAssetsBakToTheChosenFolderAndRefusesAnExistingOne()
+        public void BackupWritesAssetsBakToTheChosenFolderAndRefusesAnExistingOneOrARejectedLogin()
         {
             string dir = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -153,6 +153,15 @@ namespace Nodes.Asset.Tests
                 m.OnDialog = pressOK;
                 backUp.PerformClick();
                 Assert.Equal("Assets.bak 文件已存在!请检查。。", m.Last);
+            }
+            // A login the server rejects (the password in config.xml changed on the server) is reported.
+            File.Delete(Path.Combine(dir, "Assets.bak"));
+            f.SqlStr1 = f.SqlStr1.Replace(TestDb.Password, "Changed#1");
+            using (ModalHandler m = new ModalHandler())
+            {
+                m.OnDialog = pressOK;
+                backUp.PerformClick();
+                Assert.StartsWith("Login failed", m.Last);
             }
             f.Close();
             Directory.Delete(dir, true);

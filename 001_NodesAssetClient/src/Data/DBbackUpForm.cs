@@ -60,9 +60,9 @@ namespace Nodes.Asset.Client.Data
                 string connectionString = "Server=" + serverPair[1] + ";database='" + databasePair[1] + "';Uid=" + userPair[1] + ";Pwd=" + passwordPair[1];
                 string cmdText = "backup database Assets to disk=@path";
                 SqlConnection connection = new SqlConnection(connectionString);
-                connection.Open();
                 try
                 {
+                    connection.Open();
                     SqlCommand command = new SqlCommand(cmdText, connection);
                     command.Parameters.AddWithValue("@path", path);
                     command.ExecuteNonQuery();
@@ -93,10 +93,10 @@ namespace Nodes.Asset.Client.Data
             char[] passwordSeparator = new char[] { '=' };
             string[] passwordPair = parts[3].Split(passwordSeparator);
             Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString();
+            this.openFileDialog1.InitialDirectory = @"C:\";
+            this.openFileDialog1.Filter = "数据备份文件(*.bak)|*.bak|所有文件|*.*";
             if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                this.openFileDialog1.InitialDirectory = @"C:\";
-                this.openFileDialog1.Filter = "数据备份文件(*.bak)|*.bak|所有文件|*.*";
                 string fileName = this.openFileDialog1.FileName;
                 string str = "use master restore database Assets from disk=@path";
                 string connectionString = "Server=" + serverPair[1] + ";database='" + databasePair[1] + "';Uid=" + userPair[1] + ";Pwd=" + passwordPair[1];
@@ -132,9 +132,9 @@ namespace Nodes.Asset.Client.Data
                 }
                 SqlConnection.ClearAllPools();
                 SqlConnection connection = new SqlConnection(connectionString);
-                connection.Open();
                 try
                 {
+                    connection.Open();
                     SqlCommand command = new SqlCommand(str, connection);
                     command.Parameters.AddWithValue("@path", fileName);
                     command.ExecuteNonQuery();
