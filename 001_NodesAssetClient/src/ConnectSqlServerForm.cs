@@ -365,6 +365,7 @@ namespace Nodes.Asset.Client
             }
             finally
             {
+                conn.Close();
                 Cursor = Cursors.Default;
             }
         }
@@ -391,6 +392,7 @@ namespace Nodes.Asset.Client
             }
             finally
             {
+                conn.Close();
                 Cursor = Cursors.Default;
             }
 
