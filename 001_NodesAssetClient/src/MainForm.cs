@@ -846,11 +846,12 @@ namespace Nodes.Asset.Client
             // logging in again as the same user, keeps them.
             if (frm.ShowDialog() == DialogResult.OK && name != GlobalSettings.dtUser.Rows[0]["Nam"].ToString())
             {
-                tabControl1.TabPages.Clear();
+                CloseOtherPage();
                 lblCurrUser.Text = "当前登录: " + GlobalSettings.dtUser.Rows[0]["Nam"].ToString();
                 // Shown without seconds; timer1 rewrites it with seconds on its next tick.
                 lblCurrTime.Text = "当前时间: " + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
             }
+            frm.Dispose();
         }
 
         private void OnLockSystem(object sender, EventArgs e)
@@ -860,7 +861,9 @@ namespace Nodes.Asset.Client
             LockForm frm = new LockForm();
             // No from the lock dialog means leave the program; any other result restores the
             // window.
-            if (frm.ShowDialog() == DialogResult.No)
+            DialogResult result = frm.ShowDialog();
+            frm.Dispose();
+            if (result == DialogResult.No)
             {
                 // Close runs OnFormClosing, where the user can still cancel.
                 Close();
@@ -877,6 +880,7 @@ namespace Nodes.Asset.Client
         {
             ChangePwdForm frm = new ChangePwdForm();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
 
@@ -906,6 +910,7 @@ namespace Nodes.Asset.Client
             {
                 UserForm frm = new UserForm();
                 frm.ShowDialog();
+                frm.Dispose();
                 return;
             }
             MsgBox.Warn("对不起，您无权管理用户!");
@@ -915,6 +920,7 @@ namespace Nodes.Asset.Client
         {
             OperatorsForm frm = new OperatorsForm(this);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void OnFormLoad(object sender, EventArgs e)
@@ -996,12 +1002,14 @@ namespace Nodes.Asset.Client
         {
             UpLoadBaseDB frm = new UpLoadBaseDB();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void rbnzcpy_Click(object sender, EventArgs e)
         {
             ChooseCategoryForm frm = new ChooseCategoryForm();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
@@ -1199,6 +1207,7 @@ namespace Nodes.Asset.Client
         {
             AboutBoxForm about = new AboutBoxForm();
             about.ShowDialog();
+            about.Dispose();
         }
 
         private void rbnQueryAssetForCount_Click(object sender, EventArgs e)
@@ -1274,6 +1283,7 @@ namespace Nodes.Asset.Client
         {
             DBbackUpForm frm = new DBbackUpForm();
             frm.ShowDialog();
+            frm.Dispose();
         }
     }
 }
