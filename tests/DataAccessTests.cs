@@ -84,6 +84,19 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
+        public void AnAssetIsDeletedAndItsAddressReadByItsOwnNumber()
+        {
+            DataTable assets = new CreateDBTable().CreateAssetsNewTable();
+            DataRow row = assets.NewRow();
+            row["资产编号"] = "DA-O'Brien";
+            assets.Rows.Add(row);
+            new AssetsNew().InsertZCKP(assets);
+            Assert.Equal("", new Print().GetAssetaddress("DA-O'Brien"));
+            Assert.Equal(1, new AssetsNew().DeleteAssets("DA-O'Brien"));
+            Assert.Equal(0, new AssetsNew().IsRepeatAsset("DA-O'Brien").Rows.Count);
+        }
+
+        [Fact]
         public void BulkImportLeavesCodesThatAreAlreadyThere()
         {
             DataTable usage = new DataTable();

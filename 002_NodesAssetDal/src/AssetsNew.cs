@@ -158,9 +158,10 @@ namespace Nodes.Asset.Dal
 
         public int DeleteAssets(string sapId)
         {
-            string strSql1 = "delete from AssetsNew where 资产编号 in (" + sapId + ")";
+            string strSql1 = "delete from AssetsNew where 资产编号 = @sapId";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd1 = database.GetSqlStringCommand(strSql1);
+            database.AddInParameter(cmd1, "@sapId", SqlDbType.NVarChar, sapId);
             return database.ExecuteNonQuery(cmd1);
         }
 

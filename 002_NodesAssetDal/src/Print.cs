@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 using System.Data;
 using Nodes.Asset.DataAccess;
@@ -14,7 +15,7 @@ namespace Nodes.Asset.Dal
 			Database db=DatabaseFactory.CreateDatabase();
 			SqlCommand cmd=db.GetSqlStringCommand(str);
 			db.AddInParameter(cmd,"@资产编号",SqlDbType.VarChar,zcid);
-			return db.ExecuteScalar(cmd).ToString();
+			return Convert.ToString(db.ExecuteScalar(cmd));
 		}
 	}
 }

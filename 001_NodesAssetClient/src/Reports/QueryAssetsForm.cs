@@ -380,20 +380,13 @@ namespace Nodes.Asset.Client.Reports
             }
             try
             {
-                // DeleteAssets puts the list into "in (...)" as it is: each number is quoted here.
                 List<DataRow> rows = new List<DataRow>();
-                StringBuilder ids = new StringBuilder();
                 foreach (DataGridViewRow r in gridResults.SelectedRows)
                 {
                     DataRow row = ((DataRowView)r.DataBoundItem).Row;
-                    if (ids.Length > 0)
-                    {
-                        ids.Append(",");
-                    }
-                    ids.Append("'" + row["资产编号"].ToString().Replace("'", "''") + "'");
+                    asset.DeleteAssets(row["资产编号"].ToString());
                     rows.Add(row);
                 }
-                asset.DeleteAssets(ids.ToString());
                 foreach (DataRow row in rows)
                 {
                     dtAsset.Rows.Remove(row);
