@@ -66,6 +66,36 @@ namespace Nodes.Asset.Tests
             Assert.Equal(@"选类别\选类别一", cat.CategoryName);
         }
 
+        [Fact]
+        public void PathsRepeatAndOutliveADeletedParentAndFirstLevelsAreTheTopCodes()
+        {
+            Departments deps = new Departments();
+            Assert.Equal(1, deps.AddNode("TF", "", "顶部门", "顶"));
+            deps.AddDepart("TF01", "TF", "子部门", "子");
+            Assert.Equal("TF", deps.GetDepartID("", "顶部门", "顶"));
+            Categories cats = new Categories();
+            cats.AddCategory("", "顶类别", "TF");
+            cats.AddCategory("TF", "子类别", "TF01");
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(@"顶\子", deps.getAllPath("TF01"));
+                Assert.Equal(@"顶类别\子类别", cats.getAllPath("TF01"));
+            }
+            OrgStructDal org = new OrgStructDal();
+            org.AddorgStruct("", "顶组织", "TF");
+            org.AddorgStruct("TF", "子组织", "TF01");
+            ProDeviceDAL dev = new ProDeviceDAL();
+            dev.AddProDevice("", "顶装置", "TF");
+            dev.AddProDevice("TF", "子装置", "TF01");
+            Assert.Single(cats.CategoriesTable().Select("类别编号 like 'TF%'"));
+            Assert.Single(org.orgStructTable().Select("组织架构编号 like 'TF%'"));
+            Assert.Single(dev.proDeviceTable().Select("生产装置编号 like 'TF%'"));
+            deps.DeleteDepart("TF");
+            cats.DeleteCategory("TF");
+            Assert.Equal(@"\子", deps.getAllPath("TF01"));
+            Assert.Equal(@"\子类别", cats.getAllPath("TF01"));
+        }
+
         /// <summary>
         /// Through the form: a top node p and its child p01; a sibling of p01 with its name refused; p renamed to
         /// p二 (简称 TD简 where the form has one); p01 deleted. Returns the rows left: p alone.

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.SqlClient;
 using Nodes.Asset.DataAccess;
@@ -40,11 +41,14 @@ namespace Nodes.Asset.Dal
 					selPath="select 类别名称 from Categories where 类别编号=@bmcode";
 					selDbCommand=db.GetSqlStringCommand(selPath);
 					db.AddInParameter(selDbCommand,"@bmcode",SqlDbType.VarChar,bmid);
-					pathCat=db.ExecuteScalar(selDbCommand).ToString()+"\\"+pathCat;
-					getAllPath(bmid);
+					pathCat=Convert.ToString(db.ExecuteScalar(selDbCommand))+"\\"+pathCat;
+					pathCat=getAllPath(bmid);
 				}
 			}
-			return pathCat;
+			//路径已完整，清空以便下次调用重新开始
+			string path=pathCat;
+			pathCat="";
+			return path;
 		}
 
 		public int UpdateCategory(string cod, string Newnam)
@@ -99,10 +103,10 @@ namespace Nodes.Asset.Dal
 			return cid;
 		}
 
-		//获得存在parentID为1的类别
+		//获得第一层（所属类别编号为空）的类别
 		public DataTable CategoriesTable()
 		{
-			string sqlStr = "select * from Categories where ParentID = 1";
+			string sqlStr = "select * from Categories where 所属类别编号 = ''";
 			Database db=DatabaseFactory.CreateDatabase();
 			SqlCommand cmd = db.GetSqlStringCommand(sqlStr);
 			DataTable categoriesTable=new DataTable("Categories");

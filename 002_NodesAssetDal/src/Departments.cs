@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -77,17 +78,19 @@ namespace Nodes.Asset.Dal
         /// <remarks>
         /// 这个方法是用来添加一级部门的信息的
         /// </remarks>
-        /// <param name="ParentID">所属部门的ID</param>
+        /// <param name="cod">部门编号</param>
+        /// <param name="ParentID">所属部门编号</param>
         /// <param name="Name">部门名称</param>
         /// <param name="Desc">部门简称</param>
         /// <returns>int数据类型</returns>
-        public int AddNode(int ParentID, string Name, string Desc)
+        public int AddNode(string cod, string ParentID, string Name, string Desc)
         {
             string strSql =
-                "insert into Departments(ParentID, Nam, Des) values(@ParentID, @Name, @Desc)";
+                "insert into Departments(部门编号, 所属部门编号, 部门名称, 部门简称) values(@Cod, @ParentID, @Name, @Desc)";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
-            database.AddInParameter(cmd, "@ParentID", SqlDbType.Int, ParentID);
+            database.AddInParameter(cmd, "@Cod", SqlDbType.VarChar, cod);
+            database.AddInParameter(cmd, "@ParentID", SqlDbType.VarChar, ParentID);
             database.AddInParameter(cmd, "@Name", SqlDbType.VarChar, Name);
             database.AddInParameter(cmd, "@Desc", SqlDbType.VarChar, Desc);
             return database.ExecuteNonQuery(cmd);
@@ -100,15 +103,15 @@ namespace Nodes.Asset.Dal
         /// <param name="Name"></param>
         /// <param name="Desc"></param>
         /// <returns></returns>
-        public int GetDepartID(int ParentID, string Name, string Desc)
+        public string GetDepartID(string ParentID, string Name, string Desc)
         {
-            string strSql = "select DepartID from Departments where ParentID = @ParentID and Nam = @Name and Des = @Desc";
+            string strSql = "select 部门编号 from Departments where 所属部门编号 = @ParentID and 部门名称 = @Name and 部门简称 = @Desc";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
-            database.AddInParameter(cmd, "@ParentID", SqlDbType.Int, ParentID);
+            database.AddInParameter(cmd, "@ParentID", SqlDbType.VarChar, ParentID);
             database.AddInParameter(cmd, "@Name", SqlDbType.VarChar, Name);
             database.AddInParameter(cmd, "@Desc", SqlDbType.VarChar, Desc);
-            return database.ExecuteScalar<int>(cmd);
+            return database.ExecuteScalar<string>(cmd);
         }
 
         /// <summary>
@@ -163,11 +166,14 @@ namespace Nodes.Asset.Dal
                     strSql = "select 部门简称 from Departments where 部门编号=@bmcode";
                     cmd = database.GetSqlStringCommand(strSql);
                     database.AddInParameter(cmd, "@bmcode", SqlDbType.VarChar, pid);
-                    pathDep = database.ExecuteScalar(cmd).ToString() + @"\" + pathDep;
-                    getAllPath(pid);
+                    pathDep = Convert.ToString(database.ExecuteScalar(cmd)) + @"\" + pathDep;
+                    pathDep = getAllPath(pid);
                 }
             }
-            return pathDep;
+            //路径已完整，清空以便下次调用重新开始
+            string path = pathDep;
+            pathDep = "";
+            return path;
         }
     }
 }

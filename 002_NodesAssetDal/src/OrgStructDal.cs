@@ -93,7 +93,7 @@ namespace Nodes.Asset.Dal
         /// <returns></returns>
         public DataTable orgStructTable()
         {
-            string strSql = "select * from orgStruct where ParentID = 1";
+            string strSql = "select * from orgStruct where 所属组织架构编号 = ''";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
             DataTable dataTable = new DataTable("orgStruct");

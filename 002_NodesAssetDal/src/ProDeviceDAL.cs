@@ -70,10 +70,10 @@ namespace Nodes.Asset.Dal
 			return cid;
 		}
 
-		//获得存在parentID为1的生产装置
+		//获得第一层（所属生产装置编号为空）的生产装置
 		public DataTable proDeviceTable()
 		{
-			string sqlStr = "select * from proDevice where ParentID = 1";
+			string sqlStr = "select * from proDevice where 所属生产装置编号 = ''";
 			Database db=DatabaseFactory.CreateDatabase();
 			SqlCommand cmd = db.GetSqlStringCommand(sqlStr);
 			DataTable proDeviceTable=new DataTable("proDevice");
