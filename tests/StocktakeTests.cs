@@ -47,16 +47,16 @@ namespace Nodes.Asset.Tests
             new AssetsNew().InsertZCKP(dt);
         }
 
-        // A sheet in the database as Pandian leaves it: A1..A3 of p+"D", all 盘亏.
-        private string AddSheet()
+        // A sheet p+suffix in the database as Pandian leaves it: A1..A3 of p+"D", all 盘亏.
+        private string AddSheet(string suffix = "")
         {
             DataTable dt = new DataTable();
             foreach (string c in new[] { "盘点单号", "资产编号", "使用单位", "盘点状态", "盘点时间" })
                 dt.Columns.Add(c);
             foreach (string id in new[] { "A1", "A2", "A3" })
-                dt.Rows.Add(p, p + id, p + "D", "盘亏", null);
+                dt.Rows.Add(p + suffix, p + id, p + "D", "盘亏", null);
             Assert.True(new PDJGDal().InsertPd(dt, "盘点员"));
-            return p;
+            return p + suffix;
         }
 
         // Picks the top-level department with this code in Pandian's department picker.
@@ -152,6 +152,16 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
+        public void PandianLoadRecordsASurplusAssetOnASheetWhoseNumberHasAnApostrophe()
+        {
+            string sheet = AddSheet("O'B");
+            Upload(sheet, p + "A1|" + p + "D|2017-03-01 09:00:00", p + "X1|其他|2017-03-01 09:10:00");
+            DataTable rows = new PDJGDal().Search(sheet, "", "");
+            Assert.Equal("盘盈", Row(rows, "X1")["盘点状态"]);
+            Assert.Equal("其他", Row(rows, "X1")["使用单位"]);
+        }
+
+        [Fact]
         public void PandianLoadAgainReplacesTheEarlierResultAndCountsARepeatedScanOnce()
         {
             string sheet = AddSheet();
@@ -171,7 +181,7 @@ namespace Nodes.Asset.Tests
         {
             string sheet = AddSheet();
             new PDJGDal().SetFound(sheet, p + "A1", "2017-03-01 09:00:00");
-            new PYJLDal().Insert(sheet + "','" + p + "X1','" + p + "D','2017-03-01 09:10:00");
+            new PYJLDal().Insert(new[] { sheet, p + "X1", p + "D", "2017-03-01 09:10:00" });
             using (PdSearch form = Ui.Open(new PdSearch()))
             {
                 Ui.Get<TextBox>(form, "txtSheetNo").Text = sheet;
@@ -193,7 +203,7 @@ namespace Nodes.Asset.Tests
         {
             string sheet = AddSheet();
             new PDJGDal().SetFound(sheet, p + "A1", "2017-03-01 09:00:00");
-            new PYJLDal().Insert(sheet + "','" + p + "X1','其他','2017-03-01 09:10:00");
+            new PYJLDal().Insert(new[] { sheet, p + "X1", "其他", "2017-03-01 09:10:00" });
             using (PandMange form = Ui.Open(new PandMange()))
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {

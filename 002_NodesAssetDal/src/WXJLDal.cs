@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 
 using Nodes.Asset.DataAccess;
 
@@ -8,13 +9,15 @@ namespace Nodes.Asset.Dal
 {
     public class WXJLDal
     {
-        public void Insert(string sqlstr)
+        public void Insert(string[] values)
         {
             try
             {
-                string strSql = "insert into WXJL values (" + sqlstr + ")";
+                string strSql = "insert into WXJL values (@p" + string.Join(",@p", Enumerable.Range(0, values.Length)) + ")";
                 Database database = DatabaseFactory.CreateDatabase();
                 SqlCommand cmd = database.GetSqlStringCommand(strSql);
+                for (int i = 0; i < values.Length; i++)
+                    database.AddInParameter(cmd, "@p" + i, SqlDbType.NVarChar, values[i]);
                 database.ExecuteNonQuery(cmd);
             }            
             catch (Exception)

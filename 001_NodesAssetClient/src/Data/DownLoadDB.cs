@@ -166,7 +166,7 @@ namespace Nodes.Asset.Client.Data
                     values = "'" + strNew.Replace("'", "''").Replace("|", "','") + "'";
                     if (type == "维修记录")
                     {
-                        new WXJLDal().Insert(values);
+                        new WXJLDal().Insert(strNew.Split('|'));
                         flag = true;
                     }
                     else if (type == "变更记录")

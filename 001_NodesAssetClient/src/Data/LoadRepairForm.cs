@@ -173,14 +173,6 @@ namespace Nodes.Asset.Client.Data
         }
 
         /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// 更新
         /// </summary>
         /// <param name="sender"></param>
@@ -196,15 +188,15 @@ namespace Nodes.Asset.Client.Data
             foreach(DataGridViewRow row in this.gridResults.Rows)
             {
 
-                string values = "'" + EscapeSql(row.Cells["资产编号"].Value.ToString()) + "','" +
-                    EscapeSql(row.Cells["维修方式"].Value.ToString()) + "','" +
-                    EscapeSql(row.Cells["维修实施单位"].Value.ToString()) + "','"; 
-                values += EscapeSql(row.Cells["维修人员"].Value.ToString()) + "','" +
-                    EscapeSql(row.Cells["维修结果"].Value.ToString()) + "','" +
-                    EscapeSql(row.Cells["维修费用"].Value.ToString()) + "','";
-                values += EscapeSql(row.Cells["更换部件"].Value.ToString()) + "','" +
-                    EscapeSql(row.Cells["部件单价"].Value.ToString()) + "','" +
-                    EscapeSql(row.Cells["维修时间"].Value.ToString()) + "'";
+                string[] values = { row.Cells["资产编号"].Value.ToString(),
+                    row.Cells["维修方式"].Value.ToString(),
+                    row.Cells["维修实施单位"].Value.ToString(),
+                    row.Cells["维修人员"].Value.ToString(),
+                    row.Cells["维修结果"].Value.ToString(),
+                    row.Cells["维修费用"].Value.ToString(),
+                    row.Cells["更换部件"].Value.ToString(),
+                    row.Cells["部件单价"].Value.ToString(),
+                    row.Cells["维修时间"].Value.ToString() };
 
                 Nodes.Asset.Dal.WXJLDal dal = new Nodes.Asset.Dal.WXJLDal();
                 DataTable dt = new DataTable();

@@ -277,7 +277,7 @@ namespace Nodes.Asset.Client.Data
                     scanned.Add(words[0]);
                     if (dal.SetFound(sheetNo, words[0], words[2]) == 0)
                     {
-                        new PYJLDal().Insert(sheetNo + "','" + words[0].Replace("'", "''") + "','" + words[1].Replace("'", "''") + "','" + words[2].Replace("'", "''"));
+                        new PYJLDal().Insert(new string[] { sheetNo, words[0], words[1], words[2] });
                     }
                 }
                 reader.Close();
