@@ -145,13 +145,15 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
-        public void RecordUploadInsertsTheTickedRepairAndChangeFiles()
+        public void RecordUploadInsertsTheTickedRepairChangeAndScrapFiles()
         {
             File.WriteAllLines(Path.Combine(DeviceData, "变更记录.txt"), new[] { "HDC1|D1|E1|1000|200|800|2024-05-01" }, Encoding.Default);
             File.WriteAllLines(Path.Combine(DeviceData, "维修记录.txt"), new[] { "HDW1|外修|某厂|张三|修复|50|电源|50|2024-05-02" }, Encoding.Default);
+            File.WriteAllLines(Path.Combine(DeviceData, "报废记录.txt"), new[] { "HDB1|2024-05-03" }, Encoding.Default);
             DownLoadDB form = Ui.Open(new DownLoadDB());
             Ui.Get<CheckBox>(form, "ckbbgjl").Checked = true;
             Ui.Get<CheckBox>(form, "ckbwxjl").Checked = true;
+            Ui.Get<CheckBox>(form, "ckbbfjl").Checked = true;
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {
                 Ui.Get<ButtonWithStyle>(form, "btnOK").PerformClick();
@@ -160,6 +162,7 @@ namespace Nodes.Asset.Tests
             form.Close();
             Assert.Equal("800", Sql("select 资产净值 from ChangeInfo where 资产编号 = @p0", "HDC1").Rows[0][0]);
             Assert.Equal("某厂", Sql("select 维修实施单位 from WXJL where 资产编号 = @p0", "HDW1").Rows[0][0]);
+            Assert.Equal("2024-05-03", Sql("select 报废时间 from BFJL where 资产编号 = @p0", "HDB1").Rows[0][0]);
         }
 
         [Fact]

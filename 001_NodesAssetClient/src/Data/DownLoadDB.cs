@@ -6,6 +6,7 @@ namespace Nodes.Asset.Client.Data
     using Nodes.Common.Util;
     using System;
     using System.ComponentModel;
+    using System.Data;
     using System.IO;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
@@ -156,10 +157,11 @@ namespace Nodes.Asset.Client.Data
         private bool ReadTxt(string path, string remotePath, string type)
         {
             bool flag = false;
+            StreamReader reader = null;
             try
             {
                 string values;
-                StreamReader reader = new StreamReader(path, System.Text.Encoding.Default);
+                reader = new StreamReader(path, System.Text.Encoding.Default);
                 string strNew = reader.ReadLine();
                 while ((strNew != "") && (strNew != null))
                 {
@@ -174,6 +176,15 @@ namespace Nodes.Asset.Client.Data
                         new BGJLDal().Insert(values);
                         flag = true;
                     }
+                    else if (type == "报废记录")
+                    {
+                        DataTable scrap = new DataTable();
+                        scrap.Columns.Add("资产编号");
+                        scrap.Columns.Add("报废时间");
+                        scrap.Rows.Add(strNew.Split('|'));
+                        new BFJLDal().Insert(scrap);
+                        flag = true;
+                    }
                     strNew = reader.ReadLine();
                 }
                 reader.Close();
@@ -183,6 +194,7 @@ namespace Nodes.Asset.Client.Data
             }
             catch (Exception exception)
             {
+                if (reader != null) reader.Close();
                 MsgBox.Warn(exception.Message);
                 return false;
             }
