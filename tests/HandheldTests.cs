@@ -145,6 +145,24 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
+        public void RepairFormSavesTwoRepairsOfOneAssetAtDifferentTimes()
+        {
+            File.WriteAllLines(Path.Combine(DeviceData, "维修记录.txt"), new[] { "HRT1|外修|某厂|O'Brien|修复|50|电源|50|2024-05-01",
+                "HRT1|内修|本厂|李四|修复|20|无|0|2024-06-01" }, Encoding.Default);
+            Form form = Ui.Open(new LoadRepairForm());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                Ui.Get<ButtonWithStyle>(form, "btnUpLoad").PerformClick();
+                Assert.Equal(2, Ui.Get<DataGridView>(form, "gridResults").Rows.Count);
+                Ui.Get<ButtonWithStyle>(form, "btnUpdates").PerformClick();
+                Assert.Equal("更新成功!", m.Last);
+            }
+            form.Close();
+            DataTable rows = Sql("select 维修人员 from WXJL where 资产编号 = @p0 order by 维修时间", "HRT1");
+            Assert.Equal(new object[] { "O'Brien", "李四" }, rows.Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
         public void RecordUploadInsertsTheTickedRepairChangeAndScrapFiles()
         {
             File.WriteAllLines(Path.Combine(DeviceData, "变更记录.txt"), new[] { "HDC1|D1|E1|1000|200|800|2024-05-01" }, Encoding.Default);

@@ -56,8 +56,6 @@ namespace Nodes.Asset.Client.Data
             DataTable headTable = new DataTable();
             DataColumn headColumn = new DataColumn("资产编号", typeof(string));
             headTable.Columns.Add(headColumn);
-            //设置主键
-            headTable.PrimaryKey = new DataColumn[] { headColumn };
 
 
             headColumn = new DataColumn("维修方式", typeof(string));
@@ -83,6 +81,8 @@ namespace Nodes.Asset.Client.Data
 
             headColumn = new DataColumn("维修时间", typeof(string));
             headTable.Columns.Add(headColumn);
+            //设置主键：资产编号与维修时间
+            headTable.PrimaryKey = new DataColumn[] { headTable.Columns["资产编号"], headColumn };
 
             return headTable;
         }
@@ -103,7 +103,11 @@ namespace Nodes.Asset.Client.Data
                 {
                     string remotePath = "\\Application\\资产数据\\维修记录.txt";
                     string engPath = Application.StartupPath + "\\维修记录.txt";
-                    JCSendReceive.SR_ReceiveFile(remotePath, engPath, 0, 0);
+                    if (!JCSendReceive.SR_ReceiveFile(remotePath, engPath, 0, 0))
+                    {
+                        MsgBox.Warn("获取维修记录失败!");
+                        return;
+                    }
                     // 读取文本数据并插入临时表
                     isSure = ReadTxt(engPath, remotePath);
                     if (!isSure)
@@ -124,11 +128,12 @@ namespace Nodes.Asset.Client.Data
         /// </summary>
         private bool ReadTxt(string path, string remotePath)
         {
+            StreamReader rd = null;
             try
             {
                 // 开始导数
                 // 读取文本
-                StreamReader rd = new StreamReader(path, System.Text.Encoding.Default);
+                rd = new StreamReader(path, System.Text.Encoding.Default);
                 string str = rd.ReadLine();
                 
                 bool flag = false;
@@ -167,6 +172,7 @@ namespace Nodes.Asset.Client.Data
             }
             catch (Exception ex)
             {
+                if (rd != null) rd.Close();
                 MsgBox.Warn(ex.Message);
                 return false;
             }
@@ -185,6 +191,18 @@ namespace Nodes.Asset.Client.Data
                 return;
             }
             bool isSucess = false;
+            // 先检查全部记录，有已存在的则一条也不添加
+            foreach (DataGridViewRow row in this.gridResults.Rows)
+            {
+                Nodes.Asset.Dal.WXJLDal dal = new Nodes.Asset.Dal.WXJLDal();
+                DataTable dt = new DataTable();
+                dt = dal.WXJLData(row.Cells["资产编号"].Value.ToString(), row.Cells["维修时间"].Value.ToString());
+                if (dt.Rows.Count > 0)
+                {
+                    MsgBox.Warn("资产编号" + row.Cells["资产编号"].Value.ToString() + "维修记录已存在!");
+                    return;
+                }
+            }
             foreach(DataGridViewRow row in this.gridResults.Rows)
             {
 
@@ -199,13 +217,6 @@ namespace Nodes.Asset.Client.Data
                     row.Cells["维修时间"].Value.ToString() };
 
                 Nodes.Asset.Dal.WXJLDal dal = new Nodes.Asset.Dal.WXJLDal();
-                DataTable dt = new DataTable();
-                dt = dal.WXJLData(row.Cells["资产编号"].Value.ToString(), row.Cells["维修时间"].Value.ToString());
-                if (dt.Rows.Count > 0)
-                {
-                    MsgBox.Warn("资产编号" + row.Cells["资产编号"].Value.ToString() + "维修记录已存在!");
-                    return;
-                }
                 dal.Insert(values);
 
                 isSucess = true;
