@@ -252,5 +252,30 @@ namespace Nodes.Asset.Tests
             Assert.Equal("新卡1", assets.Rows[1]["资产名称"]);
             Assert.Equal("1200.5", assets.Rows[1]["资产原值"].ToString());
         }
+
+        [Fact]
+        public void ImportOfATickedListWithoutItsFileStopsWithTheError()
+        {
+            string dir = NewFolder("import-missing");
+            SaveToDB form = Ui.Open(new SaveToDB());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                m.OnDialog = d => d.DialogResult = DialogResult.OK;
+                Ui.Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = dir;
+                Ui.Get<ButtonWithStyle>(form, "btnBrowse").PerformClick();
+                Ui.Get<CheckBox>(form, "checkBox1").Checked = true;
+                Ui.Get<ButtonWithStyle>(form, "btnOK").PerformClick();
+                System.ComponentModel.BackgroundWorker worker = Ui.Get<System.ComponentModel.BackgroundWorker>(form, "workerImport");
+                for (int i = 0; i < 600 && worker.IsBusy; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.StartsWith("导入过程中出现错误", Ui.Get<Label>(form, "lblStatus").Text);
+                Assert.Contains("技术状态.txt", Ui.Get<Label>(form, "lblStatus").Text);
+            }
+            form.Close();
+            Assert.Empty(Directory.GetFiles(dir));
+        }
     }
 }

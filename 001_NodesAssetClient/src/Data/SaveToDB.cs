@@ -413,7 +413,7 @@ namespace Nodes.Asset.Client.Data
                 // read.
                 string[] words = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 // Encoding.Default is the machine's ANSI code page, so the text files must be
                 // saved in that code page for the Chinese names to read correctly.
@@ -446,7 +446,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] word = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
@@ -471,7 +471,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] word = new string[4];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
@@ -501,7 +501,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] word = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
@@ -527,7 +527,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] word = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
@@ -553,7 +553,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] word = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
@@ -579,7 +579,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] word = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
@@ -610,7 +610,7 @@ namespace Nodes.Asset.Client.Data
 
                 string[] words = new string[23];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default);
 
@@ -661,7 +661,7 @@ namespace Nodes.Asset.Client.Data
             {
                 string[] words = new string[2];
 
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
 
                 StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default);
 
@@ -686,7 +686,7 @@ namespace Nodes.Asset.Client.Data
             else if (type == "资产类别")
             {
                 string[] words = new string[3];
-                FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(filename, FileMode.Open);
                 StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default);
 
                 string strLine;
