@@ -195,7 +195,7 @@ namespace Nodes.Asset.Client.Data
             this.ckzclb.TabIndex = 9;
             this.ckzclb.Text = "资产类别";
             this.ckzclb.UseVisualStyleBackColor = true;
-            this.ckzclb.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckzclb.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // ckzcly
             // 
@@ -207,7 +207,7 @@ namespace Nodes.Asset.Client.Data
             this.ckzcly.TabIndex = 8;
             this.ckzcly.Text = "资产来源";
             this.ckzcly.UseVisualStyleBackColor = true;
-            this.ckzcly.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckzcly.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // ckzckp
             // 
@@ -219,7 +219,7 @@ namespace Nodes.Asset.Client.Data
             this.ckzckp.TabIndex = 7;
             this.ckzckp.Text = "资产卡片";
             this.ckzckp.UseVisualStyleBackColor = true;
-            this.ckzckp.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckzckp.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // ckjszt
             // 
@@ -231,7 +231,7 @@ namespace Nodes.Asset.Client.Data
             this.ckjszt.TabIndex = 0;
             this.ckjszt.Text = "技术状态";
             this.ckjszt.UseVisualStyleBackColor = true;
-            this.ckjszt.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckjszt.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // btnOK
             // 
@@ -254,7 +254,7 @@ namespace Nodes.Asset.Client.Data
             this.cksybm.TabIndex = 1;
             this.cksybm.Text = "使用部门";
             this.cksybm.UseVisualStyleBackColor = true;
-            this.cksybm.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.cksybm.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // ckjjyt
             // 
@@ -266,7 +266,7 @@ namespace Nodes.Asset.Client.Data
             this.ckjjyt.TabIndex = 5;
             this.ckjjyt.Text = "经济用途";
             this.ckjjyt.UseVisualStyleBackColor = true;
-            this.ckjjyt.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckjjyt.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // cksyqk
             // 
@@ -278,7 +278,7 @@ namespace Nodes.Asset.Client.Data
             this.cksyqk.TabIndex = 2;
             this.cksyqk.Text = "使用情况";
             this.cksyqk.UseVisualStyleBackColor = true;
-            this.cksyqk.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.cksyqk.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // ckwxjg
             // 
@@ -290,7 +290,7 @@ namespace Nodes.Asset.Client.Data
             this.ckwxjg.TabIndex = 4;
             this.ckwxjg.Text = "维修结果";
             this.ckwxjg.UseVisualStyleBackColor = true;
-            this.ckwxjg.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckwxjg.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // ckwxfs
             // 
@@ -302,7 +302,7 @@ namespace Nodes.Asset.Client.Data
             this.ckwxfs.TabIndex = 3;
             this.ckwxfs.Text = "维修方式";
             this.ckwxfs.UseVisualStyleBackColor = true;
-            this.ckwxfs.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckwxfs.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // workerImport
             // 
@@ -321,7 +321,7 @@ namespace Nodes.Asset.Client.Data
             this.ckbcqgs.TabIndex = 24;
             this.ckbcqgs.Text = "产权归属";
             this.ckbcqgs.UseVisualStyleBackColor = true;
-            this.ckbcqgs.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ckbsczz_MouseClick);
+            this.ckbcqgs.Click += new System.EventHandler(this.ckbsczz_Click);
             // 
             // SaveToDB
             // 
@@ -726,12 +726,12 @@ namespace Nodes.Asset.Client.Data
         /// <param name="state"></param>
         private void GetCheck(bool state)
         {
-            // Setting Checked from code raises no MouseClick, so ckcount is set here instead of
-            // through ckbsczz_MouseClick.
+            // Setting Checked from code raises no Click, so ckcount is set here instead of
+            // through ckbsczz_Click.
             this.ckjjyt.Checked = (this.ckjszt.Checked = (this.cksybm.Checked = (this.cksyqk.Checked = (this.ckwxfs.Checked = (this.ckwxjg.Checked = (this.ckzckp.Checked = (this.ckzclb.Checked = (this.ckzcly.Checked = (this.ckbcqgs.Checked = state)))))))));
             if (state)
             {
-                this.ckcount = 14;
+                this.ckcount = 10;
                 return;
             }
             this.ckcount = 0;
@@ -978,13 +978,13 @@ namespace Nodes.Asset.Client.Data
             }
         }
 
-        private void ckbsczz_MouseClick(object sender, MouseEventArgs e)
+        private void ckbsczz_Click(object sender, EventArgs e)
         {
             CheckBox ckbTemp = sender as CheckBox;
             if (ckbTemp.Checked)
             {
-                // Checked already holds the new state when MouseClick is raised, so ticking adds
-                // one and unticking subtracts one.
+                // Checked already holds the new state when Click is raised (by the mouse or the
+                // keyboard), so ticking adds one and unticking subtracts one.
                 this.ckcount++;
                 return;
             }
