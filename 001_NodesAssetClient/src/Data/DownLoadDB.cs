@@ -43,7 +43,11 @@ namespace Nodes.Asset.Client.Data
                     {
                         string lpPCFileName = @"\Application\资产数据\变更记录.txt";
                         string lpPDAFileName = Application.StartupPath + @"\变更记录.txt";
-                        JCSendReceive.SR_ReceiveFile(lpPCFileName, lpPDAFileName, 0, 0);
+                        if (!JCSendReceive.SR_ReceiveFile(lpPCFileName, lpPDAFileName, 0, 0))
+                        {
+                            MsgBox.Warn("获取变更记录失败!");
+                            return;
+                        }
                         flag = this.ReadTxt(lpPDAFileName, lpPCFileName, "变更记录");
                         if (!flag)
                         {
@@ -54,7 +58,11 @@ namespace Nodes.Asset.Client.Data
                     {
                         string repairRemotePath = @"\Application\资产数据\维修记录.txt";
                         string repairLocalPath = Application.StartupPath + @"\维修记录.txt";
-                        JCSendReceive.SR_ReceiveFile(repairRemotePath, repairLocalPath, 0, 0);
+                        if (!JCSendReceive.SR_ReceiveFile(repairRemotePath, repairLocalPath, 0, 0))
+                        {
+                            MsgBox.Warn("获取维修记录失败!");
+                            return;
+                        }
                         flag = this.ReadTxt(repairLocalPath, repairRemotePath, "维修记录");
                         if (!flag)
                         {
@@ -65,7 +73,11 @@ namespace Nodes.Asset.Client.Data
                     {
                         string scrapRemotePath = @"\Application\资产数据\报废记录.txt";
                         string scrapLocalPath = Application.StartupPath + @"\报废记录.txt";
-                        JCSendReceive.SR_ReceiveFile(scrapRemotePath, scrapLocalPath, 0, 0);
+                        if (!JCSendReceive.SR_ReceiveFile(scrapRemotePath, scrapLocalPath, 0, 0))
+                        {
+                            MsgBox.Warn("获取报废记录失败!");
+                            return;
+                        }
                         flag = this.ReadTxt(scrapLocalPath, scrapRemotePath, "报废记录");
                         if (!flag)
                         {
