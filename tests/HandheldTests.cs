@@ -190,13 +190,33 @@ namespace Nodes.Asset.Tests
         }
 
         [Fact]
-        public void RecordUploadInsertsTheTickedRepairAndChangeFiles()
+        public void RepairFormSavesTwoRepairsOfOneAssetAtDifferentTimes()
+        {
+            File.WriteAllLines(Path.Combine(DeviceData, "维修记录.txt"), new[] { "HRT1|外修|某厂|O'Brien|修复|50|电源|50|2024-05-01",
+                "HRT1|内修|本厂|李四|修复|20|无|0|2024-06-01" }, Encoding.Default);
+            Form form = Ui.Open(new LoadRepairForm());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                Ui.Get<ButtonWithStyle>(form, "btnUpLoad").PerformClick();
+                Assert.Equal(2, Ui.Get<DataGridView>(form, "gridResults").Rows.Count);
+                Ui.Get<ButtonWithStyle>(form, "btnUpdates").PerformClick();
+                Assert.Equal("更新成功!", m.Last);
+            }
+            form.Close();
+            DataTable rows = Sql("select 维修人员 from WXJL where 资产编号 = @p0 order by 维修时间", "HRT1");
+            Assert.Equal(new object[] { "O'Brien", "李四" }, rows.Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
+        public void RecordUploadInsertsTheTickedRepairChangeAndScrapFiles()
         {
             File.WriteAllLines(Path.Combine(DeviceData, "变更记录.txt"), new[] { "HDC1|D1|E1|1000|200|800|2024-05-01" }, Encoding.Default);
             File.WriteAllLines(Path.Combine(DeviceData, "维修记录.txt"), new[] { "HDW1|外修|某厂|张三|修复|50|电源|50|2024-05-02" }, Encoding.Default);
+            File.WriteAllLines(Path.Combine(DeviceData, "报废记录.txt"), new[] { "HDB1|2024-05-03" }, Encoding.Default);
             DownLoadDB form = Ui.Open(new DownLoadDB());
             Ui.Get<CheckBox>(form, "ckbbgjl").Checked = true;
             Ui.Get<CheckBox>(form, "ckbwxjl").Checked = true;
+            Ui.Get<CheckBox>(form, "ckbbfjl").Checked = true;
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {
                 Ui.Get<ButtonWithStyle>(form, "btnOK").PerformClick();
@@ -205,6 +225,7 @@ namespace Nodes.Asset.Tests
             form.Close();
             Assert.Equal("800", Sql("select 资产净值 from ChangeInfo where 资产编号 = @p0", "HDC1").Rows[0][0]);
             Assert.Equal("某厂", Sql("select 维修实施单位 from WXJL where 资产编号 = @p0", "HDW1").Rows[0][0]);
+            Assert.Equal("2024-05-03", Sql("select 报废时间 from BFJL where 资产编号 = @p0", "HDB1").Rows[0][0]);
         }
 
         [Fact]
@@ -275,6 +296,31 @@ namespace Nodes.Asset.Tests
             Assert.Equal("旧卡", assets.Rows[0]["资产名称"]);
             Assert.Equal("新卡1", assets.Rows[1]["资产名称"]);
             Assert.Equal("1200.5", assets.Rows[1]["资产原值"].ToString());
+        }
+
+        [Fact]
+        public void ImportOfATickedListWithoutItsFileStopsWithTheError()
+        {
+            string dir = NewFolder("import-missing");
+            SaveToDB form = Ui.Open(new SaveToDB());
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                m.OnDialog = d => d.DialogResult = DialogResult.OK;
+                Ui.Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = dir;
+                Ui.Get<ButtonWithStyle>(form, "btnBrowse").PerformClick();
+                Ui.Get<CheckBox>(form, "checkBox1").Checked = true;
+                Ui.Get<ButtonWithStyle>(form, "btnOK").PerformClick();
+                System.ComponentModel.BackgroundWorker worker = Ui.Get<System.ComponentModel.BackgroundWorker>(form, "workerImport");
+                for (int i = 0; i < 600 && worker.IsBusy; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.StartsWith("导入过程中出现错误", Ui.Get<Label>(form, "lblStatus").Text);
+                Assert.Contains("技术状态.txt", Ui.Get<Label>(form, "lblStatus").Text);
+            }
+            form.Close();
+            Assert.Empty(Directory.GetFiles(dir));
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Nodes.Asset.Client.Data
     using Nodes.Common.Util;
     using System;
     using System.ComponentModel;
+    using System.Data;
     using System.IO;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
@@ -42,7 +43,11 @@ namespace Nodes.Asset.Client.Data
                     {
                         string lpPCFileName = @"\Application\资产数据\变更记录.txt";
                         string lpPDAFileName = Application.StartupPath + @"\变更记录.txt";
-                        JCSendReceive.SR_ReceiveFile(lpPCFileName, lpPDAFileName, 0, 0);
+                        if (!JCSendReceive.SR_ReceiveFile(lpPCFileName, lpPDAFileName, 0, 0))
+                        {
+                            MsgBox.Warn("获取变更记录失败!");
+                            return;
+                        }
                         flag = this.ReadTxt(lpPDAFileName, lpPCFileName, "变更记录");
                         if (!flag)
                         {
@@ -53,7 +58,11 @@ namespace Nodes.Asset.Client.Data
                     {
                         string repairRemotePath = @"\Application\资产数据\维修记录.txt";
                         string repairLocalPath = Application.StartupPath + @"\维修记录.txt";
-                        JCSendReceive.SR_ReceiveFile(repairRemotePath, repairLocalPath, 0, 0);
+                        if (!JCSendReceive.SR_ReceiveFile(repairRemotePath, repairLocalPath, 0, 0))
+                        {
+                            MsgBox.Warn("获取维修记录失败!");
+                            return;
+                        }
                         flag = this.ReadTxt(repairLocalPath, repairRemotePath, "维修记录");
                         if (!flag)
                         {
@@ -64,7 +73,11 @@ namespace Nodes.Asset.Client.Data
                     {
                         string scrapRemotePath = @"\Application\资产数据\报废记录.txt";
                         string scrapLocalPath = Application.StartupPath + @"\报废记录.txt";
-                        JCSendReceive.SR_ReceiveFile(scrapRemotePath, scrapLocalPath, 0, 0);
+                        if (!JCSendReceive.SR_ReceiveFile(scrapRemotePath, scrapLocalPath, 0, 0))
+                        {
+                            MsgBox.Warn("获取报废记录失败!");
+                            return;
+                        }
                         flag = this.ReadTxt(scrapLocalPath, scrapRemotePath, "报废记录");
                         if (!flag)
                         {
@@ -156,22 +169,32 @@ namespace Nodes.Asset.Client.Data
         private bool ReadTxt(string path, string remotePath, string type)
         {
             bool flag = false;
+            StreamReader reader = null;
             try
             {
                 string values;
-                StreamReader reader = new StreamReader(path, System.Text.Encoding.Default);
+                reader = new StreamReader(path, System.Text.Encoding.Default);
                 string strNew = reader.ReadLine();
                 while ((strNew != "") && (strNew != null))
                 {
                     values = "'" + strNew.Replace("'", "''").Replace("|", "','") + "'";
                     if (type == "维修记录")
                     {
-                        new WXJLDal().Insert(values);
+                        new WXJLDal().Insert(strNew.Split('|'));
                         flag = true;
                     }
                     else if (type == "变更记录")
                     {
                         new BGJLDal().Insert(strNew.Split('|'));
+                        flag = true;
+                    }
+                    else if (type == "报废记录")
+                    {
+                        DataTable scrap = new DataTable();
+                        scrap.Columns.Add("资产编号");
+                        scrap.Columns.Add("报废时间");
+                        scrap.Rows.Add(strNew.Split('|'));
+                        new BFJLDal().Insert(scrap);
                         flag = true;
                     }
                     strNew = reader.ReadLine();
@@ -183,6 +206,7 @@ namespace Nodes.Asset.Client.Data
             }
             catch (Exception exception)
             {
+                if (reader != null) reader.Close();
                 MsgBox.Warn(exception.Message);
                 return false;
             }
