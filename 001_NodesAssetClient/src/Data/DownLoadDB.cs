@@ -172,12 +172,10 @@ namespace Nodes.Asset.Client.Data
             StreamReader reader = null;
             try
             {
-                string values;
                 reader = new StreamReader(path, System.Text.Encoding.Default);
                 string strNew = reader.ReadLine();
                 while ((strNew != "") && (strNew != null))
                 {
-                    values = "'" + strNew.Replace("'", "''").Replace("|", "','") + "'";
                     if (type == "维修记录")
                     {
                         new WXJLDal().Insert(strNew.Split('|'));
