@@ -192,30 +192,14 @@ namespace Nodes.Asset.Tests
             Directory.CreateDirectory(dir);
             string model = Path.Combine(dir, "模版.xls");
             string output = Path.Combine(dir, "明细.xls");
-            HSSFWorkbook book = new HSSFWorkbook();
-            book.CreateSheet("Sheet1").CreateRow(0).CreateCell(0).SetCellValue("资产名称");
-            ISheet layout = book.CreateSheet("Sheet2");
-            object[][] rows = {
+            List<object[]> rows = new List<object[]> {
                 new object[] { "项目类别", "行", "列", "字段名" },
                 new object[] { "固定", 1.0, 2.0, "资产名称" },
                 new object[] { "起始行", 3.0, "明细", "卡片" },
                 new object[] { "细目卡片", null, 1.0, "资产编号" },
-                new object[] { "细目卡片", null, 2.0, "资产原值" } };
-            for (int i = 0; i < rows.Length; i++)
-            {
-                IRow r = layout.CreateRow(i);
-                for (int c = 0; c < 4; c++)
-                {
-                    if (rows[i][c] is double)
-                        r.CreateCell(c).SetCellValue((double)rows[i][c]);
-                    else if (rows[i][c] != null)
-                        r.CreateCell(c).SetCellValue((string)rows[i][c]);
-                }
-            }
-            using (FileStream s = File.Create(model))
-                book.Write(s);
-            File.Copy(model, output, true);
-
+                new object[] { "细目卡片", null, 2.0, "资产原值" },
+                new object[] { "起始行", 6.0, "附件", "附件" },
+                new object[] { "细目附件", null, 1.0, "附件名称" } };
             DataSet ds = new DataSet();
             ds.Tables.Add("资产信息").Columns.Add("资产名称");
             ds.Tables["资产信息"].Rows.Add("打印机");
@@ -224,11 +208,35 @@ namespace Nodes.Asset.Tests
             detail.Columns.Add("资产原值");
             detail.Rows.Add("A1", "100");
             detail.Rows.Add("A2", "250");
-            using (ModalHandler m = new ModalHandler(DialogResult.No))
+            ds.Tables.Add("附件").Columns.Add("附件名称");
+            ds.Tables["附件"].Rows.Add("电源线");
+            Func<List<string>> export = delegate
             {
-                Globe.GenDetailExcel(output, model, ds);
-                Assert.Equal("导出完成。是否打开导出Excel文件?", m.Last);
-            }
+                HSSFWorkbook book = new HSSFWorkbook();
+                book.CreateSheet("Sheet1").CreateRow(0).CreateCell(0).SetCellValue("资产名称");
+                ISheet layout = book.CreateSheet("Sheet2");
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    IRow r = layout.CreateRow(i);
+                    for (int c = 0; c < 4; c++)
+                    {
+                        if (rows[i][c] is double)
+                            r.CreateCell(c).SetCellValue((double)rows[i][c]);
+                        else if (rows[i][c] != null)
+                            r.CreateCell(c).SetCellValue((string)rows[i][c]);
+                    }
+                }
+                using (FileStream s = File.Create(model))
+                    book.Write(s);
+                File.Copy(model, output, true);
+                using (ModalHandler m = new ModalHandler(DialogResult.No))
+                {
+                    Globe.GenDetailExcel(output, model, ds);
+                    return m.Texts;
+                }
+            };
+            List<string> texts = export();
+            Assert.Equal("导出完成。是否打开导出Excel文件?", texts[texts.Count - 1]);
 
             ISheet sheet;
             using (FileStream s = File.OpenRead(output))
@@ -238,6 +246,13 @@ namespace Nodes.Asset.Tests
             Assert.Equal("100", sheet.GetRow(2).GetCell(1).StringCellValue);
             Assert.Equal("A2", sheet.GetRow(3).GetCell(0).StringCellValue);
             Assert.Equal("250", sheet.GetRow(3).GetCell(1).StringCellValue);
+            Assert.Equal("电源线", sheet.GetRow(5).GetCell(0).StringCellValue);
+
+            // A layout field that 资产信息 lacks: its error is shown and the export is not called complete.
+            rows.Add(new object[] { "固定", 2.0, 2.0, "规格型号" });
+            texts = export();
+            Assert.Contains(texts, t => t.Contains("规格型号"));
+            Assert.DoesNotContain("导出完成。是否打开导出Excel文件?", texts);
         }
     }
 }

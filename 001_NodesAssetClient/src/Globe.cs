@@ -40,6 +40,8 @@ namespace Nodes.Asset.Client
                 // sheet is queried as a table named "Sheet$".
                 xlCnn.ConnectionString = "provider=Microsoft.Jet.OLEDB.4.0; data source=" + ModelExcelPath + "; Extended Properties=Excel 8.0;";
                 int Row = 0;
+                // Set once the filled workbook is saved; only then is the export complete.
+                bool saved = false;
                 try
                 {
                     xlCnn.Open();
@@ -55,7 +57,7 @@ namespace Nodes.Asset.Client
                     // names the source table in InDataSet, and 行 is the first output row.
                     xlCmd.CommandText = "Select * From [Sheet2$] Where 项目类别='起始行'";
                     xlAdp.Fill(xlDs, "起始行");
-                    Excel.Application MyExcel;
+                    Excel.Application MyExcel = null;
                     Excel.Workbook MyBook;
                     try
                     {
@@ -115,14 +117,17 @@ namespace Nodes.Asset.Client
                                         // 7.
                                         Row++;
                                     }
+                                    // Each section's layout rows are dropped before the next
+                                    // section fills its own.
+                                    xlDs.Tables["细目"].Reset();
                                 }
-                                xlDs.Tables["细目"].Reset();
                             }
 
                             object saveChanges = Missing.Value;
                             // Saves before Close(false), so closing neither prompts nor discards
                             // the work.
                             MyBook.Save();
+                            saved = true;
                             MyBook.Close(false, saveChanges, saveChanges);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyRange);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MySheet);
@@ -137,11 +142,11 @@ namespace Nodes.Asset.Client
                             MyBook = null;
                             MyExcel = null;
                         }
-                        catch
+                        catch (Exception FillEx)
                         {
-                        	
-                            // If filling fails, the cells written so far are still saved and Excel
-                            // is still shut down.
+                            // If filling fails, its error is shown, the cells written so far are
+                            // still saved and Excel is still shut down.
+                            if (!saved) MsgBox.Err(FillEx.Message);
                             object saveChanges = Missing.Value;
                             MyBook.Save();
                             MyBook.Close(false, saveChanges, saveChanges);
@@ -159,12 +164,13 @@ namespace Nodes.Asset.Client
                     }
                     catch (Exception Ex)
                     {
-                        // After this error message, flow goes on to close the connection and offer
-                        // to open the file.
+                        // After this error message Excel is shut down and flow goes on to close the
+                        // connection; the file is offered only if the filled workbook was saved.
+                        if (MyExcel != null) MyExcel.Quit();
                         MsgBox.Err(Ex.Message.ToString());
                     }
                     xlCnn.Close();
-                    if (MsgBox.Ask("导出完成。是否打开导出Excel文件?") == DialogResult.Yes)
+                    if (saved && MsgBox.Ask("导出完成。是否打开导出Excel文件?") == DialogResult.Yes)
                     {
                         Process InstallNewsFile = new Process();
                         // With only a file name, Process.Start opens the file in the program
