@@ -88,6 +88,14 @@ namespace Nodes.Asset.Tests
                 PickDepartment(form, m, p + "D");
                 Assert.Equal("3", Ui.Get<Label>(form, "lblcount").Text);
                 Ui.Get<TextBox>(form, "txtSheetNo").Text = p;
+                // First with the handheld not connected (its storage cannot be written): no sheet is kept.
+                string offline = Path.Combine(Path.GetTempPath(), "jcdevice-offline");
+                File.WriteAllText(offline, "");
+                Environment.SetEnvironmentVariable("JC_DEVICE_DIR", offline);
+                Ui.Get<Button>(form, "btnDate").PerformClick();
+                Assert.Equal("发送盘点单失败，请检查数据采集器连接!", m.Last);
+                Assert.True(new PDJGDal().isRepeat(p));
+                Environment.SetEnvironmentVariable("JC_DEVICE_DIR", Device);
                 Ui.Get<Button>(form, "btnDate").PerformClick();
                 Assert.Equal("生成成功!", m.Last);
             }

@@ -536,7 +536,7 @@ namespace Nodes.Asset.Client.Data
         {
             // The sheet number is the 14-character local time stamp. It names both the text file
             // on the PC and the file sent to the device.
-            txtSheetNo.Text = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+            txtSheetNo.Text = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         }
         private void btnDate_Click(object sender, EventArgs e)
         {
@@ -584,11 +584,18 @@ namespace Nodes.Asset.Client.Data
                     // failed insert.
                     if (wrtite(sFilePath, dtAsset))
                     {
-                        JCSendReceive.SR_SendFile(sFilePath, "\\Application\\" + "盘点单\\" + filename + ".TXT", 0, 0);
+                        if (!JCSendReceive.SR_SendFile(sFilePath, "\\Application\\" + "盘点单\\" + filename + ".TXT", 0, 0))
+                        {
+                            // The device did not get the sheet, so its records are deleted again
+                            // and the number stays free for another try.
+                            pddal.DeleteSheet(filename);
+                            Common.Util.MsgBox.Warn("发送盘点单失败，请检查数据采集器连接!");
+                            return;
+                        }
                         Common.Util.MsgBox.OK("生成成功!");
                         // A new number is stamped after success so the next sheet does not reuse
                         // this one.
-                        this.txtSheetNo.Text = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                        this.txtSheetNo.Text = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                     }
                     else
                     {
@@ -625,8 +632,8 @@ namespace Nodes.Asset.Client.Data
 
         /// <summary>
         /// Writes one "资产编号|使用单位" line per asset, and builds matching pending inventory rows tagged
-        /// with the current sheet number. Any exception becomes false, so the caller shows only its
-        /// generic retry message.
+        /// with the current sheet number. Any exception is shown and becomes false, and the caller
+        /// then shows its generic retry message.
         /// </summary>
         public bool wrtite(string filename, DataTable dt)
         {
@@ -637,7 +644,7 @@ namespace Nodes.Asset.Client.Data
 
                 // Encoding.Default is the PC's ANSI code page, not UTF-8. The device reads the
                 // file in that encoding.
-                StreamWriter fp = new StreamWriter(filename, false,System.Text.Encoding.Default);
+                using StreamWriter fp = new StreamWriter(filename, false,System.Text.Encoding.Default);
                 DataTable dt1 = CreatTbl();
                 foreach (DataRow r in dt.Rows)
                 {
@@ -671,8 +678,9 @@ namespace Nodes.Asset.Client.Data
                 }
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Nodes.Common.Util.MsgBox.Warn(ex.Message);
                 return false;
             }
 
@@ -680,7 +688,7 @@ namespace Nodes.Asset.Client.Data
 
         private void button1_Click(object sender, EventArgs e)
         {
-            this.txtSheetNo.Text = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+            this.txtSheetNo.Text = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         }
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
@@ -850,7 +858,7 @@ namespace Nodes.Asset.Client.Data
                             values[j, 21] = r["备注"];
                             j++;
                         }
-                        excelheader.SetValueWithRange(1, 1, len + 1, 26, values);
+                        excelheader.SetValueWithRange(1, 1, len + 1, 22, values);
                         excelheader.SaveExcel();
                         Nodes.Common.Util.MsgBox.OK("导出成功！");
                     }
