@@ -86,6 +86,31 @@ namespace Nodes.Asset.Tests
             Assert.Equal(Encoding.Default.GetByteCount(card), BitConverter.ToInt32(idx, 8 + n * 24 + 20));
         }
 
+        [Fact]
+        public void BaseDataDownloadStopsAtAListItCannotWriteOrSend()
+        {
+            string sent = Path.Combine(DeviceData, "使用情况.TXT");
+            File.Delete(sent);
+            UpLoadBaseDB form = Ui.Open(new UpLoadBaseDB());
+            Ui.Get<CheckBox>(form, "ckbsyqk").Checked = true;
+            using (ModalHandler m = new ModalHandler(DialogResult.Yes))
+            {
+                // The list file beside the program is held open by another program.
+                using (new FileStream(Path.Combine(Application.StartupPath, "使用情况.txt"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                    Ui.Get<ButtonWithStyle>(form, "btnOK").PerformClick();
+                Assert.Equal("使用情况下载失败!", m.Last);
+                Assert.False(File.Exists(sent));
+
+                // The handheld is not connected: its storage cannot be written.
+                string offline = Path.Combine(Device, "offline");
+                File.WriteAllText(offline, "");
+                Environment.SetEnvironmentVariable("JC_DEVICE_DIR", offline);
+                Ui.Get<ButtonWithStyle>(form, "btnOK").PerformClick();
+                Assert.Equal("使用情况下载失败!", m.Last);
+            }
+            form.Close();
+        }
+
         // The three record forms: fetch the handheld's file (twice), save to the database, save again (refused where the
         // form checks), undo, export.
         [Theory]

@@ -292,9 +292,12 @@ private void InitializeComponent()
                 {
                     Departments department = new Departments();
                     DataTable dt = department.GetDepartments();
-                    wrtite(txtpath, dt, "使用部门");
-
-                    JCSendReceive.SR_SendFile(txtpath, "\\Application\\资产数据\\使用部门.TXT", 0, 0);
+                    if (!wrtite(txtpath, dt, "使用部门")
+                        || !JCSendReceive.SR_SendFile(txtpath, "\\Application\\资产数据\\使用部门.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("使用部门下载失败!");
+                        return;
+                    }
                 }
 
                 //经济用途下载
@@ -303,9 +306,12 @@ private void InitializeComponent()
                 {
                     EcoPPSDal eco = new EcoPPSDal();
                     DataTable dt1 = eco.GetEcoPPS();
-                    wrtite(txtpathuse, dt1, "经济用途");
-
-                    JCSendReceive.SR_SendFile(txtpathuse, "\\Application\\资产数据\\经济用途.TXT", 0, 0);
+                    if (!wrtite(txtpathuse, dt1, "经济用途")
+                        || !JCSendReceive.SR_SendFile(txtpathuse, "\\Application\\资产数据\\经济用途.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("经济用途下载失败!");
+                        return;
+                    }
                 }
 
                 //技术状态下载
@@ -314,9 +320,12 @@ private void InitializeComponent()
                 {
                     TechnStatusDal dals = new TechnStatusDal();
                     DataTable dt2 = dals.getTechnStatus();
-                    wrtite(txtpathstate, dt2, "技术状态");
-
-                    JCSendReceive.SR_SendFile(txtpathstate, "\\Application\\资产数据\\技术状态.TXT", 0, 0);
+                    if (!wrtite(txtpathstate, dt2, "技术状态")
+                        || !JCSendReceive.SR_SendFile(txtpathstate, "\\Application\\资产数据\\技术状态.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("技术状态下载失败!");
+                        return;
+                    }
                 }
 
                 //产权归属下载
@@ -324,9 +333,12 @@ private void InitializeComponent()
                 {
                     CQGSDal cqgsdal = new CQGSDal();
                     DataTable dt3 = cqgsdal.getCqgs();
-                    wrtite(txtpathcqgs, dt3, "产权归属");
-
-                    JCSendReceive.SR_SendFile(txtpathcqgs, "\\Application\\资产数据\\产权归属.TXT", 0, 0);
+                    if (!wrtite(txtpathcqgs, dt3, "产权归属")
+                        || !JCSendReceive.SR_SendFile(txtpathcqgs, "\\Application\\资产数据\\产权归属.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("产权归属下载失败!");
+                        return;
+                    }
                 }
 
                 //使用情况下载
@@ -335,9 +347,12 @@ private void InitializeComponent()
                 {
                     UsageDal dal = new UsageDal();
                     DataTable dt3 = dal.getUsage();
-                    wrtite(txtpathsr, dt3, "使用情况");
-
-                    JCSendReceive.SR_SendFile(txtpathsr, "\\Application\\资产数据\\使用情况.TXT", 0, 0);
+                    if (!wrtite(txtpathsr, dt3, "使用情况")
+                        || !JCSendReceive.SR_SendFile(txtpathsr, "\\Application\\资产数据\\使用情况.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("使用情况下载失败!");
+                        return;
+                    }
                 }
 
 
@@ -349,9 +364,12 @@ private void InitializeComponent()
                 {
                     Categories categories = new Categories();
                     DataTable dt4 = categories.GetCategories();
-                    wrtite(txtpathtype, dt4, "资产类别");
-
-                    JCSendReceive.SR_SendFile(txtpathtype, "\\Application\\资产数据\\资产类别.TXT", 0, 0);
+                    if (!wrtite(txtpathtype, dt4, "资产类别")
+                        || !JCSendReceive.SR_SendFile(txtpathtype, "\\Application\\资产数据\\资产类别.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("资产类别下载失败!");
+                        return;
+                    }
                 }
 
 
@@ -361,9 +379,12 @@ private void InitializeComponent()
                 {
                     AssetSourceDAL dals = new AssetSourceDAL();
                     DataTable dt5 = dals.GetAssetSource();
-                    wrtite(txtpathecon, dt5, "资产来源");
-
-                    JCSendReceive.SR_SendFile(txtpathecon, "\\Application\\资产数据\\资产来源.TXT", 0, 0);
+                    if (!wrtite(txtpathecon, dt5, "资产来源")
+                        || !JCSendReceive.SR_SendFile(txtpathecon, "\\Application\\资产数据\\资产来源.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("资产来源下载失败!");
+                        return;
+                    }
                 }
 
                 //维修结果下载
@@ -372,9 +393,12 @@ private void InitializeComponent()
                 {
                     MaintenanceDal weix = new MaintenanceDal();
                     DataTable dt6 = weix.GetWXJG();
-                    wrtite(txtpathwxjg, dt6, "维修结果");
-
-                    JCSendReceive.SR_SendFile(txtpathwxjg, "\\Application\\资产数据\\维修结果.TXT", 0, 0);
+                    if (!wrtite(txtpathwxjg, dt6, "维修结果")
+                        || !JCSendReceive.SR_SendFile(txtpathwxjg, "\\Application\\资产数据\\维修结果.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("维修结果下载失败!");
+                        return;
+                    }
 
                 }
                 //维修方式下载
@@ -383,9 +407,12 @@ private void InitializeComponent()
                 {
                     MaintenanceDal wei = new MaintenanceDal();
                     DataTable dt7 = wei.GetWXFS();
-                    wrtite(txtpathwxfs, dt7, "维修方式");
-
-                    JCSendReceive.SR_SendFile(txtpathwxfs, "\\Application\\资产数据\\维修方式.TXT", 0, 0);
+                    if (!wrtite(txtpathwxfs, dt7, "维修方式")
+                        || !JCSendReceive.SR_SendFile(txtpathwxfs, "\\Application\\资产数据\\维修方式.TXT", 0, 0))
+                    {
+                        MsgBox.Warn("维修方式下载失败!");
+                        return;
+                    }
 
                 }
 
@@ -395,14 +422,22 @@ private void InitializeComponent()
                 {
                     AssetsNew assetsNewDal = new AssetsNew();
                     DataTable assetDatatable = assetsNewDal.GetAssetsNew();
-                    wrtite(txtpathzcpk, assetDatatable, "资产卡片");
+                    if (!wrtite(txtpathzcpk, assetDatatable, "资产卡片"))
+                    {
+                        MsgBox.Warn("资产卡片下载失败!");
+                        return;
+                    }
 
                     // The index is built from the finished text file, so wrtite must have closed
                     // it first. The .TXT and .idx are sent together so their offsets agree.
                     string paths = Application.StartupPath + "\\资产卡片.idx";
                     writeIndex(txtpathzcpk, paths);
-                    JCSendReceive.SR_SendFile(txtpathzcpk, "\\Application\\资产数据\\资产卡片.TXT", 0, 0);
-                    JCSendReceive.SR_SendFile(paths, "\\Application\\资产数据\\资产卡片.idx", 0, 0);
+                    if (!JCSendReceive.SR_SendFile(txtpathzcpk, "\\Application\\资产数据\\资产卡片.TXT", 0, 0)
+                        || !JCSendReceive.SR_SendFile(paths, "\\Application\\资产数据\\资产卡片.idx", 0, 0))
+                    {
+                        MsgBox.Warn("资产卡片下载失败!");
+                        return;
+                    }
 
                 }
 
@@ -431,7 +466,7 @@ private void InitializeComponent()
                 // append is false, so the file is truncated. The text is written in
                 // Encoding.Default, and writeIndex reads and measures it in the same encoding;
                 // both must change together or the offsets go wrong.
-                StreamWriter sw = new StreamWriter(filename, false, System.Text.Encoding.Default);
+                using StreamWriter sw = new StreamWriter(filename, false, System.Text.Encoding.Default);
 
                 foreach (DataRow dr in dt.Rows)
                 {
@@ -550,7 +585,7 @@ private void InitializeComponent()
 
 
             //创建esp的index文件。
-            FileStream buff = new FileStream(pathIndex, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
+            FileStream buff = new FileStream(pathIndex, FileMode.Create, FileAccess.Write, FileShare.Write);
 
             //起始写入位置。
             buff.Seek(0x0, SeekOrigin.Begin);
