@@ -292,10 +292,8 @@ private void InitializeComponent()
                 {
                     Departments department = new Departments();
                     DataTable dt = department.GetDepartments();
-                    if (!wrtite(txtpath, dt, "使用部门")
-                        || !JCSendReceive.SR_SendFile(txtpath, "\\Application\\资产数据\\使用部门.TXT", 0, 0))
+                    if (!SendList(txtpath, dt, "使用部门"))
                     {
-                        MsgBox.Warn("使用部门下载失败!");
                         return;
                     }
                 }
@@ -306,10 +304,8 @@ private void InitializeComponent()
                 {
                     EcoPPSDal eco = new EcoPPSDal();
                     DataTable dt1 = eco.GetEcoPPS();
-                    if (!wrtite(txtpathuse, dt1, "经济用途")
-                        || !JCSendReceive.SR_SendFile(txtpathuse, "\\Application\\资产数据\\经济用途.TXT", 0, 0))
+                    if (!SendList(txtpathuse, dt1, "经济用途"))
                     {
-                        MsgBox.Warn("经济用途下载失败!");
                         return;
                     }
                 }
@@ -320,10 +316,8 @@ private void InitializeComponent()
                 {
                     TechnStatusDal dals = new TechnStatusDal();
                     DataTable dt2 = dals.getTechnStatus();
-                    if (!wrtite(txtpathstate, dt2, "技术状态")
-                        || !JCSendReceive.SR_SendFile(txtpathstate, "\\Application\\资产数据\\技术状态.TXT", 0, 0))
+                    if (!SendList(txtpathstate, dt2, "技术状态"))
                     {
-                        MsgBox.Warn("技术状态下载失败!");
                         return;
                     }
                 }
@@ -333,10 +327,8 @@ private void InitializeComponent()
                 {
                     CQGSDal cqgsdal = new CQGSDal();
                     DataTable dt3 = cqgsdal.getCqgs();
-                    if (!wrtite(txtpathcqgs, dt3, "产权归属")
-                        || !JCSendReceive.SR_SendFile(txtpathcqgs, "\\Application\\资产数据\\产权归属.TXT", 0, 0))
+                    if (!SendList(txtpathcqgs, dt3, "产权归属"))
                     {
-                        MsgBox.Warn("产权归属下载失败!");
                         return;
                     }
                 }
@@ -347,10 +339,8 @@ private void InitializeComponent()
                 {
                     UsageDal dal = new UsageDal();
                     DataTable dt3 = dal.getUsage();
-                    if (!wrtite(txtpathsr, dt3, "使用情况")
-                        || !JCSendReceive.SR_SendFile(txtpathsr, "\\Application\\资产数据\\使用情况.TXT", 0, 0))
+                    if (!SendList(txtpathsr, dt3, "使用情况"))
                     {
-                        MsgBox.Warn("使用情况下载失败!");
                         return;
                     }
                 }
@@ -364,10 +354,8 @@ private void InitializeComponent()
                 {
                     Categories categories = new Categories();
                     DataTable dt4 = categories.GetCategories();
-                    if (!wrtite(txtpathtype, dt4, "资产类别")
-                        || !JCSendReceive.SR_SendFile(txtpathtype, "\\Application\\资产数据\\资产类别.TXT", 0, 0))
+                    if (!SendList(txtpathtype, dt4, "资产类别"))
                     {
-                        MsgBox.Warn("资产类别下载失败!");
                         return;
                     }
                 }
@@ -379,10 +367,8 @@ private void InitializeComponent()
                 {
                     AssetSourceDAL dals = new AssetSourceDAL();
                     DataTable dt5 = dals.GetAssetSource();
-                    if (!wrtite(txtpathecon, dt5, "资产来源")
-                        || !JCSendReceive.SR_SendFile(txtpathecon, "\\Application\\资产数据\\资产来源.TXT", 0, 0))
+                    if (!SendList(txtpathecon, dt5, "资产来源"))
                     {
-                        MsgBox.Warn("资产来源下载失败!");
                         return;
                     }
                 }
@@ -393,10 +379,8 @@ private void InitializeComponent()
                 {
                     MaintenanceDal weix = new MaintenanceDal();
                     DataTable dt6 = weix.GetWXJG();
-                    if (!wrtite(txtpathwxjg, dt6, "维修结果")
-                        || !JCSendReceive.SR_SendFile(txtpathwxjg, "\\Application\\资产数据\\维修结果.TXT", 0, 0))
+                    if (!SendList(txtpathwxjg, dt6, "维修结果"))
                     {
-                        MsgBox.Warn("维修结果下载失败!");
                         return;
                     }
 
@@ -407,10 +391,8 @@ private void InitializeComponent()
                 {
                     MaintenanceDal wei = new MaintenanceDal();
                     DataTable dt7 = wei.GetWXFS();
-                    if (!wrtite(txtpathwxfs, dt7, "维修方式")
-                        || !JCSendReceive.SR_SendFile(txtpathwxfs, "\\Application\\资产数据\\维修方式.TXT", 0, 0))
+                    if (!SendList(txtpathwxfs, dt7, "维修方式"))
                     {
-                        MsgBox.Warn("维修方式下载失败!");
                         return;
                     }
 
@@ -450,6 +432,20 @@ private void InitializeComponent()
 
 
         }
+        /// <summary>
+        /// 写出一种基础数据并发送到数据采集器，失败时提示“X下载失败!”
+        /// </summary>
+        private bool SendList(string filename, DataTable dt, string type)
+        {
+            if (wrtite(filename, dt, type)
+                && JCSendReceive.SR_SendFile(filename, "\\Application\\资产数据\\" + type + ".TXT", 0, 0))
+            {
+                return true;
+            }
+            MsgBox.Warn(type + "下载失败!");
+            return false;
+        }
+
         /// <summary>
         /// 写入.txt文件
         /// </summary>

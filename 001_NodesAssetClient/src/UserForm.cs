@@ -127,8 +127,8 @@ namespace Nodes.Asset.Client {
             if (checkInitPassword.Checked) {
                 pwd = "123456";
             } else {
-                //用户列表不含密码，不恢复初始密码时沿用库中的密码
-                pwd = membership.GetUserInfo(txtUserName.Text.Trim()).Password;
+                //用户列表不含密码，不恢复初始密码时传 null，库中的密码不变
+                pwd = null;
             }
             
             int result = membership.UpdateUserInfo(gridUsers.SelectedRows[0].Cells["ColCod"].Value.ToString(),

@@ -14,15 +14,7 @@ namespace Nodes.Asset.Dal
         {
             try
             {
-                string strt = "insert into ChangeInfo values(@p0";
-                for (int i = 1; i < values.Length; i++)
-                    strt += ",@p" + i;
-                strt += ")";
-                var database = DatabaseFactory.CreateDatabase();
-                var dbCommandSingle = database.GetSqlStringCommand(strt);
-                for (int i = 0; i < values.Length; i++)
-                    database.AddInParameter(dbCommandSingle, "@p" + i, SqlDbType.NVarChar, values[i]);
-                database.ExecuteNonQuery(dbCommandSingle);
+                Global.InsertValues("ChangeInfo", values);
             }
             catch (Exception Ex) { throw; }
         }

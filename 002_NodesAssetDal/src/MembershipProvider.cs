@@ -108,7 +108,7 @@ namespace Nodes.Asset.Dal
         /// 更新用户资料
         /// </summary>
         /// <param name="UserCode">用户编码</param>
-        /// <param name="pwd">密码</param>
+        /// <param name="pwd">密码，为 null 时不变</param>
         /// <param name="UserName">用户名</param>
         /// <param name="Phone">联系方式</param>
         /// <param name="Email">EMAIL</param>
@@ -117,7 +117,7 @@ namespace Nodes.Asset.Dal
         /// <returns></returns>
         public int UpdateUserInfo(string UserCode,string pwd, string UserName, string Phone, string Email, string Department, string Rank, string DepName,string rname)
         {
-            string sqlstr = "update Users set Nam = @Nam, Pwd = @pwd,RName=@RName, Phone = @Phone, Email = @Email, Depart = @Depart, Rank = @Rank, DepName = @DepName, ModifiedDate = @ModifiedDate where Cod = @Cod";
+            string sqlstr = "update Users set Nam = @Nam, Pwd = coalesce(@pwd, Pwd),RName=@RName, Phone = @Phone, Email = @Email, Depart = @Depart, Rank = @Rank, DepName = @DepName, ModifiedDate = @ModifiedDate where Cod = @Cod";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand dbCommand = database.GetSqlStringCommand(sqlstr);
             database.AddInParameter(dbCommand, "@Nam", SqlDbType.VarChar, UserName);

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Linq;
 
 using Nodes.Asset.DataAccess;
 
@@ -13,12 +12,7 @@ namespace Nodes.Asset.Dal
         {
             try
             {
-                string strSql = "insert into WXJL values (@p" + string.Join(",@p", Enumerable.Range(0, values.Length)) + ")";
-                Database database = DatabaseFactory.CreateDatabase();
-                SqlCommand cmd = database.GetSqlStringCommand(strSql);
-                for (int i = 0; i < values.Length; i++)
-                    database.AddInParameter(cmd, "@p" + i, SqlDbType.NVarChar, values[i]);
-                database.ExecuteNonQuery(cmd);
+                Global.InsertValues("WXJL", values);
             }            
             catch (Exception)
             {                

@@ -16,13 +16,6 @@ namespace Nodes.Asset.DataAccess
         /// </summary>
         public static string ConnectionString = Nodes.Asset.DataAccess.ReadConfig.GetConnectionString();
 
-		/// <summary>
-		/// Not used by this class: OpenConnection and CreateConnection give each call a connection
-		/// of its own, so callers of the shared instance on different threads, or with a reader or
-		/// transaction open, do not share one connection object.
-		/// </summary>
-		public SqlConnection sqlConnection;
-
 		private Database()
 		{
 		}

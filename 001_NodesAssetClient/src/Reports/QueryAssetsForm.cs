@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using Nodes.Asset.Dal;
