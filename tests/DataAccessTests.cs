@@ -10,7 +10,7 @@ using Xunit;
 namespace Nodes.Asset.Tests
 {
     /// <summary>
-    /// The data-access classes against the Assets database that 004's installer made on the SQL Server stand-in.
+    /// The data-access classes against the Assets database that InstallDB's installer made on the SQL Server stand-in.
     /// </summary>
     public class DataAccessTests
     {

@@ -11,7 +11,7 @@ namespace Nodes.Asset.Tests
 {
     /// <summary>
     /// One SQL Server stand-in per test run, on a free loopback port, with a fresh Assets database made by
-    /// 004's installer from script.sql; config.xml beside the tests points the data access at it.
+    /// InstallDB's installer from script.sql; config.xml beside the tests points the data access at it.
     /// </summary>
     public static class TestDb
     {
@@ -60,7 +60,7 @@ namespace Nodes.Asset.Tests
 
                 string target = Path.Combine(data, "install") + "/";
                 Directory.CreateDirectory(target);
-                File.Copy(Path.Combine(Root, "004_InstallDB/script.sql"), target + "script.sql", true);
+                File.Copy(Path.Combine(Root, "InstallDB/script.sql"), target + "script.sql", true);
                 InstallDB.InstallDB installer = new InstallDB.InstallDB();
                 installer.Context = new InstallContext();
                 installer.Context.Parameters["server"] = Server;
