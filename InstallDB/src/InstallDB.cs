@@ -53,8 +53,7 @@ namespace InstallDB
 			 builder.Password = password ?? string.Empty;
 			 // Assets does not exist yet, so connect to master first.
 			 builder.InitialCatalog = "master";
-			 string connStr = builder.ConnectionString;
-			 SqlConnection conn = new SqlConnection(connStr);
+			 SqlConnection conn = new SqlConnection(builder.ConnectionString);
 			 conn.Open();
 			 try
 			 {
@@ -94,8 +93,7 @@ namespace InstallDB
 			  // GO is a client-side batch separator; Multiline makes ^ match at each line start.
 			  Regex regex   =   new   Regex("^GO",
 				  RegexOptions.IgnoreCase | RegexOptions.Multiline);  
-			  string [] strs = regex.Split(sql);
-			   return strs;
+			  return regex.Split(sql);
 		  }
 	}
 }
