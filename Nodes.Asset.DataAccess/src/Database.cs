@@ -113,8 +113,7 @@ namespace Nodes.Asset.DataAccess
         {
             try
             {
-                int result = command.ExecuteNonQuery();
-                return result;
+                return command.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
@@ -143,10 +142,7 @@ namespace Nodes.Asset.DataAccess
             // several commands on it, for example inside one transaction, and close it afterwards.
             try
             {
-                
-                int result = command.ExecuteNonQuery();
-                return result;
-
+                return command.ExecuteNonQuery();
             }
             catch (Exception ex)
             {

@@ -20,8 +20,7 @@ namespace Nodes.Asset.DataAccess
         public static Database CreateDatabase()
         {
             // Every call returns the same shared instance. No new object is ever created.
-            Database database = Database.Instance;
-            return database;
+            return Database.Instance;
         }
     }
 }

@@ -28,8 +28,7 @@ namespace Nodes.Asset.DataAccess
             string Password = xmlDoc["configuration"]["ConnectionString"].GetAttribute("Password");
             // Attribute values are joined as they are, without escaping, and a missing attribute
             // becomes an empty value.
-            string connStr = "server=" + ServerName + ";database=" + Database + ";uid=" + UserName + ";pwd=" + Password;
-            return connStr;
+            return "server=" + ServerName + ";database=" + Database + ";uid=" + UserName + ";pwd=" + Password;
         }
     }
 }
