@@ -165,9 +165,7 @@ namespace Nodes.Asset.SqliteHelper
             try
             {
                 // Execute the command and get the value returned
-                object ret = command.ExecuteScalar();
-
-                return ret;
+                return command.ExecuteScalar();
             }
             catch (Exception)
             {
