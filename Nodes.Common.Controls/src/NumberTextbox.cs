@@ -37,7 +37,7 @@ namespace Nodes.Common.Controls
 		#endregion
 
 		private bool m_AllowNegative = true;
-		private bool m_ZeroNotValid = false;
+		private bool m_ZeroIsValid = false;
 
 		/// <summary>
 		/// default constructor which initilizes input type to integer and disables the context menu
@@ -75,10 +75,9 @@ namespace Nodes.Common.Controls
 		]
 		public bool ZeroIsValid
 		{
-			// This returns the field named m_ZeroNotValid as it stands; when it is false, a value
-			// of exactly "0" is rejected.
-			get{return m_ZeroNotValid;}
-			set{m_ZeroNotValid = value;}
+			// When this is false, a value of exactly "0" is rejected.
+			get{return m_ZeroIsValid;}
+			set{m_ZeroIsValid = value;}
 
 		}
 		[
