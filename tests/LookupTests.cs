@@ -36,7 +36,7 @@ namespace Nodes.Asset.Tests
         [Fact]
         public void AssetSourceAddsSearchesRenamesAndDeletes()
         {
-            using (AssetSouce f = Ui.Open(new AssetSouce()))
+            using (AssetSource f = Ui.Open(new AssetSource()))
             using (ModalHandler m = new ModalHandler(DialogResult.Yes))
             {
                 DataGridView grid = Ui.Get<DataGridView>(f, "gridAddStyles");
@@ -85,7 +85,7 @@ namespace Nodes.Asset.Tests
         /// </summary>
         [Theory]
         [InlineData(typeof(CQGSManage), "产权归属管理", "CQGS", "产权归属编号", "产权归属名称")]
-        [InlineData(typeof(AssetSouce), "资产来源管理", "AssetSource", "来源编号", "来源名称")]
+        [InlineData(typeof(AssetSource), "资产来源管理", "AssetSource", "来源编号", "来源名称")]
         [InlineData(typeof(EcoPPSManage), "经济用途管理", "EcoPPS", "经济用途编号", "经济用途名称")]
         [InlineData(typeof(MainResultManage), "维修结果管理", "MainResult", "cod", "Nam")]
         [InlineData(typeof(MainWayManage), "维修方式管理", "MainWay", "Cod", "Nam")]

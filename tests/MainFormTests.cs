@@ -41,7 +41,7 @@ namespace Nodes.Asset.Tests
         {
             Dictionary<string, Type> tabs = new Dictionary<string, Type>
             {
-                { "rbndep", typeof(DepartForm) }, { "rbn1", typeof(AssetSouce) }, { "rbn4", typeof(EcoPPSManage) },
+                { "rbndep", typeof(DepartForm) }, { "rbn1", typeof(AssetSource) }, { "rbn4", typeof(EcoPPSManage) },
                 { "rbn5", typeof(MainResultManage) }, { "rbn6", typeof(MainWayManage) }, { "rbn7", typeof(TechnStatusManage) },
                 { "rbn8", typeof(UsageManage) }, { "rbn10", typeof(CQGSManage) }, { "rbnNewAsset", typeof(QueryAssetsForm) },
                 { "rbnadd", typeof(Assetoways) }, { "rbnlb", typeof(CategoryForm) }, { "rbnQueryAssetForCount", typeof(LoadScrapForm) },

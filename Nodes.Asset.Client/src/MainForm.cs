@@ -1052,7 +1052,7 @@ namespace Nodes.Asset.Client
             CloseOtherPage();
             TabPage p;
             Form f;
-            f = new AssetSouce();
+            f = new AssetSource();
             p = new TabPage(f.Text, f, imageList1.Images[12]);
             p.Selected = true;
             tabControl1.TabPages.Add(p);

@@ -3,14 +3,14 @@ using Nodes.Asset.Dal;
 namespace Nodes.Asset.Client.MDM
 {
     //资产来源管理
-    public class AssetSouce : LookupManage
+    public class AssetSource : LookupManage
     {
-        public AssetSouce()
+        public AssetSource()
             : this(new AssetSourceDAL())
         {
         }
 
-        private AssetSouce(AssetSourceDAL dal)
+        private AssetSource(AssetSourceDAL dal)
             : base("资产来源", "来源编号", "来源名称", dal.GetAssetSource, dal.AddAssetSource, dal.updateAssetSource, dal.DeleteAssetSource)
         {
         }
