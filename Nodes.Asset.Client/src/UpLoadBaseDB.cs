@@ -404,13 +404,13 @@ private void InitializeComponent()
                 {
                     AssetsNew assetsNewDal = new AssetsNew();
                     DataTable assetDatatable = assetsNewDal.GetAssetsNew();
-                    if (!wrtite(txtpathzcpk, assetDatatable, "资产卡片"))
+                    if (!write(txtpathzcpk, assetDatatable, "资产卡片"))
                     {
                         MsgBox.Warn("资产卡片下载失败!");
                         return;
                     }
 
-                    // The index is built from the finished text file, so wrtite must have closed
+                    // The index is built from the finished text file, so write must have closed
                     // it first. The .TXT and .idx are sent together so their offsets agree.
                     string paths = Application.StartupPath + "\\资产卡片.idx";
                     writeIndex(txtpathzcpk, paths);
@@ -437,7 +437,7 @@ private void InitializeComponent()
         /// </summary>
         private bool SendList(string filename, DataTable dt, string type)
         {
-            if (wrtite(filename, dt, type)
+            if (write(filename, dt, type)
                 && JCSendReceive.SR_SendFile(filename, "\\Application\\资产数据\\" + type + ".TXT", 0, 0))
             {
                 return true;
@@ -452,7 +452,7 @@ private void InitializeComponent()
         /// <param name="filename">原txt文件</param>
         ///  <param name="dt">从数据库查询的datatable</param>
         ///  <param name="type">数据类型</param> 
-        public bool wrtite(string filename, DataTable dt, string type)
+        public bool write(string filename, DataTable dt, string type)
         {
             try
             {
