@@ -265,14 +265,14 @@ private void InitializeComponent()
                 string txtpath;
                 string txtpathstate;
                 string txtpathuse;
-                string txtpathecon;
+                string txtpathsource;
                 string txtpathsr;
                 string txtpathtype;
 
                 string txtpathwxjg;
                 string txtpathwxfs;
                 string txtpathcqgs;
-                string txtpathzcpk;
+                string txtpathzckp;
 
                 // Each list is written beside the executable, and every run overwrites the
                 // previous file.
@@ -280,12 +280,12 @@ private void InitializeComponent()
                 txtpathstate = Application.StartupPath + "\\技术状态.txt";
                 txtpathuse = Application.StartupPath + "\\经济用途.txt";
                 txtpathsr = Application.StartupPath + "\\使用情况.txt";
-                txtpathecon = Application.StartupPath + "\\资产来源.txt";
+                txtpathsource = Application.StartupPath + "\\资产来源.txt";
                 txtpathtype = Application.StartupPath + "\\资产类别.txt";
                 txtpathwxjg = Application.StartupPath + "\\维修结果.txt";
                 txtpathwxfs = Application.StartupPath + "\\维修方式.txt";
                 txtpathcqgs = Application.StartupPath + "\\产权归属.txt";
-                txtpathzcpk = Application.StartupPath + "\\资产卡片.txt";
+                txtpathzckp = Application.StartupPath + "\\资产卡片.txt";
 
                 //使用部门下载
                 if (ckbdep.Checked)
@@ -367,7 +367,7 @@ private void InitializeComponent()
                 {
                     AssetSourceDAL dals = new AssetSourceDAL();
                     DataTable dt5 = dals.GetAssetSource();
-                    if (!SendList(txtpathecon, dt5, "资产来源"))
+                    if (!SendList(txtpathsource, dt5, "资产来源"))
                     {
                         return;
                     }
@@ -404,7 +404,7 @@ private void InitializeComponent()
                 {
                     AssetsNew assetsNewDal = new AssetsNew();
                     DataTable assetDatatable = assetsNewDal.GetAssetsNew();
-                    if (!write(txtpathzcpk, assetDatatable, "资产卡片"))
+                    if (!write(txtpathzckp, assetDatatable, "资产卡片"))
                     {
                         MsgBox.Warn("资产卡片下载失败!");
                         return;
@@ -412,10 +412,10 @@ private void InitializeComponent()
 
                     // The index is built from the finished text file, so write must have closed
                     // it first. The .TXT and .idx are sent together so their offsets agree.
-                    string paths = Application.StartupPath + "\\资产卡片.idx";
-                    writeIndex(txtpathzcpk, paths);
-                    if (!JCSendReceive.SR_SendFile(txtpathzcpk, "\\Application\\资产数据\\资产卡片.TXT", 0, 0)
-                        || !JCSendReceive.SR_SendFile(paths, "\\Application\\资产数据\\资产卡片.idx", 0, 0))
+                    string idxpath = Application.StartupPath + "\\资产卡片.idx";
+                    writeIndex(txtpathzckp, idxpath);
+                    if (!JCSendReceive.SR_SendFile(txtpathzckp, "\\Application\\资产数据\\资产卡片.TXT", 0, 0)
+                        || !JCSendReceive.SR_SendFile(idxpath, "\\Application\\资产数据\\资产卡片.idx", 0, 0))
                     {
                         MsgBox.Warn("资产卡片下载失败!");
                         return;
