@@ -33,13 +33,12 @@ namespace Nodes.Asset.Client
 
         public MyTreeNode GetRootNode()
         {
-            MyTreeNode node = new MyTreeNode {
+            return new MyTreeNode {
                 Tag = Converts.ToString(""),
                 Text = Converts.ToString("所有部门"),
                 Description = "",
                 Root = Converts.ToString(-1)
             };
-            return node;
         }
     }
 }
