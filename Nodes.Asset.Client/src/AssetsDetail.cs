@@ -1254,7 +1254,7 @@ namespace Nodes.Asset.Client
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Style = Crownwood.DotNetMagic.Common.VisualStyle.Office2007;
             this.Text = "资产信息";
-            this.Load += new System.EventHandler(this.Assetoways_Load);
+            this.Load += new System.EventHandler(this.AssetsDetail_Load);
             this.gradientPanel1.ResumeLayout(false);
             this.gradientPanel1.PerformLayout();
             this.tabPage1.ResumeLayout(false);
@@ -1423,7 +1423,7 @@ namespace Nodes.Asset.Client
         /// <summary>
         /// 窗体载入
         /// </summary>
-        private void Assetoways_Load(object sender, System.EventArgs e)
+        private void AssetsDetail_Load(object sender, System.EventArgs e)
         {
             Nodes.Asset.Dal.AssetSourceDAL sourceDAL = new Nodes.Asset.Dal.AssetSourceDAL();
             cobzcly.DataSource = sourceDAL.GetAssetSource();
