@@ -132,7 +132,7 @@ namespace Nodes.Asset.Client
             {
                 return;
             }
-            if (SaveLabel())
+            if (SaveAsset())
             {
                 clearTxt();
             }
@@ -218,7 +218,7 @@ namespace Nodes.Asset.Client
         /// Every failure is reported in a message box and not rethrown. Returns true only when the
         /// record was inserted.
         /// </summary>
-        private bool SaveLabel()
+        private bool SaveAsset()
         {
             try
             {

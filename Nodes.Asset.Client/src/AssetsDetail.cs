@@ -1277,7 +1277,7 @@ namespace Nodes.Asset.Client
             {
                 return;
             }
-            SaveLabel();
+            SaveAsset();
         }
                 
         #region 表单验证(必输性验证及格式校验)
@@ -1317,7 +1317,7 @@ namespace Nodes.Asset.Client
         /// <summary>
         /// 保存
         /// </summary>
-        private void SaveLabel()
+        private void SaveAsset()
         {
             try
             {
