@@ -298,9 +298,8 @@ namespace Nodes.Asset.Client
                 dr["备注"] = GlobalSettings.RemoveSpecSymb(txtbz.Text.Trim());
            
                 dt.Rows.Add(dr);
-                int i=asset.InsertZCKP(dt);
                 // A return of 0 is treated as nothing inserted.
-                if (i == 0)
+                if (asset.InsertZCKP(dt) == 0)
                 {
                     MsgBox.Warn("添加失败，请重试!");
                 }

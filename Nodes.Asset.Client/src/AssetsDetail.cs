@@ -1401,8 +1401,7 @@ namespace Nodes.Asset.Client
                 dr["备注"] = GlobalSettings.RemoveSpecSymb(txtbz.Text.Trim());
 
                 // A return of 0 is treated as failure, and any other value as success.
-                int RET = asset.UpdateZCKP(dtAsset);
-                if (RET == 0)
+                if (asset.UpdateZCKP(dtAsset) == 0)
                 {
                     MsgBox.Warn("修改失败，请重试!");
                 }
