@@ -223,9 +223,9 @@ namespace Nodes.Asset.Client
             try
             {
                 //检查是否重复，按将要写入的编号
-                DataTable dt1 = asset.IsRepeatAsset(GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim()));
+                DataTable duplicates = asset.IsRepeatAsset(GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim()));
                 // Any returned row counts as a duplicate, and nothing is inserted.
-                if (dt1.Rows.Count > 0)
+                if (duplicates.Rows.Count > 0)
                 {
                     MsgBox.Warn("已存在重复的资产编号!");
                     return false;
@@ -234,7 +234,7 @@ namespace Nodes.Asset.Client
                 // Clone copies only the columns of the duplicate-check result, with no rows. Every
                 // column name written below must exist in that result, or the indexer throws and
                 // the error is shown by the catch at the end.
-                DataTable dt = dt1.Clone();
+                DataTable dt = duplicates.Clone();
                 DataRow dr = dt.NewRow();
                 dr["资产编号"] = GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim());
                 dr["资产卡片"] = GlobalSettings.RemoveSpecSymb(txtzcbh.Text.Trim());
