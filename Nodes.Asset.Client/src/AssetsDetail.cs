@@ -1541,13 +1541,13 @@ namespace Nodes.Asset.Client
         /// </summary>
         private void btncat_Click(object sender, System.EventArgs e)
         {
-            ChooseCategoryForm getCategoryManage = new ChooseCategoryForm();
+            ChooseCategoryForm categoryPicker = new ChooseCategoryForm();
             // Only OK changes the category. On cancel, the previous name and code stay as they
             // were.
-            if (getCategoryManage.ShowDialog() == DialogResult.OK)
+            if (categoryPicker.ShowDialog() == DialogResult.OK)
             {
-                txtzclb.Text = getCategoryManage.CategoryName;
-                lbllbbm.Text = getCategoryManage.catcode;
+                txtzclb.Text = categoryPicker.CategoryName;
+                lbllbbm.Text = categoryPicker.catcode;
             }
         }
 
@@ -1556,13 +1556,13 @@ namespace Nodes.Asset.Client
         /// </summary>
         private void btnDep_Click(object sender, System.EventArgs e)
         {
-            ChooseDepartForm getDepartment = new ChooseDepartForm();
+            ChooseDepartForm departPicker = new ChooseDepartForm();
             // On OK the picker supplies both the display path and the code. Keep the two fields
             // updated together.
-            if (getDepartment.ShowDialog() == DialogResult.OK)
+            if (departPicker.ShowDialog() == DialogResult.OK)
             {
-                txtsydw.Text = getDepartment.depname;
-                lblsydw.Text = getDepartment.depcode;
+                txtsydw.Text = departPicker.depname;
+                lblsydw.Text = departPicker.depcode;
             }
         }
 
