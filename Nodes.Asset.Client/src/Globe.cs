@@ -172,11 +172,11 @@ namespace Nodes.Asset.Client
                     xlCnn.Close();
                     if (saved && MsgBox.Ask("导出完成。是否打开导出Excel文件?") == DialogResult.Yes)
                     {
-                        Process InstallNewsFile = new Process();
+                        Process exportedFile = new Process();
                         // With only a file name, Process.Start opens the file in the program
                         // associated with it.
-                        InstallNewsFile.StartInfo.FileName = GenFilePath;
-                        InstallNewsFile.Start();
+                        exportedFile.StartInfo.FileName = GenFilePath;
+                        exportedFile.Start();
                     }
                 }
                 catch
