@@ -123,12 +123,11 @@ namespace Nodes.Asset.Client
                                 }
                             }
 
-                            object saveChanges = Missing.Value;
                             // Saves before Close(false), so closing neither prompts nor discards
                             // the work.
                             MyBook.Save();
                             saved = true;
-                            MyBook.Close(false, saveChanges, saveChanges);
+                            MyBook.Close(false, missing, missing);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyRange);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MySheet);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyBook);
@@ -147,9 +146,8 @@ namespace Nodes.Asset.Client
                             // If filling fails, its error is shown, the cells written so far are
                             // still saved and Excel is still shut down.
                             if (!saved) MsgBox.Err(FillEx.Message);
-                            object saveChanges = Missing.Value;
                             MyBook.Save();
-                            MyBook.Close(false, saveChanges, saveChanges);
+                            MyBook.Close(false, missing, missing);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyRange);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MySheet);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyBook);
