@@ -165,7 +165,7 @@ namespace Nodes.Asset.Client
                         // After this error message Excel is shut down and flow goes on to close the
                         // connection; the file is offered only if the filled workbook was saved.
                         if (MyExcel != null) MyExcel.Quit();
-                        MsgBox.Err(Ex.Message.ToString());
+                        MsgBox.Err(Ex.Message);
                     }
                     xlCnn.Close();
                     if (saved && MsgBox.Ask("导出完成。是否打开导出Excel文件?") == DialogResult.Yes)
@@ -186,7 +186,7 @@ namespace Nodes.Asset.Client
             }
             catch (Exception e)
             {
-                MsgBox.Err(e.Message.ToString());
+                MsgBox.Err(e.Message);
             }
         }
     }
