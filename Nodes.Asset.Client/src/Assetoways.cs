@@ -132,7 +132,7 @@ namespace Nodes.Asset.Client
             {
                 return;
             }
-            if (SaveLabel())
+            if (SaveAsset())
             {
                 clearTxt();
             }
@@ -218,14 +218,14 @@ namespace Nodes.Asset.Client
         /// Every failure is reported in a message box and not rethrown. Returns true only when the
         /// record was inserted.
         /// </summary>
-        private bool SaveLabel()
+        private bool SaveAsset()
         {
             try
             {
                 //检查是否重复，按将要写入的编号
-                DataTable dt1 = asset.IsRepeatAsset(GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim()));
+                DataTable duplicates = asset.IsRepeatAsset(GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim()));
                 // Any returned row counts as a duplicate, and nothing is inserted.
-                if (dt1.Rows.Count > 0)
+                if (duplicates.Rows.Count > 0)
                 {
                     MsgBox.Warn("已存在重复的资产编号!");
                     return false;
@@ -234,7 +234,7 @@ namespace Nodes.Asset.Client
                 // Clone copies only the columns of the duplicate-check result, with no rows. Every
                 // column name written below must exist in that result, or the indexer throws and
                 // the error is shown by the catch at the end.
-                DataTable dt = dt1.Clone();
+                DataTable dt = duplicates.Clone();
                 DataRow dr = dt.NewRow();
                 dr["资产编号"] = GlobalSettings.RemoveSpecSymb(txtsapbh.Text.Trim());
                 dr["资产卡片"] = GlobalSettings.RemoveSpecSymb(txtzcbh.Text.Trim());
@@ -298,9 +298,8 @@ namespace Nodes.Asset.Client
                 dr["备注"] = GlobalSettings.RemoveSpecSymb(txtbz.Text.Trim());
            
                 dt.Rows.Add(dr);
-                int i=asset.InsertZCKP(dt);
                 // A return of 0 is treated as nothing inserted.
-                if (i == 0)
+                if (asset.InsertZCKP(dt) == 0)
                 {
                     MsgBox.Warn("添加失败，请重试!");
                 }

@@ -1254,7 +1254,7 @@ namespace Nodes.Asset.Client
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Style = Crownwood.DotNetMagic.Common.VisualStyle.Office2007;
             this.Text = "资产信息";
-            this.Load += new System.EventHandler(this.Assetoways_Load);
+            this.Load += new System.EventHandler(this.AssetsDetail_Load);
             this.gradientPanel1.ResumeLayout(false);
             this.gradientPanel1.PerformLayout();
             this.tabPage1.ResumeLayout(false);
@@ -1277,7 +1277,7 @@ namespace Nodes.Asset.Client
             {
                 return;
             }
-            SaveLabel();
+            SaveAsset();
         }
                 
         #region 表单验证(必输性验证及格式校验)
@@ -1317,7 +1317,7 @@ namespace Nodes.Asset.Client
         /// <summary>
         /// 保存
         /// </summary>
-        private void SaveLabel()
+        private void SaveAsset()
         {
             try
             {
@@ -1401,8 +1401,7 @@ namespace Nodes.Asset.Client
                 dr["备注"] = GlobalSettings.RemoveSpecSymb(txtbz.Text.Trim());
 
                 // A return of 0 is treated as failure, and any other value as success.
-                int RET = asset.UpdateZCKP(dtAsset);
-                if (RET == 0)
+                if (asset.UpdateZCKP(dtAsset) == 0)
                 {
                     MsgBox.Warn("修改失败，请重试!");
                 }
@@ -1423,7 +1422,7 @@ namespace Nodes.Asset.Client
         /// <summary>
         /// 窗体载入
         /// </summary>
-        private void Assetoways_Load(object sender, System.EventArgs e)
+        private void AssetsDetail_Load(object sender, System.EventArgs e)
         {
             Nodes.Asset.Dal.AssetSourceDAL sourceDAL = new Nodes.Asset.Dal.AssetSourceDAL();
             cobzcly.DataSource = sourceDAL.GetAssetSource();
@@ -1542,13 +1541,13 @@ namespace Nodes.Asset.Client
         /// </summary>
         private void btncat_Click(object sender, System.EventArgs e)
         {
-            ChooseCategoryForm getCategoryManage = new ChooseCategoryForm();
+            ChooseCategoryForm categoryPicker = new ChooseCategoryForm();
             // Only OK changes the category. On cancel, the previous name and code stay as they
             // were.
-            if (getCategoryManage.ShowDialog() == DialogResult.OK)
+            if (categoryPicker.ShowDialog() == DialogResult.OK)
             {
-                txtzclb.Text = getCategoryManage.CategoryName;
-                lbllbbm.Text = getCategoryManage.catcode;
+                txtzclb.Text = categoryPicker.CategoryName;
+                lbllbbm.Text = categoryPicker.catcode;
             }
         }
 
@@ -1557,13 +1556,13 @@ namespace Nodes.Asset.Client
         /// </summary>
         private void btnDep_Click(object sender, System.EventArgs e)
         {
-            ChooseDepartForm getDepartment = new ChooseDepartForm();
+            ChooseDepartForm departPicker = new ChooseDepartForm();
             // On OK the picker supplies both the display path and the code. Keep the two fields
             // updated together.
-            if (getDepartment.ShowDialog() == DialogResult.OK)
+            if (departPicker.ShowDialog() == DialogResult.OK)
             {
-                txtsydw.Text = getDepartment.depname;
-                lblsydw.Text = getDepartment.depcode;
+                txtsydw.Text = departPicker.depname;
+                lblsydw.Text = departPicker.depcode;
             }
         }
 

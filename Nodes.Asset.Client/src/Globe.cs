@@ -123,12 +123,11 @@ namespace Nodes.Asset.Client
                                 }
                             }
 
-                            object saveChanges = Missing.Value;
                             // Saves before Close(false), so closing neither prompts nor discards
                             // the work.
                             MyBook.Save();
                             saved = true;
-                            MyBook.Close(false, saveChanges, saveChanges);
+                            MyBook.Close(false, missing, missing);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyRange);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MySheet);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyBook);
@@ -147,9 +146,8 @@ namespace Nodes.Asset.Client
                             // If filling fails, its error is shown, the cells written so far are
                             // still saved and Excel is still shut down.
                             if (!saved) MsgBox.Err(FillEx.Message);
-                            object saveChanges = Missing.Value;
                             MyBook.Save();
-                            MyBook.Close(false, saveChanges, saveChanges);
+                            MyBook.Close(false, missing, missing);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyRange);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MySheet);
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(MyBook);
@@ -167,16 +165,16 @@ namespace Nodes.Asset.Client
                         // After this error message Excel is shut down and flow goes on to close the
                         // connection; the file is offered only if the filled workbook was saved.
                         if (MyExcel != null) MyExcel.Quit();
-                        MsgBox.Err(Ex.Message.ToString());
+                        MsgBox.Err(Ex.Message);
                     }
                     xlCnn.Close();
                     if (saved && MsgBox.Ask("导出完成。是否打开导出Excel文件?") == DialogResult.Yes)
                     {
-                        Process InstallNewsFile = new Process();
+                        Process exportedFile = new Process();
                         // With only a file name, Process.Start opens the file in the program
                         // associated with it.
-                        InstallNewsFile.StartInfo.FileName = GenFilePath;
-                        InstallNewsFile.Start();
+                        exportedFile.StartInfo.FileName = GenFilePath;
+                        exportedFile.Start();
                     }
                 }
                 catch
@@ -188,7 +186,7 @@ namespace Nodes.Asset.Client
             }
             catch (Exception e)
             {
-                MsgBox.Err(e.Message.ToString());
+                MsgBox.Err(e.Message);
             }
         }
     }
