@@ -44,8 +44,8 @@ namespace Nodes.Asset.Tests
                 { "rbndep", typeof(DepartForm) }, { "rbn1", typeof(AssetSouce) }, { "rbn4", typeof(EcoPPSManage) },
                 { "rbn5", typeof(MainResultManage) }, { "rbn6", typeof(MainWayManage) }, { "rbn7", typeof(TechnStatusManage) },
                 { "rbn8", typeof(UsageManage) }, { "rbn10", typeof(CQGSManage) }, { "rbnNewAsset", typeof(QueryAssetsForm) },
-                { "rbnadd", typeof(Assetoways) }, { "rbnlb", typeof(CategoryForm) }, { "rbnQueryAssetForCount", typeof(LoadScrapForm) },
-                { "rbnScrap", typeof(LoadUpdateForm) }, { "rbnRepair", typeof(LoadRepairForm) }, { "rbnpd", typeof(Pandian) },
+                { "rbnadd", typeof(Assetoways) }, { "rbnlb", typeof(CategoryForm) }, { "rbnScrapRecords", typeof(LoadScrapForm) },
+                { "rbnChangeRecords", typeof(LoadUpdateForm) }, { "rbnRepair", typeof(LoadRepairForm) }, { "rbnpd", typeof(Pandian) },
                 { "rbnpdload", typeof(PandianLoad) }, { "rbnpdSearch", typeof(PdSearch) }, { "rbnpdMange", typeof(PandMange) },
             };
             Dictionary<string, Type> dialogs = new Dictionary<string, Type>

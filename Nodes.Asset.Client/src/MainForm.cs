@@ -64,8 +64,8 @@ namespace Nodes.Asset.Client
         private Nodes.Common.Controls.RibbonButton rbn10;
         private Nodes.Common.Controls.RibbonPanel ribbonPanel16;
         private Nodes.Common.Controls.RibbonPanel ribbonPanel17;
-        private Nodes.Common.Controls.RibbonButton rbnQueryAssetForCount;
-        private Nodes.Common.Controls.RibbonButton rbnScrap;
+        private Nodes.Common.Controls.RibbonButton rbnScrapRecords;
+        private Nodes.Common.Controls.RibbonButton rbnChangeRecords;
         private Nodes.Common.Controls.RibbonButton rbnRepair;
         private Nodes.Common.Controls.RibbonButton rbnpd;
         private Nodes.Common.Controls.RibbonButton rbnpdload;
@@ -134,8 +134,8 @@ namespace Nodes.Asset.Client
             this.rbnlb = new Nodes.Common.Controls.RibbonButton();
             this.ribbonTab6 = new Nodes.Common.Controls.RibbonTab();
             this.ribbonPanel16 = new Nodes.Common.Controls.RibbonPanel();
-            this.rbnQueryAssetForCount = new Nodes.Common.Controls.RibbonButton();
-            this.rbnScrap = new Nodes.Common.Controls.RibbonButton();
+            this.rbnScrapRecords = new Nodes.Common.Controls.RibbonButton();
+            this.rbnChangeRecords = new Nodes.Common.Controls.RibbonButton();
             this.rbnRepair = new Nodes.Common.Controls.RibbonButton();
             this.rbnCategoriescw = new Nodes.Common.Controls.RibbonButton();
             this.ribbonPanel17 = new Nodes.Common.Controls.RibbonPanel();
@@ -548,42 +548,42 @@ namespace Nodes.Asset.Client
             // ribbonPanel16
             // 
             this.ribbonPanel16.ButtonMoreEnabled = false;
-            this.ribbonPanel16.Items.Add(this.rbnQueryAssetForCount);
-            this.ribbonPanel16.Items.Add(this.rbnScrap);
+            this.ribbonPanel16.Items.Add(this.rbnScrapRecords);
+            this.ribbonPanel16.Items.Add(this.rbnChangeRecords);
             this.ribbonPanel16.Items.Add(this.rbnRepair);
             this.ribbonPanel16.Items.Add(this.rbnCategoriescw);
             this.ribbonPanel16.Tag = null;
             this.ribbonPanel16.Text = "上传下载";
             // 
-            // rbnQueryAssetForCount
+            // rbnScrapRecords
             // 
-            this.rbnQueryAssetForCount.AltKey = null;
-            this.rbnQueryAssetForCount.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnQueryAssetForCount.Enabled = false;
-            this.rbnQueryAssetForCount.Image = ((System.Drawing.Image)(resources.GetObject("rbnQueryAssetForCount.Image")));
-            this.rbnQueryAssetForCount.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnQueryAssetForCount.SmallImage")));
-            this.rbnQueryAssetForCount.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnQueryAssetForCount.Tag = null;
-            this.rbnQueryAssetForCount.Text = "报废记录";
-            this.rbnQueryAssetForCount.ToolTip = null;
-            this.rbnQueryAssetForCount.ToolTipImage = null;
-            this.rbnQueryAssetForCount.ToolTipTitle = null;
-            this.rbnQueryAssetForCount.Click += new System.EventHandler(this.rbnQueryAssetForCount_Click);
+            this.rbnScrapRecords.AltKey = null;
+            this.rbnScrapRecords.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnScrapRecords.Enabled = false;
+            this.rbnScrapRecords.Image = ((System.Drawing.Image)(resources.GetObject("rbnScrapRecords.Image")));
+            this.rbnScrapRecords.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnScrapRecords.SmallImage")));
+            this.rbnScrapRecords.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnScrapRecords.Tag = null;
+            this.rbnScrapRecords.Text = "报废记录";
+            this.rbnScrapRecords.ToolTip = null;
+            this.rbnScrapRecords.ToolTipImage = null;
+            this.rbnScrapRecords.ToolTipTitle = null;
+            this.rbnScrapRecords.Click += new System.EventHandler(this.rbnScrapRecords_Click);
             // 
-            // rbnScrap
+            // rbnChangeRecords
             // 
-            this.rbnScrap.AltKey = null;
-            this.rbnScrap.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnScrap.Enabled = false;
-            this.rbnScrap.Image = ((System.Drawing.Image)(resources.GetObject("rbnScrap.Image")));
-            this.rbnScrap.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnScrap.SmallImage")));
-            this.rbnScrap.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnScrap.Tag = null;
-            this.rbnScrap.Text = "变更记录";
-            this.rbnScrap.ToolTip = null;
-            this.rbnScrap.ToolTipImage = null;
-            this.rbnScrap.ToolTipTitle = null;
-            this.rbnScrap.Click += new System.EventHandler(this.rbnScrap_Click);
+            this.rbnChangeRecords.AltKey = null;
+            this.rbnChangeRecords.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnChangeRecords.Enabled = false;
+            this.rbnChangeRecords.Image = ((System.Drawing.Image)(resources.GetObject("rbnChangeRecords.Image")));
+            this.rbnChangeRecords.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnChangeRecords.SmallImage")));
+            this.rbnChangeRecords.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnChangeRecords.Tag = null;
+            this.rbnChangeRecords.Text = "变更记录";
+            this.rbnChangeRecords.ToolTip = null;
+            this.rbnChangeRecords.ToolTipImage = null;
+            this.rbnChangeRecords.ToolTipTitle = null;
+            this.rbnChangeRecords.Click += new System.EventHandler(this.rbnChangeRecords_Click);
             // 
             // rbnRepair
             // 
@@ -1210,7 +1210,7 @@ namespace Nodes.Asset.Client
             about.Dispose();
         }
 
-        private void rbnQueryAssetForCount_Click(object sender, EventArgs e)
+        private void rbnScrapRecords_Click(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1257,7 +1257,7 @@ namespace Nodes.Asset.Client
             }
         }
 
-        private void rbnScrap_Click(object sender, EventArgs e)
+        private void rbnChangeRecords_Click(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
