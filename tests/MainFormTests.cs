@@ -51,8 +51,8 @@ namespace Nodes.Asset.Tests
             Dictionary<string, Type> dialogs = new Dictionary<string, Type>
             {
                 { "rbnUsers", typeof(UserForm) }, { "ribbonButton6", typeof(ChangePwdForm) }, { "ribbonButton8", typeof(ChangeUserForm) },
-                { "ribbonButton9", typeof(LockForm) }, { "rbnDataBack", typeof(DBbackUpForm) }, { "rbnQueryCleanedRecords", typeof(SaveToDB) },
-                { "rbnCategoriescw", typeof(UpLoadBaseDB) }, { "ribbonButton30", typeof(AboutBoxForm) },
+                { "ribbonButton9", typeof(LockForm) }, { "rbnDataBack", typeof(DBbackUpForm) }, { "rbnImportDB", typeof(SaveToDB) },
+                { "rbnBaseDataDownload", typeof(UpLoadBaseDB) }, { "ribbonButton30", typeof(AboutBoxForm) },
             };
             MainForm main = new MainForm();
             TabControl tabControl = Ui.Get<TabControl>(main, "tabControl1");

@@ -53,7 +53,7 @@ namespace Nodes.Asset.Client
         private Nodes.Common.Controls.RibbonButton rbnManualAdd;
         private Nodes.Common.Controls.RibbonButton rbnImportAdd;
         private System.Windows.Forms.Label label3;
-        private Nodes.Common.Controls.RibbonButton rbnQueryCleanedRecords;
+        private Nodes.Common.Controls.RibbonButton rbnImportDB;
         private Nodes.Common.Controls.RibbonButton rbndep;
         private Nodes.Common.Controls.RibbonButton rbn1;
         private Nodes.Common.Controls.RibbonButton rbn4;
@@ -71,7 +71,7 @@ namespace Nodes.Asset.Client
         private Nodes.Common.Controls.RibbonButton rbnpdload;
         private Nodes.Common.Controls.RibbonButton rbnpdSearch;
         private Nodes.Common.Controls.RibbonButton rbnpdMange;
-        private Nodes.Common.Controls.RibbonButton rbnCategoriescw;
+        private Nodes.Common.Controls.RibbonButton rbnBaseDataDownload;
         /// <summary>
         /// Fully qualified because System.Timers is imported too, and a bare Timer would be
         /// ambiguous. This timer ticks on the UI thread, so timer1_Tick can set the label directly.
@@ -116,7 +116,7 @@ namespace Nodes.Asset.Client
             this.ribbonButton10 = new Nodes.Common.Controls.RibbonButton();
             this.ribbonTab2 = new Nodes.Common.Controls.RibbonTab();
             this.ribbonPanel6 = new Nodes.Common.Controls.RibbonPanel();
-            this.rbnQueryCleanedRecords = new Nodes.Common.Controls.RibbonButton();
+            this.rbnImportDB = new Nodes.Common.Controls.RibbonButton();
             this.rbndep = new Nodes.Common.Controls.RibbonButton();
             this.rbn1 = new Nodes.Common.Controls.RibbonButton();
             this.rbn4 = new Nodes.Common.Controls.RibbonButton();
@@ -137,7 +137,7 @@ namespace Nodes.Asset.Client
             this.rbnScrapRecords = new Nodes.Common.Controls.RibbonButton();
             this.rbnChangeRecords = new Nodes.Common.Controls.RibbonButton();
             this.rbnRepair = new Nodes.Common.Controls.RibbonButton();
-            this.rbnCategoriescw = new Nodes.Common.Controls.RibbonButton();
+            this.rbnBaseDataDownload = new Nodes.Common.Controls.RibbonButton();
             this.ribbonPanel17 = new Nodes.Common.Controls.RibbonPanel();
             this.rbnpd = new Nodes.Common.Controls.RibbonButton();
             this.rbnpdload = new Nodes.Common.Controls.RibbonButton();
@@ -297,7 +297,7 @@ namespace Nodes.Asset.Client
             // ribbonPanel6
             // 
             this.ribbonPanel6.ButtonMoreEnabled = false;
-            this.ribbonPanel6.Items.Add(this.rbnQueryCleanedRecords);
+            this.ribbonPanel6.Items.Add(this.rbnImportDB);
             this.ribbonPanel6.Items.Add(this.rbndep);
             this.ribbonPanel6.Items.Add(this.rbn1);
             this.ribbonPanel6.Items.Add(this.rbn4);
@@ -309,20 +309,20 @@ namespace Nodes.Asset.Client
             this.ribbonPanel6.Tag = null;
             this.ribbonPanel6.Text = "基础数据管理";
             // 
-            // rbnQueryCleanedRecords
+            // rbnImportDB
             // 
-            this.rbnQueryCleanedRecords.AltKey = null;
-            this.rbnQueryCleanedRecords.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnQueryCleanedRecords.Enabled = false;
-            this.rbnQueryCleanedRecords.Image = ((System.Drawing.Image)(resources.GetObject("rbnQueryCleanedRecords.Image")));
-            this.rbnQueryCleanedRecords.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnQueryCleanedRecords.SmallImage")));
-            this.rbnQueryCleanedRecords.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnQueryCleanedRecords.Tag = null;
-            this.rbnQueryCleanedRecords.Text = "导入数据库";
-            this.rbnQueryCleanedRecords.ToolTip = null;
-            this.rbnQueryCleanedRecords.ToolTipImage = null;
-            this.rbnQueryCleanedRecords.ToolTipTitle = null;
-            this.rbnQueryCleanedRecords.Click += new System.EventHandler(this.rbnQueryCleanedRecords_Click);
+            this.rbnImportDB.AltKey = null;
+            this.rbnImportDB.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnImportDB.Enabled = false;
+            this.rbnImportDB.Image = ((System.Drawing.Image)(resources.GetObject("rbnImportDB.Image")));
+            this.rbnImportDB.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnImportDB.SmallImage")));
+            this.rbnImportDB.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnImportDB.Tag = null;
+            this.rbnImportDB.Text = "导入数据库";
+            this.rbnImportDB.ToolTip = null;
+            this.rbnImportDB.ToolTipImage = null;
+            this.rbnImportDB.ToolTipTitle = null;
+            this.rbnImportDB.Click += new System.EventHandler(this.rbnImportDB_Click);
             // 
             // rbndep
             // 
@@ -551,7 +551,7 @@ namespace Nodes.Asset.Client
             this.ribbonPanel16.Items.Add(this.rbnScrapRecords);
             this.ribbonPanel16.Items.Add(this.rbnChangeRecords);
             this.ribbonPanel16.Items.Add(this.rbnRepair);
-            this.ribbonPanel16.Items.Add(this.rbnCategoriescw);
+            this.ribbonPanel16.Items.Add(this.rbnBaseDataDownload);
             this.ribbonPanel16.Tag = null;
             this.ribbonPanel16.Text = "上传下载";
             // 
@@ -600,20 +600,20 @@ namespace Nodes.Asset.Client
             this.rbnRepair.ToolTipTitle = null;
             this.rbnRepair.Click += new System.EventHandler(this.rbnRepair_Click);
             // 
-            // rbnCategoriescw
+            // rbnBaseDataDownload
             // 
-            this.rbnCategoriescw.AltKey = null;
-            this.rbnCategoriescw.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnCategoriescw.Enabled = false;
-            this.rbnCategoriescw.Image = ((System.Drawing.Image)(resources.GetObject("rbnCategoriescw.Image")));
-            this.rbnCategoriescw.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnCategoriescw.SmallImage")));
-            this.rbnCategoriescw.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnCategoriescw.Tag = null;
-            this.rbnCategoriescw.Text = "基础数据下载";
-            this.rbnCategoriescw.ToolTip = null;
-            this.rbnCategoriescw.ToolTipImage = null;
-            this.rbnCategoriescw.ToolTipTitle = null;
-            this.rbnCategoriescw.Click += new System.EventHandler(this.OnCategoriescw);
+            this.rbnBaseDataDownload.AltKey = null;
+            this.rbnBaseDataDownload.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnBaseDataDownload.Enabled = false;
+            this.rbnBaseDataDownload.Image = ((System.Drawing.Image)(resources.GetObject("rbnBaseDataDownload.Image")));
+            this.rbnBaseDataDownload.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnBaseDataDownload.SmallImage")));
+            this.rbnBaseDataDownload.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnBaseDataDownload.Tag = null;
+            this.rbnBaseDataDownload.Text = "基础数据下载";
+            this.rbnBaseDataDownload.ToolTip = null;
+            this.rbnBaseDataDownload.ToolTipImage = null;
+            this.rbnBaseDataDownload.ToolTipTitle = null;
+            this.rbnBaseDataDownload.Click += new System.EventHandler(this.OnBaseDataDownload);
             // 
             // ribbonPanel17
             // 
@@ -998,7 +998,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void OnCategoriescw(object sender, EventArgs e)
+        private void OnBaseDataDownload(object sender, EventArgs e)
         {
             UpLoadBaseDB frm = new UpLoadBaseDB();
             frm.ShowDialog();
@@ -1221,7 +1221,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbnQueryCleanedRecords_Click(object sender, EventArgs e)
+        private void rbnImportDB_Click(object sender, EventArgs e)
         {
             SaveToDB frm = new SaveToDB();
             frm.ShowDialog();
