@@ -1005,7 +1005,7 @@ namespace Nodes.Asset.Client
             frm.Dispose();
         }
 
-        private void rbnzcpy_Click(object sender, EventArgs e)
+        private void OnChooseCategory(object sender, EventArgs e)
         {
             ChooseCategoryForm frm = new ChooseCategoryForm();
             frm.ShowDialog();
@@ -1132,7 +1132,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn9_Click(object sender, EventArgs e)
+        private void OnCostManage(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1143,7 +1143,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn3_Click(object sender, EventArgs e)
+        private void OnDepAttrbtManage(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1154,7 +1154,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn11_Click(object sender, EventArgs e)
+        private void OnProDevice(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1164,7 +1164,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn12_Click(object sender, EventArgs e)
+        private void OnOrgStruct(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
