@@ -234,7 +234,7 @@ namespace Nodes.Asset.Client
             this.Name = "ConnectSqlServerForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "连接到数据库";
-            this.Load += new System.EventHandler(this.ConnDatabaseForm_Load);
+            this.Load += new System.EventHandler(this.ConnectSqlServerForm_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.groupBox2.ResumeLayout(false);
@@ -251,7 +251,7 @@ namespace Nodes.Asset.Client
 
         }
 
-        private void ConnDatabaseForm_Load(object sender, EventArgs e)
+        private void ConnectSqlServerForm_Load(object sender, EventArgs e)
         {
             //  登录方式
             cbLoginType.Items.Add("Windows 身份验证");
