@@ -339,8 +339,7 @@ namespace Nodes.Asset.Client
             // than an application database.
             builder.InitialCatalog = "master";
 
-            string strConnectionString = builder.ConnectionString;
-            return strConnectionString;
+            return builder.ConnectionString;
         }
 
         private void btnTest_Click(object sender, EventArgs e)

@@ -943,8 +943,7 @@ namespace Nodes.Asset.Client
         {
             foreach (TabPage p in tabControl1.TabPages)
             {
-                string title = p.Title;
-                if (title == frmName)
+                if (p.Title == frmName)
                 {
                     tabControl1.SelectedTab = p;
                     return true;
