@@ -263,7 +263,7 @@ namespace Nodes.Asset.Client {
         /// <summary>
         /// 启用保存
         /// </summary>
-        private void txtPwd_TextChanged(object sender, EventArgs e) {
+        private void OnFieldTextChanged(object sender, EventArgs e) {
             toolSave.Enabled = true;
         }
         #endregion
@@ -393,7 +393,7 @@ namespace Nodes.Asset.Client {
             this.txtUserName.Name = "txtUserName";
             this.txtUserName.Size = new Size(383, 21);
             this.txtUserName.TabIndex = 1;
-            this.txtUserName.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtUserName.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // txtRank
             // 
@@ -403,7 +403,7 @@ namespace Nodes.Asset.Client {
             this.txtRank.Name = "txtRank";
             this.txtRank.Size = new Size(383, 21);
             this.txtRank.TabIndex = 7;
-            this.txtRank.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtRank.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // txtEmail
             // 
@@ -413,7 +413,7 @@ namespace Nodes.Asset.Client {
             this.txtEmail.Name = "txtEmail";
             this.txtEmail.Size = new Size(383, 21);
             this.txtEmail.TabIndex = 5;
-            this.txtEmail.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtEmail.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // txtPhone
             // 
@@ -423,7 +423,7 @@ namespace Nodes.Asset.Client {
             this.txtPhone.Name = "txtPhone";
             this.txtPhone.Size = new Size(383, 21);
             this.txtPhone.TabIndex = 4;
-            this.txtPhone.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtPhone.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // label6
             // 
@@ -539,7 +539,7 @@ namespace Nodes.Asset.Client {
             this.txtDepart.ReadOnly = true;
             this.txtDepart.Size = new Size(337, 21);
             this.txtDepart.TabIndex = 6;
-            this.txtDepart.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtDepart.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // checkInitPassword
             // 
@@ -572,7 +572,7 @@ namespace Nodes.Asset.Client {
             this.txtPwd.Size = new Size(383, 21);
             this.txtPwd.TabIndex = 2;
             this.txtPwd.UseSystemPasswordChar = true;
-            this.txtPwd.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtPwd.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // label11
             // 
@@ -717,7 +717,7 @@ namespace Nodes.Asset.Client {
             this.txtName.Name = "txtName";
             this.txtName.Size = new Size(383, 21);
             this.txtName.TabIndex = 3;
-            this.txtName.TextChanged += new EventHandler(this.txtPwd_TextChanged);
+            this.txtName.TextChanged += new EventHandler(this.OnFieldTextChanged);
             // 
             // label1
             // 
