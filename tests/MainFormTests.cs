@@ -44,15 +44,15 @@ namespace Nodes.Asset.Tests
                 { "rbndep", typeof(DepartForm) }, { "rbn1", typeof(AssetSource) }, { "rbn4", typeof(EcoPPSManage) },
                 { "rbn5", typeof(MainResultManage) }, { "rbn6", typeof(MainWayManage) }, { "rbn7", typeof(TechnStatusManage) },
                 { "rbn8", typeof(UsageManage) }, { "rbn10", typeof(CQGSManage) }, { "rbnNewAsset", typeof(QueryAssetsForm) },
-                { "rbnadd", typeof(Assetoways) }, { "rbnlb", typeof(CategoryForm) }, { "rbnQueryAssetForCount", typeof(LoadScrapForm) },
-                { "rbnScrap", typeof(LoadUpdateForm) }, { "rbnRepair", typeof(LoadRepairForm) }, { "rbnpd", typeof(Pandian) },
+                { "rbnadd", typeof(Assetoways) }, { "rbnlb", typeof(CategoryForm) }, { "rbnScrapRecords", typeof(LoadScrapForm) },
+                { "rbnChangeRecords", typeof(LoadUpdateForm) }, { "rbnRepair", typeof(LoadRepairForm) }, { "rbnpd", typeof(Pandian) },
                 { "rbnpdload", typeof(PandianLoad) }, { "rbnpdSearch", typeof(PdSearch) }, { "rbnpdMange", typeof(PandMange) },
             };
             Dictionary<string, Type> dialogs = new Dictionary<string, Type>
             {
                 { "rbnUsers", typeof(UserForm) }, { "ribbonButton6", typeof(ChangePwdForm) }, { "ribbonButton8", typeof(ChangeUserForm) },
-                { "ribbonButton9", typeof(LockForm) }, { "rbnDataBack", typeof(DBbackUpForm) }, { "rbnQueryCleanedRecords", typeof(SaveToDB) },
-                { "rbnCategoriescw", typeof(UpLoadBaseDB) }, { "ribbonButton30", typeof(AboutBoxForm) },
+                { "ribbonButton9", typeof(LockForm) }, { "rbnDataBack", typeof(DBbackUpForm) }, { "rbnImportDB", typeof(SaveToDB) },
+                { "rbnBaseDataDownload", typeof(UpLoadBaseDB) }, { "ribbonButton30", typeof(AboutBoxForm) },
             };
             MainForm main = new MainForm();
             TabControl tabControl = Ui.Get<TabControl>(main, "tabControl1");

@@ -53,7 +53,7 @@ namespace Nodes.Asset.Client
         private Nodes.Common.Controls.RibbonButton rbnManualAdd;
         private Nodes.Common.Controls.RibbonButton rbnImportAdd;
         private System.Windows.Forms.Label label3;
-        private Nodes.Common.Controls.RibbonButton rbnQueryCleanedRecords;
+        private Nodes.Common.Controls.RibbonButton rbnImportDB;
         private Nodes.Common.Controls.RibbonButton rbndep;
         private Nodes.Common.Controls.RibbonButton rbn1;
         private Nodes.Common.Controls.RibbonButton rbn4;
@@ -64,14 +64,14 @@ namespace Nodes.Asset.Client
         private Nodes.Common.Controls.RibbonButton rbn10;
         private Nodes.Common.Controls.RibbonPanel ribbonPanel16;
         private Nodes.Common.Controls.RibbonPanel ribbonPanel17;
-        private Nodes.Common.Controls.RibbonButton rbnQueryAssetForCount;
-        private Nodes.Common.Controls.RibbonButton rbnScrap;
+        private Nodes.Common.Controls.RibbonButton rbnScrapRecords;
+        private Nodes.Common.Controls.RibbonButton rbnChangeRecords;
         private Nodes.Common.Controls.RibbonButton rbnRepair;
         private Nodes.Common.Controls.RibbonButton rbnpd;
         private Nodes.Common.Controls.RibbonButton rbnpdload;
         private Nodes.Common.Controls.RibbonButton rbnpdSearch;
         private Nodes.Common.Controls.RibbonButton rbnpdMange;
-        private Nodes.Common.Controls.RibbonButton rbnCategoriescw;
+        private Nodes.Common.Controls.RibbonButton rbnBaseDataDownload;
         /// <summary>
         /// Fully qualified because System.Timers is imported too, and a bare Timer would be
         /// ambiguous. This timer ticks on the UI thread, so timer1_Tick can set the label directly.
@@ -116,7 +116,7 @@ namespace Nodes.Asset.Client
             this.ribbonButton10 = new Nodes.Common.Controls.RibbonButton();
             this.ribbonTab2 = new Nodes.Common.Controls.RibbonTab();
             this.ribbonPanel6 = new Nodes.Common.Controls.RibbonPanel();
-            this.rbnQueryCleanedRecords = new Nodes.Common.Controls.RibbonButton();
+            this.rbnImportDB = new Nodes.Common.Controls.RibbonButton();
             this.rbndep = new Nodes.Common.Controls.RibbonButton();
             this.rbn1 = new Nodes.Common.Controls.RibbonButton();
             this.rbn4 = new Nodes.Common.Controls.RibbonButton();
@@ -134,10 +134,10 @@ namespace Nodes.Asset.Client
             this.rbnlb = new Nodes.Common.Controls.RibbonButton();
             this.ribbonTab6 = new Nodes.Common.Controls.RibbonTab();
             this.ribbonPanel16 = new Nodes.Common.Controls.RibbonPanel();
-            this.rbnQueryAssetForCount = new Nodes.Common.Controls.RibbonButton();
-            this.rbnScrap = new Nodes.Common.Controls.RibbonButton();
+            this.rbnScrapRecords = new Nodes.Common.Controls.RibbonButton();
+            this.rbnChangeRecords = new Nodes.Common.Controls.RibbonButton();
             this.rbnRepair = new Nodes.Common.Controls.RibbonButton();
-            this.rbnCategoriescw = new Nodes.Common.Controls.RibbonButton();
+            this.rbnBaseDataDownload = new Nodes.Common.Controls.RibbonButton();
             this.ribbonPanel17 = new Nodes.Common.Controls.RibbonPanel();
             this.rbnpd = new Nodes.Common.Controls.RibbonButton();
             this.rbnpdload = new Nodes.Common.Controls.RibbonButton();
@@ -297,7 +297,7 @@ namespace Nodes.Asset.Client
             // ribbonPanel6
             // 
             this.ribbonPanel6.ButtonMoreEnabled = false;
-            this.ribbonPanel6.Items.Add(this.rbnQueryCleanedRecords);
+            this.ribbonPanel6.Items.Add(this.rbnImportDB);
             this.ribbonPanel6.Items.Add(this.rbndep);
             this.ribbonPanel6.Items.Add(this.rbn1);
             this.ribbonPanel6.Items.Add(this.rbn4);
@@ -309,20 +309,20 @@ namespace Nodes.Asset.Client
             this.ribbonPanel6.Tag = null;
             this.ribbonPanel6.Text = "基础数据管理";
             // 
-            // rbnQueryCleanedRecords
+            // rbnImportDB
             // 
-            this.rbnQueryCleanedRecords.AltKey = null;
-            this.rbnQueryCleanedRecords.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnQueryCleanedRecords.Enabled = false;
-            this.rbnQueryCleanedRecords.Image = ((System.Drawing.Image)(resources.GetObject("rbnQueryCleanedRecords.Image")));
-            this.rbnQueryCleanedRecords.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnQueryCleanedRecords.SmallImage")));
-            this.rbnQueryCleanedRecords.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnQueryCleanedRecords.Tag = null;
-            this.rbnQueryCleanedRecords.Text = "导入数据库";
-            this.rbnQueryCleanedRecords.ToolTip = null;
-            this.rbnQueryCleanedRecords.ToolTipImage = null;
-            this.rbnQueryCleanedRecords.ToolTipTitle = null;
-            this.rbnQueryCleanedRecords.Click += new System.EventHandler(this.rbnQueryCleanedRecords_Click);
+            this.rbnImportDB.AltKey = null;
+            this.rbnImportDB.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnImportDB.Enabled = false;
+            this.rbnImportDB.Image = ((System.Drawing.Image)(resources.GetObject("rbnImportDB.Image")));
+            this.rbnImportDB.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnImportDB.SmallImage")));
+            this.rbnImportDB.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnImportDB.Tag = null;
+            this.rbnImportDB.Text = "导入数据库";
+            this.rbnImportDB.ToolTip = null;
+            this.rbnImportDB.ToolTipImage = null;
+            this.rbnImportDB.ToolTipTitle = null;
+            this.rbnImportDB.Click += new System.EventHandler(this.rbnImportDB_Click);
             // 
             // rbndep
             // 
@@ -548,42 +548,42 @@ namespace Nodes.Asset.Client
             // ribbonPanel16
             // 
             this.ribbonPanel16.ButtonMoreEnabled = false;
-            this.ribbonPanel16.Items.Add(this.rbnQueryAssetForCount);
-            this.ribbonPanel16.Items.Add(this.rbnScrap);
+            this.ribbonPanel16.Items.Add(this.rbnScrapRecords);
+            this.ribbonPanel16.Items.Add(this.rbnChangeRecords);
             this.ribbonPanel16.Items.Add(this.rbnRepair);
-            this.ribbonPanel16.Items.Add(this.rbnCategoriescw);
+            this.ribbonPanel16.Items.Add(this.rbnBaseDataDownload);
             this.ribbonPanel16.Tag = null;
             this.ribbonPanel16.Text = "上传下载";
             // 
-            // rbnQueryAssetForCount
+            // rbnScrapRecords
             // 
-            this.rbnQueryAssetForCount.AltKey = null;
-            this.rbnQueryAssetForCount.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnQueryAssetForCount.Enabled = false;
-            this.rbnQueryAssetForCount.Image = ((System.Drawing.Image)(resources.GetObject("rbnQueryAssetForCount.Image")));
-            this.rbnQueryAssetForCount.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnQueryAssetForCount.SmallImage")));
-            this.rbnQueryAssetForCount.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnQueryAssetForCount.Tag = null;
-            this.rbnQueryAssetForCount.Text = "报废记录";
-            this.rbnQueryAssetForCount.ToolTip = null;
-            this.rbnQueryAssetForCount.ToolTipImage = null;
-            this.rbnQueryAssetForCount.ToolTipTitle = null;
-            this.rbnQueryAssetForCount.Click += new System.EventHandler(this.rbnQueryAssetForCount_Click);
+            this.rbnScrapRecords.AltKey = null;
+            this.rbnScrapRecords.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnScrapRecords.Enabled = false;
+            this.rbnScrapRecords.Image = ((System.Drawing.Image)(resources.GetObject("rbnScrapRecords.Image")));
+            this.rbnScrapRecords.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnScrapRecords.SmallImage")));
+            this.rbnScrapRecords.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnScrapRecords.Tag = null;
+            this.rbnScrapRecords.Text = "报废记录";
+            this.rbnScrapRecords.ToolTip = null;
+            this.rbnScrapRecords.ToolTipImage = null;
+            this.rbnScrapRecords.ToolTipTitle = null;
+            this.rbnScrapRecords.Click += new System.EventHandler(this.rbnScrapRecords_Click);
             // 
-            // rbnScrap
+            // rbnChangeRecords
             // 
-            this.rbnScrap.AltKey = null;
-            this.rbnScrap.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnScrap.Enabled = false;
-            this.rbnScrap.Image = ((System.Drawing.Image)(resources.GetObject("rbnScrap.Image")));
-            this.rbnScrap.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnScrap.SmallImage")));
-            this.rbnScrap.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnScrap.Tag = null;
-            this.rbnScrap.Text = "变更记录";
-            this.rbnScrap.ToolTip = null;
-            this.rbnScrap.ToolTipImage = null;
-            this.rbnScrap.ToolTipTitle = null;
-            this.rbnScrap.Click += new System.EventHandler(this.rbnScrap_Click);
+            this.rbnChangeRecords.AltKey = null;
+            this.rbnChangeRecords.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnChangeRecords.Enabled = false;
+            this.rbnChangeRecords.Image = ((System.Drawing.Image)(resources.GetObject("rbnChangeRecords.Image")));
+            this.rbnChangeRecords.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnChangeRecords.SmallImage")));
+            this.rbnChangeRecords.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnChangeRecords.Tag = null;
+            this.rbnChangeRecords.Text = "变更记录";
+            this.rbnChangeRecords.ToolTip = null;
+            this.rbnChangeRecords.ToolTipImage = null;
+            this.rbnChangeRecords.ToolTipTitle = null;
+            this.rbnChangeRecords.Click += new System.EventHandler(this.rbnChangeRecords_Click);
             // 
             // rbnRepair
             // 
@@ -600,20 +600,20 @@ namespace Nodes.Asset.Client
             this.rbnRepair.ToolTipTitle = null;
             this.rbnRepair.Click += new System.EventHandler(this.rbnRepair_Click);
             // 
-            // rbnCategoriescw
+            // rbnBaseDataDownload
             // 
-            this.rbnCategoriescw.AltKey = null;
-            this.rbnCategoriescw.DropDownArrowSize = new System.Drawing.Size(5, 3);
-            this.rbnCategoriescw.Enabled = false;
-            this.rbnCategoriescw.Image = ((System.Drawing.Image)(resources.GetObject("rbnCategoriescw.Image")));
-            this.rbnCategoriescw.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnCategoriescw.SmallImage")));
-            this.rbnCategoriescw.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
-            this.rbnCategoriescw.Tag = null;
-            this.rbnCategoriescw.Text = "基础数据下载";
-            this.rbnCategoriescw.ToolTip = null;
-            this.rbnCategoriescw.ToolTipImage = null;
-            this.rbnCategoriescw.ToolTipTitle = null;
-            this.rbnCategoriescw.Click += new System.EventHandler(this.OnCategoriescw);
+            this.rbnBaseDataDownload.AltKey = null;
+            this.rbnBaseDataDownload.DropDownArrowSize = new System.Drawing.Size(5, 3);
+            this.rbnBaseDataDownload.Enabled = false;
+            this.rbnBaseDataDownload.Image = ((System.Drawing.Image)(resources.GetObject("rbnBaseDataDownload.Image")));
+            this.rbnBaseDataDownload.SmallImage = ((System.Drawing.Image)(resources.GetObject("rbnBaseDataDownload.SmallImage")));
+            this.rbnBaseDataDownload.Style = Nodes.Common.Controls.RibbonButtonStyle.Normal;
+            this.rbnBaseDataDownload.Tag = null;
+            this.rbnBaseDataDownload.Text = "基础数据下载";
+            this.rbnBaseDataDownload.ToolTip = null;
+            this.rbnBaseDataDownload.ToolTipImage = null;
+            this.rbnBaseDataDownload.ToolTipTitle = null;
+            this.rbnBaseDataDownload.Click += new System.EventHandler(this.OnBaseDataDownload);
             // 
             // ribbonPanel17
             // 
@@ -943,8 +943,7 @@ namespace Nodes.Asset.Client
         {
             foreach (TabPage p in tabControl1.TabPages)
             {
-                string title = p.Title;
-                if (title == frmName)
+                if (p.Title == frmName)
                 {
                     tabControl1.SelectedTab = p;
                     return true;
@@ -998,14 +997,14 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void OnCategoriescw(object sender, EventArgs e)
+        private void OnBaseDataDownload(object sender, EventArgs e)
         {
             UpLoadBaseDB frm = new UpLoadBaseDB();
             frm.ShowDialog();
             frm.Dispose();
         }
 
-        private void rbnzcpy_Click(object sender, EventArgs e)
+        private void OnChooseCategory(object sender, EventArgs e)
         {
             ChooseCategoryForm frm = new ChooseCategoryForm();
             frm.ShowDialog();
@@ -1132,7 +1131,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn9_Click(object sender, EventArgs e)
+        private void OnCostManage(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1143,7 +1142,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn3_Click(object sender, EventArgs e)
+        private void OnDepAttrbtManage(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1154,7 +1153,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn11_Click(object sender, EventArgs e)
+        private void OnProDevice(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1164,7 +1163,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbn12_Click(object sender, EventArgs e)
+        private void OnOrgStruct(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1210,7 +1209,7 @@ namespace Nodes.Asset.Client
             about.Dispose();
         }
 
-        private void rbnQueryAssetForCount_Click(object sender, EventArgs e)
+        private void rbnScrapRecords_Click(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
@@ -1221,7 +1220,7 @@ namespace Nodes.Asset.Client
             tabControl1.TabPages.Add(p);
         }
 
-        private void rbnQueryCleanedRecords_Click(object sender, EventArgs e)
+        private void rbnImportDB_Click(object sender, EventArgs e)
         {
             SaveToDB frm = new SaveToDB();
             frm.ShowDialog();
@@ -1257,7 +1256,7 @@ namespace Nodes.Asset.Client
             }
         }
 
-        private void rbnScrap_Click(object sender, EventArgs e)
+        private void rbnChangeRecords_Click(object sender, EventArgs e)
         {
             CloseOtherPage();
             TabPage p;
