@@ -26,7 +26,7 @@ namespace Nodes.Asset.Client.Data
         /// <summary>
         /// Empty until a folder is chosen, which blocks btnOK_Click from starting.
         /// </summary>
-        private string parthD = "";
+        private string folderPath = "";
         /// <summary>
         /// Number of ticked item boxes as tracked by the click handlers and GetCheck.
         /// </summary>
@@ -369,9 +369,9 @@ namespace Nodes.Asset.Client.Data
         {
             try
             {
-                // parthD stays empty until a folder is picked with btnBrowse, since textBox1 is
+                // folderPath stays empty until a folder is picked with btnBrowse, since textBox1 is
                 // read-only.
-                if (this.parthD == "")
+                if (this.folderPath == "")
                 {
                     MsgBox.Warn("请先选择基础数据文件所在路径!");
                     return;
@@ -827,7 +827,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将技术状态写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = parthD + "\\" + "技术状态" + ".txt";
+                    string filename = folderPath + "\\" + "技术状态" + ".txt";
                     TechnStatusDal techn = new TechnStatusDal();
                     DataTable dt = create.CreateTechnStatusTable();
                     this.ReadToDataTable(filename, dt, "技术状态");
@@ -838,7 +838,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将经济用途写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "经济用途" + ".txt";
+                    string filename = this.folderPath + "\\" + "经济用途" + ".txt";
                     EcoPPSDal ecoPPS = new EcoPPSDal();
                     DataTable dt = create.CreateEcoPPSTable();
                     this.ReadToDataTable(filename, dt, "经济用途");
@@ -849,7 +849,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将使用部门写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "使用部门" + ".txt";
+                    string filename = this.folderPath + "\\" + "使用部门" + ".txt";
                     Departments departments = new Departments();
                     DataTable dt = create.CreateDepartmentsTable();
                     this.ReadToDataTable(filename, dt, "使用部门");
@@ -860,7 +860,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将使用情况写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "使用情况" + ".txt";
+                    string filename = this.folderPath + "\\" + "使用情况" + ".txt";
                     UsageDal sayong = new UsageDal();
                     DataTable dt = create.CreateUsageTable();
                     this.ReadToDataTable(filename, dt, "使用情况");
@@ -871,7 +871,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将产权归属写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "产权归属" + ".txt";
+                    string filename = this.folderPath + "\\" + "产权归属" + ".txt";
                     DataTable dt = create.CreateCQGYTable();
                     this.ReadToDataTable(filename, dt, "产权归属");
                     insert.InsertCQGY(dt);
@@ -881,7 +881,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将维修方式写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "维修方式" + ".txt";
+                    string filename = this.folderPath + "\\" + "维修方式" + ".txt";
                     DataTable dt = create.CreateMainWayTable();
                     this.ReadToDataTable(filename, dt, "维修方式");
                     insert.InsertWXFS(dt, "MainWay");
@@ -891,7 +891,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将维修结果写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "维修结果" + ".txt";
+                    string filename = this.folderPath + "\\" + "维修结果" + ".txt";
                     DataTable dt = create.CreateMainResultTable();
                     this.ReadToDataTable(filename, dt, "维修结果");
                     insert.InsertWXFS(dt, "MainResult");
@@ -903,7 +903,7 @@ namespace Nodes.Asset.Client.Data
                     worker.ReportProgress(progress);
                     // Asset cards come from an .xls workbook through ExcelToDS, not from a text
                     // file like the other items.
-                    string filename = this.parthD + "\\" + "资产卡片" + ".xls";
+                    string filename = this.folderPath + "\\" + "资产卡片" + ".xls";
                     DataTable dtSource = create.CreateAssetsNewTable();
                     dtSource = this.ExcelToDS(filename, dtSource);
                     insert.InsertZCKP(dtSource);
@@ -913,7 +913,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将资产来源写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "资产来源" + ".txt";
+                    string filename = this.folderPath + "\\" + "资产来源" + ".txt";
                     AssetSourceDAL source = new AssetSourceDAL();
                     DataTable dt = create.CreateAssetSourceTable();
                     this.ReadToDataTable(filename, dt, "资产来源");
@@ -924,7 +924,7 @@ namespace Nodes.Asset.Client.Data
                     strMsg = "正在将资产类别写入到数据库中... ";
                     progress++;
                     worker.ReportProgress(progress);
-                    string filename = this.parthD + "\\" + "资产类别" + ".txt";
+                    string filename = this.folderPath + "\\" + "资产类别" + ".txt";
                     Categories categories = new Nodes.Asset.Dal.Categories();
                     DataTable dt = create.CreateCategoriesTable();
                     this.ReadToDataTable(filename, dt, "资产类别");
@@ -972,9 +972,9 @@ namespace Nodes.Asset.Client.Data
             if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
                 // The stored path keeps a trailing backslash, and choosing a folder here is the
-                // only way parthD changes.
-                this.parthD = this.folderBrowserDialog1.SelectedPath + "\\";
-                this.textBox1.Text = this.parthD;
+                // only way folderPath changes.
+                this.folderPath = this.folderBrowserDialog1.SelectedPath + "\\";
+                this.textBox1.Text = this.folderPath;
             }
         }
 
