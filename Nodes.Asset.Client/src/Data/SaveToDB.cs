@@ -195,7 +195,7 @@ namespace Nodes.Asset.Client.Data
             this.ckzclb.TabIndex = 9;
             this.ckzclb.Text = "资产类别";
             this.ckzclb.UseVisualStyleBackColor = true;
-            this.ckzclb.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckzclb.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // ckzcly
             // 
@@ -207,7 +207,7 @@ namespace Nodes.Asset.Client.Data
             this.ckzcly.TabIndex = 8;
             this.ckzcly.Text = "资产来源";
             this.ckzcly.UseVisualStyleBackColor = true;
-            this.ckzcly.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckzcly.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // ckzckp
             // 
@@ -219,7 +219,7 @@ namespace Nodes.Asset.Client.Data
             this.ckzckp.TabIndex = 7;
             this.ckzckp.Text = "资产卡片";
             this.ckzckp.UseVisualStyleBackColor = true;
-            this.ckzckp.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckzckp.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // ckjszt
             // 
@@ -231,7 +231,7 @@ namespace Nodes.Asset.Client.Data
             this.ckjszt.TabIndex = 0;
             this.ckjszt.Text = "技术状态";
             this.ckjszt.UseVisualStyleBackColor = true;
-            this.ckjszt.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckjszt.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // btnOK
             // 
@@ -254,7 +254,7 @@ namespace Nodes.Asset.Client.Data
             this.cksybm.TabIndex = 1;
             this.cksybm.Text = "使用部门";
             this.cksybm.UseVisualStyleBackColor = true;
-            this.cksybm.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.cksybm.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // ckjjyt
             // 
@@ -266,7 +266,7 @@ namespace Nodes.Asset.Client.Data
             this.ckjjyt.TabIndex = 5;
             this.ckjjyt.Text = "经济用途";
             this.ckjjyt.UseVisualStyleBackColor = true;
-            this.ckjjyt.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckjjyt.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // cksyqk
             // 
@@ -278,7 +278,7 @@ namespace Nodes.Asset.Client.Data
             this.cksyqk.TabIndex = 2;
             this.cksyqk.Text = "使用情况";
             this.cksyqk.UseVisualStyleBackColor = true;
-            this.cksyqk.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.cksyqk.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // ckwxjg
             // 
@@ -290,7 +290,7 @@ namespace Nodes.Asset.Client.Data
             this.ckwxjg.TabIndex = 4;
             this.ckwxjg.Text = "维修结果";
             this.ckwxjg.UseVisualStyleBackColor = true;
-            this.ckwxjg.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckwxjg.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // ckwxfs
             // 
@@ -302,7 +302,7 @@ namespace Nodes.Asset.Client.Data
             this.ckwxfs.TabIndex = 3;
             this.ckwxfs.Text = "维修方式";
             this.ckwxfs.UseVisualStyleBackColor = true;
-            this.ckwxfs.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckwxfs.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // workerImport
             // 
@@ -321,7 +321,7 @@ namespace Nodes.Asset.Client.Data
             this.ckbcqgs.TabIndex = 24;
             this.ckbcqgs.Text = "产权归属";
             this.ckbcqgs.UseVisualStyleBackColor = true;
-            this.ckbcqgs.Click += new System.EventHandler(this.ckbsczz_Click);
+            this.ckbcqgs.Click += new System.EventHandler(this.ckItem_Click);
             // 
             // SaveToDB
             // 
@@ -727,7 +727,7 @@ namespace Nodes.Asset.Client.Data
         private void GetCheck(bool state)
         {
             // Setting Checked from code raises no Click, so ckcount is set here instead of
-            // through ckbsczz_Click.
+            // through ckItem_Click.
             this.ckjjyt.Checked = (this.ckjszt.Checked = (this.cksybm.Checked = (this.cksyqk.Checked = (this.ckwxfs.Checked = (this.ckwxjg.Checked = (this.ckzckp.Checked = (this.ckzclb.Checked = (this.ckzcly.Checked = (this.ckbcqgs.Checked = state)))))))));
             if (state)
             {
@@ -978,7 +978,7 @@ namespace Nodes.Asset.Client.Data
             }
         }
 
-        private void ckbsczz_Click(object sender, EventArgs e)
+        private void ckItem_Click(object sender, EventArgs e)
         {
             CheckBox ckbTemp = sender as CheckBox;
             if (ckbTemp.Checked)
