@@ -582,7 +582,7 @@ namespace Nodes.Asset.Client.Data
                     // The send runs only after the file is written and the pending inventory is
                     // inserted. A false result covers write errors, an empty asset list and a
                     // failed insert.
-                    if (wrtite(sFilePath, dtAsset))
+                    if (write(sFilePath, dtAsset))
                     {
                         if (!JCSendReceive.SR_SendFile(sFilePath, "\\Application\\" + "盘点单\\" + filename + ".TXT", 0, 0))
                         {
@@ -614,7 +614,7 @@ namespace Nodes.Asset.Client.Data
         /// Column layout of the pending inventory rows passed to InsertPd. 盘点时间 is never filled
         /// here and stays DBNull.
         /// </summary>
-        private DataTable CreatTbl()
+        private DataTable CreateTbl()
         {
             DataTable tbl = new DataTable();
             DataColumn col = new DataColumn("盘点单号", typeof(string));
@@ -635,7 +635,7 @@ namespace Nodes.Asset.Client.Data
         /// with the current sheet number. Any exception is shown and becomes false, and the caller
         /// then shows its generic retry message.
         /// </summary>
-        public bool wrtite(string filename, DataTable dt)
+        public bool write(string filename, DataTable dt)
         {
             try
             {
@@ -645,7 +645,7 @@ namespace Nodes.Asset.Client.Data
                 // Encoding.Default is the PC's ANSI code page, not UTF-8. The device reads the
                 // file in that encoding.
                 using StreamWriter fp = new StreamWriter(filename, false,System.Text.Encoding.Default);
-                DataTable dt1 = CreatTbl();
+                DataTable dt1 = CreateTbl();
                 foreach (DataRow r in dt.Rows)
                 {
                     fp.WriteLine(r["资产编号"].ToString() + "|" + r["使用单位"].ToString());
