@@ -640,7 +640,7 @@ namespace Nodes.Asset.Client.Data
             try
             {
                 FileInfo fileInfo = new FileInfo(filename);
-                string filename1 = this.txtSheetNo.Text;
+                string sheetNo = this.txtSheetNo.Text;
 
                 // Encoding.Default is the PC's ANSI code page, not UTF-8. The device reads the
                 // file in that encoding.
@@ -650,7 +650,7 @@ namespace Nodes.Asset.Client.Data
                 {
                     fp.WriteLine(r["资产编号"].ToString() + "|" + r["使用单位"].ToString());
                     DataRow nr = dt1.NewRow();
-                    nr["盘点单号"] = filename1;
+                    nr["盘点单号"] = sheetNo;
                     nr["资产编号"] = r["资产编号"].ToString();
                     nr["使用单位"] = r["使用单位"].ToString();
                     // Every asset starts in the 盘亏 state. Only the device's later result can
@@ -801,8 +801,8 @@ namespace Nodes.Asset.Client.Data
                     else
                     {
                         int len = this.dtAsset.Rows.Count;
-                        Nodes.Common.Util.ExcelWriter excelheader = new Nodes.Common.Util.ExcelWriter();
-                        excelheader.CreateFile(fpath, "sheet1");
+                        Nodes.Common.Util.ExcelWriter excelWriter = new Nodes.Common.Util.ExcelWriter();
+                        excelWriter.CreateFile(fpath, "sheet1");
                         // Row 0 holds the headers and rows 1 to len hold the assets. For example,
                         // 3 assets give a 4 × 22 array.
                         object[,] values = new object[len + 1, 22];
@@ -858,8 +858,8 @@ namespace Nodes.Asset.Client.Data
                             values[j, 21] = r["备注"];
                             j++;
                         }
-                        excelheader.SetValueWithRange(1, 1, len + 1, 22, values);
-                        excelheader.SaveExcel();
+                        excelWriter.SetValueWithRange(1, 1, len + 1, 22, values);
+                        excelWriter.SaveExcel();
                         Nodes.Common.Util.MsgBox.OK("导出成功！");
                     }
                 }
