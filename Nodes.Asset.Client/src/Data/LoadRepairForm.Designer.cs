@@ -100,7 +100,7 @@ namespace Nodes.Asset.Client.Data
             this.btnUpdates.Size = new System.Drawing.Size(120, 34);
             this.btnUpdates.TabIndex = 18;
             this.btnUpdates.Text = "更新至数据库";
-            this.btnUpdates.Click += new System.EventHandler(this.btnUpdate_Click);
+            this.btnUpdates.Click += new System.EventHandler(this.btnUpdates_Click);
             // 
             // btnUpLoad
             // 

@@ -183,7 +183,7 @@ namespace Nodes.Asset.Client.Data
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnUpdate_Click(object sender, EventArgs e)
+        private void btnUpdates_Click(object sender, EventArgs e)
         {
             if (dt.Rows.Count <= 0)
             {

@@ -129,7 +129,7 @@ namespace Nodes.Asset.Client.Data
             this.btnUpdates.Size = new System.Drawing.Size(120, 34);
             this.btnUpdates.TabIndex = 21;
             this.btnUpdates.Text = "更新至数据库";
-            this.btnUpdates.Click += new System.EventHandler(this.btnUpdate_Click);
+            this.btnUpdates.Click += new System.EventHandler(this.btnUpdates_Click);
             // 
             // buttonWithStyle2
             // 
@@ -409,7 +409,7 @@ namespace Nodes.Asset.Client.Data
                 }
         }
 
-        private void btnUpdate_Click(object sender, System.EventArgs e)
+        private void btnUpdates_Click(object sender, System.EventArgs e)
         {
             if (dt.Rows.Count <= 0)
             {
