@@ -41,14 +41,14 @@ namespace Nodes.Asset.Client.Data
                     }
                     if (this.ckbbgjl.Checked)
                     {
-                        string lpPCFileName = @"\Application\资产数据\变更记录.txt";
-                        string lpPDAFileName = Application.StartupPath + @"\变更记录.txt";
-                        if (!JCSendReceive.SR_ReceiveFile(lpPCFileName, lpPDAFileName, 0, 0))
+                        string changeRemotePath = @"\Application\资产数据\变更记录.txt";
+                        string changeLocalPath = Application.StartupPath + @"\变更记录.txt";
+                        if (!JCSendReceive.SR_ReceiveFile(changeRemotePath, changeLocalPath, 0, 0))
                         {
                             MsgBox.Warn("获取变更记录失败!");
                             return;
                         }
-                        flag = this.ReadTxt(lpPDAFileName, lpPCFileName, "变更记录");
+                        flag = this.ReadTxt(changeLocalPath, changeRemotePath, "变更记录");
                         if (!flag)
                         {
                             return;

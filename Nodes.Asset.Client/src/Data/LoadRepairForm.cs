@@ -102,14 +102,14 @@ namespace Nodes.Asset.Client.Data
                 if (flag == DialogResult.Yes)
                 {
                     string remotePath = "\\Application\\资产数据\\维修记录.txt";
-                    string engPath = Application.StartupPath + "\\维修记录.txt";
-                    if (!JCSendReceive.SR_ReceiveFile(remotePath, engPath, 0, 0))
+                    string localPath = Application.StartupPath + "\\维修记录.txt";
+                    if (!JCSendReceive.SR_ReceiveFile(remotePath, localPath, 0, 0))
                     {
                         MsgBox.Warn("获取维修记录失败!");
                         return;
                     }
                     // 读取文本数据并插入临时表
-                    isSure = ReadTxt(engPath, remotePath);
+                    isSure = ReadTxt(localPath, remotePath);
                     if (!isSure)
                     {
                         return;

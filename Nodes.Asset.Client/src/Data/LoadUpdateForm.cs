@@ -336,13 +336,13 @@ namespace Nodes.Asset.Client.Data
                 bool vBln = false;
                 if (MsgBox.Ask("请确保数据采集器与PC机连接上？") == DialogResult.Yes)
                 {
-                    // s1 is the file on the collector and s2 is the local copy in the program
-                    // folder.
-                    string s1 = "\\Application\\资产数据\\" + "变更记录.txt";
-                    string s2 = Application.StartupPath + "\\变更记录.txt";
+                    // remotePath is the file on the collector and localPath is the local copy in
+                    // the program folder.
+                    string remotePath = "\\Application\\资产数据\\" + "变更记录.txt";
+                    string localPath = Application.StartupPath + "\\变更记录.txt";
                     // A failed transfer stops here, so an old or emptied local copy is not read.
-                    if (!JCSendReceive.SR_ReceiveFile(s1,s2, 0, 0)) { MsgBox.OK("下载失败!"); return; }
-                    vBln =ReadTxt(s2, s1);
+                    if (!JCSendReceive.SR_ReceiveFile(remotePath,localPath, 0, 0)) { MsgBox.OK("下载失败!"); return; }
+                    vBln =ReadTxt(localPath, remotePath);
                     if (!vBln) { return; }
                     // The grid is only bound once at least one record has been read.
                     this.gridResults.DataSource = dt;
