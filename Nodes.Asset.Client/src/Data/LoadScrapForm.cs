@@ -93,7 +93,7 @@ namespace Nodes.Asset.Client.Data
         {
             // Every grid row is looked up in the database before any delete runs, so one record
             // that was never saved stops the whole undo with nothing removed.
-            foreach (DataGridViewRow row in (IEnumerable) this.gridResults.Rows)
+            foreach (DataGridViewRow row in this.gridResults.Rows)
             {
                 BFJLDal dal = new BFJLDal();
                 DataTable table = dal.BFJLData(row.Cells["资产编号"].Value.ToString(), row.Cells["报废时间"].Value.ToString());
@@ -104,7 +104,7 @@ namespace Nodes.Asset.Client.Data
                 }
             }
             bool flag = false;
-            foreach (DataGridViewRow row2 in (IEnumerable) this.gridResults.Rows)
+            foreach (DataGridViewRow row2 in this.gridResults.Rows)
             {
                 BFJLDal dal2 = new BFJLDal();
                 int num = 0;
