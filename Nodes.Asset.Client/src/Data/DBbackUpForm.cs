@@ -28,17 +28,11 @@ namespace Nodes.Asset.Client.Data
 
         private void btnBackUp_Click(object sender, EventArgs e)
         {
-            string sqlStr1 = this.SqlStr1;
-            char[] separator = new char[] { ';' };
-            string[] parts = sqlStr1.Split(separator);
-            char[] serverSeparator = new char[] { '=' };
-            string[] serverPair = parts[0].Split(serverSeparator);
-            char[] databaseSeparator = new char[] { '=' };
-            string[] databasePair = parts[1].Split(databaseSeparator);
-            char[] userSeparator = new char[] { '=' };
-            string[] userPair = parts[2].Split(userSeparator);
-            char[] passwordSeparator = new char[] { '=' };
-            string[] passwordPair = parts[3].Split(passwordSeparator);
+            string[] parts = this.SqlStr1.Split(';');
+            string[] serverPair = parts[0].Split('=');
+            string[] databasePair = parts[1].Split('=');
+            string[] userPair = parts[2].Split('=');
+            string[] passwordPair = parts[3].Split('=');
             Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString();
             if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -81,17 +75,11 @@ namespace Nodes.Asset.Client.Data
 
         private void btnRestore_Click(object sender, EventArgs e)
         {
-            string sqlStr1 = this.SqlStr1;
-            char[] separator = new char[] { ';' };
-            string[] parts = sqlStr1.Split(separator);
-            char[] serverSeparator = new char[] { '=' };
-            string[] serverPair = parts[0].Split(serverSeparator);
-            char[] databaseSeparator = new char[] { '=' };
-            string[] databasePair = parts[1].Split(databaseSeparator);
-            char[] userSeparator = new char[] { '=' };
-            string[] userPair = parts[2].Split(userSeparator);
-            char[] passwordSeparator = new char[] { '=' };
-            string[] passwordPair = parts[3].Split(passwordSeparator);
+            string[] parts = this.SqlStr1.Split(';');
+            string[] serverPair = parts[0].Split('=');
+            string[] databasePair = parts[1].Split('=');
+            string[] userPair = parts[2].Split('=');
+            string[] passwordPair = parts[3].Split('=');
             Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString();
             this.openFileDialog1.InitialDirectory = @"C:\";
             this.openFileDialog1.Filter = "数据备份文件(*.bak)|*.bak|所有文件|*.*";

@@ -175,8 +175,7 @@ namespace Nodes.Asset.Client.Data
             table.Columns.Add(column);
             // The asset number is the primary key. A number repeated in the file makes Rows.Add
             // throw and ReadTxt return false.
-            DataColumn[] columnArray1 = new DataColumn[] { column };
-            table.PrimaryKey = columnArray1;
+            table.PrimaryKey = new DataColumn[] { column };
             column = new DataColumn("报废时间", typeof(string));
             table.Columns.Add(column);
             column = new DataColumn("备注", typeof(string));
