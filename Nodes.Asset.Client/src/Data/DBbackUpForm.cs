@@ -86,7 +86,7 @@ namespace Nodes.Asset.Client.Data
             if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 string fileName = this.openFileDialog1.FileName;
-                string str = "use master restore database Assets from disk=@path";
+                string cmdText = "use master restore database Assets from disk=@path";
                 string connectionString = "Server=" + serverPair[1] + ";database='" + databasePair[1] + "';Uid=" + userPair[1] + ";Pwd=" + passwordPair[1];
                 SQLDMO.SQLServerClass server = new SQLDMO.SQLServerClass();
                 ((SQLDMO._SQLServer)server).Connect(serverPair[1], userPair[1], passwordPair[1]);
@@ -123,7 +123,7 @@ namespace Nodes.Asset.Client.Data
                 try
                 {
                     connection.Open();
-                    SqlCommand command = new SqlCommand(str, connection);
+                    SqlCommand command = new SqlCommand(cmdText, connection);
                     command.Parameters.AddWithValue("@path", fileName);
                     command.ExecuteNonQuery();
                     MsgBox.OK("恢复数据库成功！");

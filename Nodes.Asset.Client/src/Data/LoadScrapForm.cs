@@ -44,20 +44,20 @@ namespace Nodes.Asset.Client.Data
         {
             if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
-                string str = "";
+                string path = "";
                 string selectedPath = this.folderBrowserDialog1.SelectedPath;
                 // A three-character path is a drive root such as "D:\", which already ends in a
                 // backslash. A deeper folder such as "D:\Out" needs one added before the file
                 // name.
                 if (selectedPath.Length == 3)
                 {
-                    str = selectedPath + "报废纪录" + DateTime.Now.ToString("yyyy-MM-dd#HH-mm-ss") + ".xls";
+                    path = selectedPath + "报废纪录" + DateTime.Now.ToString("yyyy-MM-dd#HH-mm-ss") + ".xls";
                 }
                 else
                 {
-                    str = selectedPath + @"\报废纪录" + DateTime.Now.ToString("yyyy-MM-dd#HH-mm-ss") + ".xls";
+                    path = selectedPath + @"\报废纪录" + DateTime.Now.ToString("yyyy-MM-dd#HH-mm-ss") + ".xls";
                 }
-                if (File.Exists(str))
+                if (File.Exists(path))
                 {
                     MessageBox.Show("报废纪录" + DateTime.Now.ToString("yyyy-MM-dd#HH-mm-ss") + "文件已存在!请检查。。");
                 }
@@ -65,18 +65,18 @@ namespace Nodes.Asset.Client.Data
                 {
                     int count = this.dt.Rows.Count;
                     ExcelWriter writer = new ExcelWriter();
-                    writer.CreateFile(str, "sheet1");
+                    writer.CreateFile(path, "sheet1");
                     // Row 0 holds the headers, so 5 records need a 6 x 2 array, written to the
                     // 1-based range (1,1) to (6,2).
                     object[,] values = new object[count + 1, 2];
                     values[0, 0] = "资产编号";
                     values[0, 1] = "报废时间";
-                    int num2 = 1;
+                    int i = 1;
                     foreach (DataRow row in this.dt.Rows)
                     {
-                        values[num2, 0] = row["资产编号"];
-                        values[num2, 1] = row["报废时间"];
-                        num2++;
+                        values[i, 0] = row["资产编号"];
+                        values[i, 1] = row["报废时间"];
+                        i++;
                     }
                     writer.SetValueWithRange(1, 1, count + 1, 2, values);
                     writer.SaveExcel();

@@ -378,16 +378,16 @@ namespace Nodes.Asset.Client.Data
                         // "A1|D1|U1|1000|200|800|T1". Fewer fields throw IndexOutOfRangeException,
                         // which the catch below reports after closing the file and dropping the
                         // rows read so far.
-                        string[] vary = sLine.Split('|'); 
+                        string[] fields = sLine.Split('|'); 
                         DataRow dr;
                         dr = dt.NewRow();
-                        dr["资产编号"] = vary[0].ToString();
-                        dr["使用部门"] = vary[1].ToString();
-                        dr["经济用途"] = vary[2].ToString();
-                        dr["资产原值"] = vary[3].ToString();
-                        dr["累计折旧"] = vary[4].ToString();
-                        dr["资产净值"] = vary[5].ToString();
-                        dr["变更时间"] = vary[6].ToString();
+                        dr["资产编号"] = fields[0].ToString();
+                        dr["使用部门"] = fields[1].ToString();
+                        dr["经济用途"] = fields[2].ToString();
+                        dr["资产原值"] = fields[3].ToString();
+                        dr["累计折旧"] = fields[4].ToString();
+                        dr["资产净值"] = fields[5].ToString();
+                        dr["变更时间"] = fields[6].ToString();
                         dt.Rows.Add(dr);
                         isOk = true;
                         sLine = objReader.ReadLine();
@@ -472,33 +472,33 @@ namespace Nodes.Asset.Client.Data
                     if (dt.Rows.Count > 0)
                     {
                         int count = dt.Rows.Count;
-                        ExcelWriter er = new ExcelWriter();
-                        er.CreateFile(excelname, "sheet1");
+                        ExcelWriter excelWriter = new ExcelWriter();
+                        excelWriter.CreateFile(excelname, "sheet1");
                         // There are 10 columns but only the first 7 are filled; the rest are
                         // written as blanks. Row 0 is the header, so count + 1 rows are written
                         // starting at Excel cell (1,1).
-                        object[,] ss = new object[count + 1, 10];
-                        ss[0, 0] = "资产编号";
-                        ss[0, 1] = "使用部门";
-                        ss[0, 2] = "经济用途";
-                        ss[0, 3] = "资产原值";
-                        ss[0, 4] = "累计折旧";
-                        ss[0, 5] = "资产净值";
-                        ss[0, 6] = "变更时间";
+                        object[,] values = new object[count + 1, 10];
+                        values[0, 0] = "资产编号";
+                        values[0, 1] = "使用部门";
+                        values[0, 2] = "经济用途";
+                        values[0, 3] = "资产原值";
+                        values[0, 4] = "累计折旧";
+                        values[0, 5] = "资产净值";
+                        values[0, 6] = "变更时间";
                         int p = 1;
                         foreach (DataRow dr in dt.Rows)
                         {
-                            ss[p, 0] = dr["资产编号"];
-                            ss[p, 1] = dr["使用部门"];
-                            ss[p, 2] = dr["经济用途"];
-                            ss[p, 3] = dr["资产原值"];
-                            ss[p, 4] = dr["累计折旧"];
-                            ss[p, 5] = dr["资产净值"];
-                            ss[p, 6] = dr["变更时间"];
+                            values[p, 0] = dr["资产编号"];
+                            values[p, 1] = dr["使用部门"];
+                            values[p, 2] = dr["经济用途"];
+                            values[p, 3] = dr["资产原值"];
+                            values[p, 4] = dr["累计折旧"];
+                            values[p, 5] = dr["资产净值"];
+                            values[p, 6] = dr["变更时间"];
                             p++;
                         }
-                        er.SetValueWithRange(1, 1, count + 1, 10, ss);
-                        er.SaveExcel();//导出excel
+                        excelWriter.SetValueWithRange(1, 1, count + 1, 10, values);
+                        excelWriter.SaveExcel();//导出excel
                         MsgBox.OK("导出成功！");
                     }
                     else
