@@ -28,17 +28,11 @@ namespace Nodes.Asset.Client.Data
 
         private void btnBackUp_Click(object sender, EventArgs e)
         {
-            string sqlStr1 = this.SqlStr1;
-            char[] separator = new char[] { ';' };
-            string[] parts = sqlStr1.Split(separator);
-            char[] serverSeparator = new char[] { '=' };
-            string[] serverPair = parts[0].Split(serverSeparator);
-            char[] databaseSeparator = new char[] { '=' };
-            string[] databasePair = parts[1].Split(databaseSeparator);
-            char[] userSeparator = new char[] { '=' };
-            string[] userPair = parts[2].Split(userSeparator);
-            char[] passwordSeparator = new char[] { '=' };
-            string[] passwordPair = parts[3].Split(passwordSeparator);
+            string[] parts = this.SqlStr1.Split(';');
+            string[] serverPair = parts[0].Split('=');
+            string[] databasePair = parts[1].Split('=');
+            string[] userPair = parts[2].Split('=');
+            string[] passwordPair = parts[3].Split('=');
             Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString();
             if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -81,24 +75,18 @@ namespace Nodes.Asset.Client.Data
 
         private void btnRestore_Click(object sender, EventArgs e)
         {
-            string sqlStr1 = this.SqlStr1;
-            char[] separator = new char[] { ';' };
-            string[] parts = sqlStr1.Split(separator);
-            char[] serverSeparator = new char[] { '=' };
-            string[] serverPair = parts[0].Split(serverSeparator);
-            char[] databaseSeparator = new char[] { '=' };
-            string[] databasePair = parts[1].Split(databaseSeparator);
-            char[] userSeparator = new char[] { '=' };
-            string[] userPair = parts[2].Split(userSeparator);
-            char[] passwordSeparator = new char[] { '=' };
-            string[] passwordPair = parts[3].Split(passwordSeparator);
+            string[] parts = this.SqlStr1.Split(';');
+            string[] serverPair = parts[0].Split('=');
+            string[] databasePair = parts[1].Split('=');
+            string[] userPair = parts[2].Split('=');
+            string[] passwordPair = parts[3].Split('=');
             Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString();
             this.openFileDialog1.InitialDirectory = @"C:\";
             this.openFileDialog1.Filter = "数据备份文件(*.bak)|*.bak|所有文件|*.*";
             if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 string fileName = this.openFileDialog1.FileName;
-                string str = "use master restore database Assets from disk=@path";
+                string cmdText = "use master restore database Assets from disk=@path";
                 string connectionString = "Server=" + serverPair[1] + ";database='" + databasePair[1] + "';Uid=" + userPair[1] + ";Pwd=" + passwordPair[1];
                 SQLDMO.SQLServerClass server = new SQLDMO.SQLServerClass();
                 ((SQLDMO._SQLServer)server).Connect(serverPair[1], userPair[1], passwordPair[1]);
@@ -135,7 +123,7 @@ namespace Nodes.Asset.Client.Data
                 try
                 {
                     connection.Open();
-                    SqlCommand command = new SqlCommand(str, connection);
+                    SqlCommand command = new SqlCommand(cmdText, connection);
                     command.Parameters.AddWithValue("@path", fileName);
                     command.ExecuteNonQuery();
                     MsgBox.OK("恢复数据库成功！");

@@ -129,7 +129,7 @@ namespace Nodes.Asset.Client.Data
             this.btnUpdates.Size = new System.Drawing.Size(120, 34);
             this.btnUpdates.TabIndex = 21;
             this.btnUpdates.Text = "更新至数据库";
-            this.btnUpdates.Click += new System.EventHandler(this.btnUpdate_Click);
+            this.btnUpdates.Click += new System.EventHandler(this.btnUpdates_Click);
             // 
             // buttonWithStyle2
             // 
@@ -336,13 +336,13 @@ namespace Nodes.Asset.Client.Data
                 bool vBln = false;
                 if (MsgBox.Ask("请确保数据采集器与PC机连接上？") == DialogResult.Yes)
                 {
-                    // s1 is the file on the collector and s2 is the local copy in the program
-                    // folder.
-                    string s1 = "\\Application\\资产数据\\" + "变更记录.txt";
-                    string s2 = Application.StartupPath + "\\变更记录.txt";
+                    // remotePath is the file on the collector and localPath is the local copy in
+                    // the program folder.
+                    string remotePath = "\\Application\\资产数据\\" + "变更记录.txt";
+                    string localPath = Application.StartupPath + "\\变更记录.txt";
                     // A failed transfer stops here, so an old or emptied local copy is not read.
-                    if (!JCSendReceive.SR_ReceiveFile(s1,s2, 0, 0)) { MsgBox.OK("下载失败!"); return; }
-                    vBln =ReadTxt(s2, s1);
+                    if (!JCSendReceive.SR_ReceiveFile(remotePath,localPath, 0, 0)) { MsgBox.OK("下载失败!"); return; }
+                    vBln =ReadTxt(localPath, remotePath);
                     if (!vBln) { return; }
                     // The grid is only bound once at least one record has been read.
                     this.gridResults.DataSource = dt;
@@ -378,16 +378,16 @@ namespace Nodes.Asset.Client.Data
                         // "A1|D1|U1|1000|200|800|T1". Fewer fields throw IndexOutOfRangeException,
                         // which the catch below reports after closing the file and dropping the
                         // rows read so far.
-                        string[] vary = sLine.Split('|'); 
+                        string[] fields = sLine.Split('|'); 
                         DataRow dr;
                         dr = dt.NewRow();
-                        dr["资产编号"] = vary[0].ToString();
-                        dr["使用部门"] = vary[1].ToString();
-                        dr["经济用途"] = vary[2].ToString();
-                        dr["资产原值"] = vary[3].ToString();
-                        dr["累计折旧"] = vary[4].ToString();
-                        dr["资产净值"] = vary[5].ToString();
-                        dr["变更时间"] = vary[6].ToString();
+                        dr["资产编号"] = fields[0].ToString();
+                        dr["使用部门"] = fields[1].ToString();
+                        dr["经济用途"] = fields[2].ToString();
+                        dr["资产原值"] = fields[3].ToString();
+                        dr["累计折旧"] = fields[4].ToString();
+                        dr["资产净值"] = fields[5].ToString();
+                        dr["变更时间"] = fields[6].ToString();
                         dt.Rows.Add(dr);
                         isOk = true;
                         sLine = objReader.ReadLine();
@@ -409,7 +409,7 @@ namespace Nodes.Asset.Client.Data
                 }
         }
 
-        private void btnUpdate_Click(object sender, System.EventArgs e)
+        private void btnUpdates_Click(object sender, System.EventArgs e)
         {
             if (dt.Rows.Count <= 0)
             {
@@ -472,33 +472,33 @@ namespace Nodes.Asset.Client.Data
                     if (dt.Rows.Count > 0)
                     {
                         int count = dt.Rows.Count;
-                        ExcelWriter er = new ExcelWriter();
-                        er.CreateFile(excelname, "sheet1");
+                        ExcelWriter excelWriter = new ExcelWriter();
+                        excelWriter.CreateFile(excelname, "sheet1");
                         // There are 10 columns but only the first 7 are filled; the rest are
                         // written as blanks. Row 0 is the header, so count + 1 rows are written
                         // starting at Excel cell (1,1).
-                        object[,] ss = new object[count + 1, 10];
-                        ss[0, 0] = "资产编号";
-                        ss[0, 1] = "使用部门";
-                        ss[0, 2] = "经济用途";
-                        ss[0, 3] = "资产原值";
-                        ss[0, 4] = "累计折旧";
-                        ss[0, 5] = "资产净值";
-                        ss[0, 6] = "变更时间";
+                        object[,] values = new object[count + 1, 10];
+                        values[0, 0] = "资产编号";
+                        values[0, 1] = "使用部门";
+                        values[0, 2] = "经济用途";
+                        values[0, 3] = "资产原值";
+                        values[0, 4] = "累计折旧";
+                        values[0, 5] = "资产净值";
+                        values[0, 6] = "变更时间";
                         int p = 1;
                         foreach (DataRow dr in dt.Rows)
                         {
-                            ss[p, 0] = dr["资产编号"];
-                            ss[p, 1] = dr["使用部门"];
-                            ss[p, 2] = dr["经济用途"];
-                            ss[p, 3] = dr["资产原值"];
-                            ss[p, 4] = dr["累计折旧"];
-                            ss[p, 5] = dr["资产净值"];
-                            ss[p, 6] = dr["变更时间"];
+                            values[p, 0] = dr["资产编号"];
+                            values[p, 1] = dr["使用部门"];
+                            values[p, 2] = dr["经济用途"];
+                            values[p, 3] = dr["资产原值"];
+                            values[p, 4] = dr["累计折旧"];
+                            values[p, 5] = dr["资产净值"];
+                            values[p, 6] = dr["变更时间"];
                             p++;
                         }
-                        er.SetValueWithRange(1, 1, count + 1, 10, ss);
-                        er.SaveExcel();//导出excel
+                        excelWriter.SetValueWithRange(1, 1, count + 1, 10, values);
+                        excelWriter.SaveExcel();//导出excel
                         MsgBox.OK("导出成功！");
                     }
                     else

@@ -582,7 +582,7 @@ namespace Nodes.Asset.Client.Data
                     // The send runs only after the file is written and the pending inventory is
                     // inserted. A false result covers write errors, an empty asset list and a
                     // failed insert.
-                    if (wrtite(sFilePath, dtAsset))
+                    if (write(sFilePath, dtAsset))
                     {
                         if (!JCSendReceive.SR_SendFile(sFilePath, "\\Application\\" + "盘点单\\" + filename + ".TXT", 0, 0))
                         {
@@ -614,7 +614,7 @@ namespace Nodes.Asset.Client.Data
         /// Column layout of the pending inventory rows passed to InsertPd. 盘点时间 is never filled
         /// here and stays DBNull.
         /// </summary>
-        private DataTable CreatTbl()
+        private DataTable CreateTbl()
         {
             DataTable tbl = new DataTable();
             DataColumn col = new DataColumn("盘点单号", typeof(string));
@@ -635,22 +635,22 @@ namespace Nodes.Asset.Client.Data
         /// with the current sheet number. Any exception is shown and becomes false, and the caller
         /// then shows its generic retry message.
         /// </summary>
-        public bool wrtite(string filename, DataTable dt)
+        public bool write(string filename, DataTable dt)
         {
             try
             {
                 FileInfo fileInfo = new FileInfo(filename);
-                string filename1 = this.txtSheetNo.Text;
+                string sheetNo = this.txtSheetNo.Text;
 
                 // Encoding.Default is the PC's ANSI code page, not UTF-8. The device reads the
                 // file in that encoding.
                 using StreamWriter fp = new StreamWriter(filename, false,System.Text.Encoding.Default);
-                DataTable dt1 = CreatTbl();
+                DataTable dt1 = CreateTbl();
                 foreach (DataRow r in dt.Rows)
                 {
                     fp.WriteLine(r["资产编号"].ToString() + "|" + r["使用单位"].ToString());
                     DataRow nr = dt1.NewRow();
-                    nr["盘点单号"] = filename1;
+                    nr["盘点单号"] = sheetNo;
                     nr["资产编号"] = r["资产编号"].ToString();
                     nr["使用单位"] = r["使用单位"].ToString();
                     // Every asset starts in the 盘亏 state. Only the device's later result can
@@ -801,8 +801,8 @@ namespace Nodes.Asset.Client.Data
                     else
                     {
                         int len = this.dtAsset.Rows.Count;
-                        Nodes.Common.Util.ExcelWriter excelheader = new Nodes.Common.Util.ExcelWriter();
-                        excelheader.CreateFile(fpath, "sheet1");
+                        Nodes.Common.Util.ExcelWriter excelWriter = new Nodes.Common.Util.ExcelWriter();
+                        excelWriter.CreateFile(fpath, "sheet1");
                         // Row 0 holds the headers and rows 1 to len hold the assets. For example,
                         // 3 assets give a 4 × 22 array.
                         object[,] values = new object[len + 1, 22];
@@ -858,8 +858,8 @@ namespace Nodes.Asset.Client.Data
                             values[j, 21] = r["备注"];
                             j++;
                         }
-                        excelheader.SetValueWithRange(1, 1, len + 1, 22, values);
-                        excelheader.SaveExcel();
+                        excelWriter.SetValueWithRange(1, 1, len + 1, 22, values);
+                        excelWriter.SaveExcel();
                         Nodes.Common.Util.MsgBox.OK("导出成功！");
                     }
                 }
