@@ -164,7 +164,7 @@ namespace Nodes.Asset.Dal
             database.AddInParameter(dbCommand, "@Code", SqlDbType.VarChar, Code);
             UserObj user = null;
 
-            using (SqlDataReader dr = (SqlDataReader)database.ExecuteReader(dbCommand))
+            using (SqlDataReader dr = database.ExecuteReader(dbCommand))
             {
                 if (dr.Read())
                 {
