@@ -47,8 +47,7 @@ namespace Nodes.Asset.Dal
                 var dbCommand = database.GetSqlStringCommand(strSql);
                 database.AddInParameter(dbCommand, "@SapId", SqlDbType.VarChar, SapId);
                 database.AddInParameter(dbCommand, "@DateTime", SqlDbType.VarChar, DateTime);
-                int i = database.ExecuteNonQuery(dbCommand);
-                return i;
+                return database.ExecuteNonQuery(dbCommand);
             }
             catch (Exception Ex)
             {

@@ -41,8 +41,7 @@ namespace Nodes.Asset.Dal
                 SqlCommand cmd = database.GetSqlStringCommand(strSql);
                 database.AddInParameter(cmd, "@SapId", SqlDbType.VarChar, SapId);
                 database.AddInParameter(cmd, "@DateTime", SqlDbType.VarChar, DateTime);
-                int dt = database.ExecuteNonQuery(cmd);                
-                return dt;
+                return database.ExecuteNonQuery(cmd);
             }
             catch (Exception)
             {               
