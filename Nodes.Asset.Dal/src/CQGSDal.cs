@@ -32,8 +32,7 @@ namespace Nodes.Asset.Dal
 			try
 			{
 				InsertDB insertdb =new InsertDB();
-				bool result =insertdb.SelectRepeat(code, "CQGS", "产权归属编号");
-				if (result)
+				if (insertdb.SelectRepeat(code, "CQGS", "产权归属编号"))
 				{
 					string sqlStr = "insert into CQGS ([产权归属编号],[产权归属名称]) values (@cod,@nam)";
 					Database db = DatabaseFactory.CreateDatabase();

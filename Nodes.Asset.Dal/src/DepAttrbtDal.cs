@@ -31,8 +31,7 @@ namespace Nodes.Asset.Dal
 		{	try
 			{
 				InsertDB insertdb =new InsertDB();
-				bool result =insertdb.SelectRepeat(code, "DepAttrbt", "部别属性编号");
-				if (result)
+				if (insertdb.SelectRepeat(code, "DepAttrbt", "部别属性编号"))
 				{
 					string sqlStr = "insert into DepAttrbt ([部别属性编号],[部别属性名称]) values (@cod,@nam)";
 					Database db = DatabaseFactory.CreateDatabase();

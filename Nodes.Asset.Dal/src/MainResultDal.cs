@@ -12,8 +12,7 @@ namespace Nodes.Asset.Dal
 		{	try
 			{
 				InsertDB insertdb =new InsertDB();
-				bool result =insertdb.SelectRepeat(code, "MainResult", "cod");
-				if (result)
+				if (insertdb.SelectRepeat(code, "MainResult", "cod"))
 				{
 					string sqlStr = "insert into MainResult ([cod],[Nam]) values (@cod,@nam)";
 					Database db = DatabaseFactory.CreateDatabase();

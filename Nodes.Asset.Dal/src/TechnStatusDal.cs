@@ -33,8 +33,7 @@ namespace Nodes.Asset.Dal
             try
             {
                 InsertDB db = new InsertDB();
-                bool isfirst = db.SelectRepeat(code, "TechnStatus", "技术状态编号");
-                if (isfirst)
+                if (db.SelectRepeat(code, "TechnStatus", "技术状态编号"))
                 {
                     string strSql = "insert into TechnStatus ([技术状态编号],[技术状态名称]) values (@cod,@nam)";
                     Database database = null;
