@@ -45,16 +45,16 @@ namespace Nodes.Asset.Dal
         /// <summary>
         /// 更改密码
         /// </summary>
-        /// <param name="UserCode">用户名</param>
+        /// <param name="UserName">用户名</param>
         /// <param name="NewPwd">新密码</param>
         /// <returns></returns>
-        public int ChangePassword(string UserCode, string NewPwd)
+        public int ChangePassword(string UserName, string NewPwd)
         {
             string sqlstr = "update Users set Pwd = @Pwd where Nam = @Code";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand dbCommand = database.GetSqlStringCommand(sqlstr);
             database.AddInParameter(dbCommand, "@Pwd", SqlDbType.VarChar, NewPwd);
-            database.AddInParameter(dbCommand, "@Code", SqlDbType.VarChar, UserCode);
+            database.AddInParameter(dbCommand, "@Code", SqlDbType.VarChar, UserName);
             return database.ExecuteNonQuery(dbCommand);
         }
 
