@@ -80,7 +80,7 @@ namespace Nodes.Asset.Dal
             return DT;
         }
         
-        public string CreateUser(string UserName, string Password, string Phone, string Email, string Department, string Rank, string depcode, string rname)
+        public string CreateUser(string UserName, string Password, string Phone, string Email, string Department, string Rank, string DepName, string rname)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace Nodes.Asset.Dal
                 database.AddInParameter(dbCommand, "@Email", SqlDbType.VarChar, Email);
                 database.AddInParameter(dbCommand, "@Depart", SqlDbType.VarChar, Department);
                 database.AddInParameter(dbCommand, "@Rank", SqlDbType.VarChar, Rank);
-                database.AddInParameter(dbCommand, "@DepName", SqlDbType.VarChar, depcode);
+                database.AddInParameter(dbCommand, "@DepName", SqlDbType.VarChar, DepName);
                 database.AddInParameter(dbCommand, "@ModifiedDate", SqlDbType.VarChar, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 return database.ExecuteScalar(dbCommand).ToString();
             }
