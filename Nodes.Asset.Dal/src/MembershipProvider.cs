@@ -289,7 +289,7 @@ namespace Nodes.Asset.Dal
                 return;
             }
 
-            RemoveRoleFromUsers(UserCode);
+            RemoveRolesFromUser(UserCode);
 
             if (ArrRoles.Count < 1) { return; }
 
@@ -316,7 +316,7 @@ namespace Nodes.Asset.Dal
         /// 删除用户的角色
         /// </summary>
         /// <param name="UserCode"></param>
-        private void RemoveRoleFromUsers(string UserCode)
+        private void RemoveRolesFromUser(string UserCode)
         {
             if (string.IsNullOrEmpty(UserCode)) 
             { 
