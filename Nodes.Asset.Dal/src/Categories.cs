@@ -37,12 +37,12 @@ namespace Nodes.Asset.Dal
 				}
 				if(dt.Rows[0]["所属类别编号"].ToString()!="")
 				{
-					string bmid=dt.Rows[0]["所属类别编号"].ToString();
+					string pid=dt.Rows[0]["所属类别编号"].ToString();
 					selPath="select 类别名称 from Categories where 类别编号=@bmcode";
 					selDbCommand=db.GetSqlStringCommand(selPath);
-					db.AddInParameter(selDbCommand,"@bmcode",SqlDbType.VarChar,bmid);
+					db.AddInParameter(selDbCommand,"@bmcode",SqlDbType.VarChar,pid);
 					pathCat=Convert.ToString(db.ExecuteScalar(selDbCommand))+"\\"+pathCat;
-					pathCat=getAllPath(bmid);
+					pathCat=getAllPath(pid);
 				}
 			}
 			//路径已完整，清空以便下次调用重新开始
