@@ -119,15 +119,15 @@ namespace Nodes.Asset.Dal
         /// </summary>
         /// <param name="cod">部门编号</param>
         /// <param name="nam">部门名称</param>
-        /// <param name="decs">部门简称</param>
+        /// <param name="desc">部门简称</param>
         /// <returns>int变量类型</returns>
-        public int UpdateDepart(string cod,string nam, string decs)
+        public int UpdateDepart(string cod,string nam, string desc)
         {
             string strSql = "update Departments set 部门名称 = @Name, 部门简称 = @Desc where 部门编号 = @DepartID";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand cmd = database.GetSqlStringCommand(strSql);
             database.AddInParameter(cmd, "@Name", SqlDbType.VarChar, nam);
-            database.AddInParameter(cmd, "@Desc", SqlDbType.VarChar, decs);
+            database.AddInParameter(cmd, "@Desc", SqlDbType.VarChar, desc);
             database.AddInParameter(cmd, "@DepartID", SqlDbType.VarChar, cod);
             return database.ExecuteNonQuery(cmd);
         }
