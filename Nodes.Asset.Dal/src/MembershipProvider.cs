@@ -45,16 +45,16 @@ namespace Nodes.Asset.Dal
         /// <summary>
         /// 更改密码
         /// </summary>
-        /// <param name="UserCode">用户名</param>
+        /// <param name="UserName">用户名</param>
         /// <param name="NewPwd">新密码</param>
         /// <returns></returns>
-        public int ChangePassword(string UserCode, string NewPwd)
+        public int ChangePassword(string UserName, string NewPwd)
         {
             string sqlstr = "update Users set Pwd = @Pwd where Nam = @Code";
             Database database = DatabaseFactory.CreateDatabase();
             SqlCommand dbCommand = database.GetSqlStringCommand(sqlstr);
             database.AddInParameter(dbCommand, "@Pwd", SqlDbType.VarChar, NewPwd);
-            database.AddInParameter(dbCommand, "@Code", SqlDbType.VarChar, UserCode);
+            database.AddInParameter(dbCommand, "@Code", SqlDbType.VarChar, UserName);
             return database.ExecuteNonQuery(dbCommand);
         }
 
@@ -80,7 +80,7 @@ namespace Nodes.Asset.Dal
             return DT;
         }
         
-        public string CreateUser(string UserName, string Password, string Phone, string Email, string Department, string Rank, string depcode, string rname)
+        public string CreateUser(string UserName, string Password, string Phone, string Email, string Department, string Rank, string DepName, string rname)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace Nodes.Asset.Dal
                 database.AddInParameter(dbCommand, "@Email", SqlDbType.VarChar, Email);
                 database.AddInParameter(dbCommand, "@Depart", SqlDbType.VarChar, Department);
                 database.AddInParameter(dbCommand, "@Rank", SqlDbType.VarChar, Rank);
-                database.AddInParameter(dbCommand, "@DepName", SqlDbType.VarChar, depcode);
+                database.AddInParameter(dbCommand, "@DepName", SqlDbType.VarChar, DepName);
                 database.AddInParameter(dbCommand, "@ModifiedDate", SqlDbType.VarChar, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 return database.ExecuteScalar(dbCommand).ToString();
             }
@@ -164,7 +164,7 @@ namespace Nodes.Asset.Dal
             database.AddInParameter(dbCommand, "@Code", SqlDbType.VarChar, Code);
             UserObj user = null;
 
-            using (SqlDataReader dr = (SqlDataReader)database.ExecuteReader(dbCommand))
+            using (SqlDataReader dr = database.ExecuteReader(dbCommand))
             {
                 if (dr.Read())
                 {
@@ -289,7 +289,7 @@ namespace Nodes.Asset.Dal
                 return;
             }
 
-            RemoveRoleFromUsers(UserCode);
+            RemoveRolesFromUser(UserCode);
 
             if (ArrRoles.Count < 1) { return; }
 
@@ -316,7 +316,7 @@ namespace Nodes.Asset.Dal
         /// 删除用户的角色
         /// </summary>
         /// <param name="UserCode"></param>
-        private void RemoveRoleFromUsers(string UserCode)
+        private void RemoveRolesFromUser(string UserCode)
         {
             if (string.IsNullOrEmpty(UserCode)) 
             { 
