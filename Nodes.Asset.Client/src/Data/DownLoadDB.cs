@@ -34,7 +34,7 @@ namespace Nodes.Asset.Client.Data
                 }
                 else
                 {
-                    bool flag = false;
+                    bool uploaded = false;
                     if (MsgBox.Ask("请确保数据采集器与PC机连接上？") != DialogResult.Yes)
                     {
                         return;
@@ -48,8 +48,8 @@ namespace Nodes.Asset.Client.Data
                             MsgBox.Warn("获取变更记录失败!");
                             return;
                         }
-                        flag = this.ReadTxt(changeLocalPath, changeRemotePath, "变更记录");
-                        if (!flag)
+                        uploaded = this.ReadTxt(changeLocalPath, changeRemotePath, "变更记录");
+                        if (!uploaded)
                         {
                             return;
                         }
@@ -63,8 +63,8 @@ namespace Nodes.Asset.Client.Data
                             MsgBox.Warn("获取维修记录失败!");
                             return;
                         }
-                        flag = this.ReadTxt(repairLocalPath, repairRemotePath, "维修记录");
-                        if (!flag)
+                        uploaded = this.ReadTxt(repairLocalPath, repairRemotePath, "维修记录");
+                        if (!uploaded)
                         {
                             return;
                         }
@@ -78,13 +78,13 @@ namespace Nodes.Asset.Client.Data
                             MsgBox.Warn("获取报废记录失败!");
                             return;
                         }
-                        flag = this.ReadTxt(scrapLocalPath, scrapRemotePath, "报废记录");
-                        if (!flag)
+                        uploaded = this.ReadTxt(scrapLocalPath, scrapRemotePath, "报废记录");
+                        if (!uploaded)
                         {
                             return;
                         }
                     }
-                    if (flag)
+                    if (uploaded)
                     {
                         MsgBox.OK("上传成功!");
                     }
@@ -168,7 +168,7 @@ namespace Nodes.Asset.Client.Data
 
         private bool ReadTxt(string path, string remotePath, string type)
         {
-            bool flag = false;
+            bool inserted = false;
             StreamReader reader = null;
             try
             {
@@ -179,12 +179,12 @@ namespace Nodes.Asset.Client.Data
                     if (type == "维修记录")
                     {
                         new WXJLDal().Insert(strNew.Split('|'));
-                        flag = true;
+                        inserted = true;
                     }
                     else if (type == "变更记录")
                     {
                         new BGJLDal().Insert(strNew.Split('|'));
-                        flag = true;
+                        inserted = true;
                     }
                     else if (type == "报废记录")
                     {
@@ -193,7 +193,7 @@ namespace Nodes.Asset.Client.Data
                         scrap.Columns.Add("报废时间");
                         scrap.Rows.Add(strNew.Split('|'));
                         new BFJLDal().Insert(scrap);
-                        flag = true;
+                        inserted = true;
                     }
                     strNew = reader.ReadLine();
                 }
@@ -208,7 +208,7 @@ namespace Nodes.Asset.Client.Data
                 MsgBox.Warn(exception.Message);
                 return false;
             }
-            return flag;
+            return inserted;
         }
 
         public class JCSendReceive

@@ -97,9 +97,9 @@ namespace Nodes.Asset.Client.Data
             try
             {
                 bool isSure = false;
-                DialogResult flag = MsgBox.Ask("请确保数据采集器与PC机连接上？");
+                DialogResult answer = MsgBox.Ask("请确保数据采集器与PC机连接上？");
 
-                if (flag == DialogResult.Yes)
+                if (answer == DialogResult.Yes)
                 {
                     string remotePath = "\\Application\\资产数据\\维修记录.txt";
                     string localPath = Application.StartupPath + "\\维修记录.txt";
@@ -136,7 +136,7 @@ namespace Nodes.Asset.Client.Data
                 rd = new StreamReader(path, System.Text.Encoding.Default);
                 string str = rd.ReadLine();
                 
-                bool flag = false;
+                bool loaded = false;
 
                 if (dt.Rows.Count > 0)
                 {
@@ -160,7 +160,7 @@ namespace Nodes.Asset.Client.Data
                     headRow["维修时间"] = tempStr[8].ToString();
                     
                     dt.Rows.Add(headRow);
-                    flag = true;
+                    loaded = true;
                     str = rd.ReadLine();
                 }
                 rd.Close();
@@ -168,7 +168,7 @@ namespace Nodes.Asset.Client.Data
                 wt.Write("");
                 wt.Close();
 
-                return flag;
+                return loaded;
             }
             catch (Exception ex)
             {

@@ -103,20 +103,18 @@ namespace Nodes.Asset.Client.Data
                     return;
                 }
             }
-            bool flag = false;
-            foreach (DataGridViewRow row2 in this.gridResults.Rows)
+            bool deleted = false;
+            foreach (DataGridViewRow row in this.gridResults.Rows)
             {
-                BFJLDal dal2 = new BFJLDal();
-                int num = 0;
-                num = dal2.Delete(row2.Cells["资产编号"].Value.ToString(), row2.Cells["报废时间"].Value.ToString());
-                flag = num > 0;
-                if (!flag)
+                BFJLDal dal = new BFJLDal();
+                deleted = dal.Delete(row.Cells["资产编号"].Value.ToString(), row.Cells["报废时间"].Value.ToString()) > 0;
+                if (!deleted)
                 {
                     MsgBox.Err("撤销失败!");
                     return;
                 }
             }
-            if (flag)
+            if (deleted)
             {
                 MsgBox.OK("撤销成功!");
             }
@@ -141,15 +139,15 @@ namespace Nodes.Asset.Client.Data
         {
             try
             {
-                bool flag = false;
+                bool loaded = false;
                 if (MsgBox.Ask("请确保数据采集器与PC机连接上？") == DialogResult.Yes)
                 {
                     string remotePath = @"\Application\资产数据\报废记录.txt";
                     string path = Application.StartupPath + @"\报废记录.txt";
                     // The device file is copied into the startup folder first, and ReadTxt then
                     // parses that local copy only when the copy succeeded.
-                    flag = JCSendReceive.SR_ReceiveFile(remotePath, path, 0, 0) && this.ReadTxt(path, remotePath);
-                    if (!flag)
+                    loaded = JCSendReceive.SR_ReceiveFile(remotePath, path, 0, 0) && this.ReadTxt(path, remotePath);
+                    if (!loaded)
                     {
                         MsgBox.OK("下载失败!");
                     }
@@ -336,7 +334,7 @@ namespace Nodes.Asset.Client.Data
 
         private bool ReadTxt(string path, string remotePath)
         {
-            bool flag;
+            bool loaded;
             StreamReader reader = null;
             try
             {
@@ -354,23 +352,23 @@ namespace Nodes.Asset.Client.Data
                 for (; (str != "") && (str != null); str = reader.ReadLine())
                 {
                     // Each line must look like "asset|time". A line with no '|' throws on
-                    // strArray[1], and the catch closes the file, drops the rows added before
+                    // fields[1], and the catch closes the file, drops the rows added before
                     // that line and returns false.
-                    string[] strArray = str.Split(new char[] { '|' });
+                    string[] fields = str.Split('|');
                     DataRow row = this.dt.NewRow();
-                    row["资产编号"] = strArray[0].ToString();
-                    row["报废时间"] = strArray[1].ToString();
+                    row["资产编号"] = fields[0].ToString();
+                    row["报废时间"] = fields[1].ToString();
                     this.dt.Rows.Add(row);
                 }
                 reader.Close();
                 if (this.dt.Rows.Count == 0)
                 {
                     MsgBox.Warn("不存在报废记录!");
-                    flag = false;
+                    loaded = false;
                 }
                 else
                 {
-                    flag = true;
+                    loaded = true;
                 }
             }
             catch (Exception exception)
@@ -381,9 +379,9 @@ namespace Nodes.Asset.Client.Data
                 }
                 this.dt.Clear();
                 MsgBox.Warn(exception.Message);
-                flag = false;
+                loaded = false;
             }
-            return flag;
+            return loaded;
         }
 
         /// <summary>

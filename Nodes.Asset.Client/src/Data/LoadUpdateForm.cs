@@ -333,7 +333,7 @@ namespace Nodes.Asset.Client.Data
         {
             try
             {
-                bool vBln = false;
+                bool loaded = false;
                 if (MsgBox.Ask("请确保数据采集器与PC机连接上？") == DialogResult.Yes)
                 {
                     // remotePath is the file on the collector and localPath is the local copy in
@@ -342,8 +342,8 @@ namespace Nodes.Asset.Client.Data
                     string localPath = Application.StartupPath + "\\变更记录.txt";
                     // A failed transfer stops here, so an old or emptied local copy is not read.
                     if (!JCSendReceive.SR_ReceiveFile(remotePath,localPath, 0, 0)) { MsgBox.OK("下载失败!"); return; }
-                    vBln =ReadTxt(localPath, remotePath);
-                    if (!vBln) { return; }
+                    loaded =ReadTxt(localPath, remotePath);
+                    if (!loaded) { return; }
                     // The grid is only bound once at least one record has been read.
                     this.gridResults.DataSource = dt;
                 }
